@@ -1,0 +1,9 @@
+namespace TORBELOR.Windows.Controls.InternalWindow
+{
+    internal interface IClickAware
+    {
+        void OnRightMouseButtonUp();
+
+        bool ShouldSystemMenuOnRightClick();
+    }
+}

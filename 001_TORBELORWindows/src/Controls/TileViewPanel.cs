@@ -1,0 +1,2036 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using TORBELOR.Windows.Controls.Animation;
+
+namespace TORBELOR.Windows.Controls
+{
+	public class TileViewPanel : VirtualizingPanel, IScrollInfo
+	{
+		public static readonly DependencyProperty IsVirtualizedProperty;
+
+		public static readonly DependencyProperty InfiniteHeightProperty;
+
+		public static readonly DependencyProperty InfiniteWidthProperty;
+
+		public static readonly DependencyProperty IsShrinkEnabledProperty;
+
+		public static readonly DependencyProperty IsRowsShrinkEnabledProperty;
+
+		public static readonly DependencyProperty IsColumnsShrinkEnabledProperty;
+
+		public static readonly DependencyProperty IsSizeBoundToPositionProperty;
+
+		public static readonly DependencyProperty VerticalOffsetProperty;
+
+		public static readonly DependencyProperty HorizontalOffsetProperty;
+
+		private const double DockChangeLength = 20.0;
+
+		private const int MinimalViewportChange = 15;
+
+		private bool isScrollAnimationRunning;
+
+		private Storyboard scrollingStory;
+
+		private DispatcherTimer scrollingTimer;
+
+		private Func<int, int, int> intDivide;
+
+		private bool isLeftOrRightLayout;
+
+		private IItemContainerGenerator generator;
+
+		private int rowsCount;
+
+		private double rowHeight;
+
+		private int columnsCount;
+
+		private double columnWidth;
+
+		private int invisibleCount;
+
+		private const double LineMultiplier = 50.0;
+
+		private const double WheelMultiplier = 50.0;
+
+		private bool isFirstMeasure;
+
+		private bool shouldAnimate;
+
+		private bool isScrolling;
+
+		private bool[] isRowGenerated;
+
+		private bool[] isColumnGenerated;
+
+		private double[] rowsBottoms;
+
+		private double[] columnsRights;
+
+		private bool tileStateChanged;
+
+		private bool isShrinking;
+
+		private bool bringUnknown;
+
+		private RadTileViewItem itemForSizeSwap;
+
+		private ScrollingDirection scrollingDirection = ScrollingDirection.Left;
+
+		private List<RadTileViewItem> realizedChildren = new List<RadTileViewItem>();
+
+		private Dictionary<int, Rect> positionToMinimizedRect = new Dictionary<int, Rect>();
+
+		private Dictionary<int, Rect> lastLayout = new Dictionary<int, Rect>();
+
+		private Dictionary<int, Rect> currentLayout = new Dictionary<int, Rect>();
+
+		private Dictionary<int, Rect> positionToRestoredRect = new Dictionary<int, Rect>();
+
+		private int startRow = -1;
+
+		private int indexForBringing = -1;
+
+		private int startColumn = -1;
+
+		private int firstGeneratedPosition = -1;
+
+		private double PreviousVerticalOffset { get; set; }
+
+		private double PreviousHorizontalOffset { get; set; }
+
+		private int ColumnsCount
+		{
+			get
+			{
+				return columnsCount;
+			}
+			set
+			{
+				if (columnsCount != value)
+				{
+					columnsCount = value;
+					if (GetIsVirtualized(ItemsOwner))
+					{
+						UpdateExtents();
+					}
+					UpdateRestoredRectOnGridChange();
+				}
+			}
+		}
+
+		private int RowsCount
+		{
+			get
+			{
+				return rowsCount;
+			}
+			set
+			{
+				if (rowsCount != value)
+				{
+					rowsCount = value;
+					if (GetIsVirtualized(ItemsOwner))
+					{
+						UpdateExtents();
+					}
+				}
+			}
+		}
+
+		private double RowHeight
+		{
+			get
+			{
+				return rowHeight;
+			}
+			set
+			{
+				double num = ((value != 0.0) ? Math.Max(1.0, Math.Floor(value)) : 0.0);
+				if (rowHeight != num)
+				{
+					rowHeight = num;
+					UpdateExtents();
+				}
+			}
+		}
+
+		private double ColumnWidth
+		{
+			get
+			{
+				return columnWidth;
+			}
+			set
+			{
+				double num = ((value != 0.0) ? Math.Max(1.0, Math.Floor(value)) : 0.0);
+				if (columnWidth != num)
+				{
+					columnWidth = num;
+					UpdateExtents();
+				}
+			}
+		}
+
+		private double MinimizedRowHeight
+		{
+			get
+			{
+				double num = 0.0;
+				if (ItemsOwner.MinimizedRowHeight.IsAbsolute)
+				{
+					num = ItemsOwner.MinimizedRowHeight.Value;
+				}
+				else if (positionToMinimizedRect.Count > 0)
+				{
+					num = ((!isLeftOrRightLayout) ? positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Average() : positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Max());
+				}
+				return Math.Floor(num);
+			}
+		}
+
+		private double MinimizedColumnWidth
+		{
+			get
+			{
+				double num = 0.0;
+				if (ItemsOwner.MinimizedColumnWidth.IsAbsolute)
+				{
+					num = ItemsOwner.MinimizedColumnWidth.Value;
+				}
+				else if (positionToMinimizedRect.Count > 0)
+				{
+					num = ((!isLeftOrRightLayout) ? positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Width).Average() : positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Width).Max());
+				}
+				return Math.Floor(num);
+			}
+		}
+
+		private RadTileView ItemsOwner { get; set; }
+
+		private IEnumerable<RadTileViewItem> VisibleChildren => base.Children.OfType<RadTileViewItem>().Where((RadTileViewItem t) => t.Visibility == Visibility.Visible);
+
+		public ScrollViewer ScrollOwner { get; set; }
+
+		public double VerticalOffset
+		{
+			get
+			{
+				return (double)GetValue(VerticalOffsetProperty);
+			}
+			set
+			{
+				SetValue(VerticalOffsetProperty, value);
+			}
+		}
+
+		public double HorizontalOffset
+		{
+			get
+			{
+				return (double)GetValue(HorizontalOffsetProperty);
+			}
+			set
+			{
+				SetValue(HorizontalOffsetProperty, value);
+			}
+		}
+
+		public double ViewportHeight { get; set; }
+
+		public double ViewportWidth { get; set; }
+
+		public bool CanHorizontallyScroll { get; set; }
+
+		public bool CanVerticallyScroll { get; set; }
+
+		public double ExtentHeight { get; set; }
+
+		public double ExtentWidth { get; set; }
+
+		static TileViewPanel()
+		{
+			IsVirtualizedProperty = DependencyProperty.RegisterAttached("IsVirtualized", typeof(bool), typeof(TileViewPanel), new PropertyMetadata(false, OnIsVirtualizingChanged));
+			InfiniteHeightProperty = DependencyProperty.RegisterAttached("InfiniteHeight", typeof(double), typeof(TileViewPanel), new PropertyMetadata(2000.0));
+			InfiniteWidthProperty = DependencyProperty.RegisterAttached("InfiniteWidth", typeof(double), typeof(TileViewPanel), new PropertyMetadata(2000.0));
+			IsShrinkEnabledProperty = DependencyProperty.RegisterAttached("IsShrinkEnabled", typeof(bool), typeof(TileViewPanel), new PropertyMetadata(false));
+			IsRowsShrinkEnabledProperty = DependencyProperty.RegisterAttached("IsRowsShrinkEnabled", typeof(bool), typeof(TileViewPanel), new PropertyMetadata(false));
+			IsColumnsShrinkEnabledProperty = DependencyProperty.RegisterAttached("IsColumnsShrinkEnabled", typeof(bool), typeof(TileViewPanel), new PropertyMetadata(false));
+			IsSizeBoundToPositionProperty = DependencyProperty.RegisterAttached("IsSizeBoundToPosition", typeof(bool), typeof(TileViewPanel), new PropertyMetadata(false));
+			VerticalOffsetProperty = DependencyProperty.Register("VerticalOffset", typeof(double), typeof(TileViewPanel), new PropertyMetadata(0.0, OnVerticalOffsetChanged));
+			HorizontalOffsetProperty = DependencyProperty.Register("HorizontalOffset", typeof(double), typeof(TileViewPanel), new PropertyMetadata(0.0, OnHorizontalOffsetChanged));
+			FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(TileViewPanel), new FrameworkPropertyMetadata(new ThemeResourceKey(typeof(Office_BlackTheme), typeof(TileViewPanel))));
+		}
+
+		public TileViewPanel()
+		{
+			CanVerticallyScroll = false;
+			CanHorizontallyScroll = false;
+			scrollingTimer = new DispatcherTimer();
+			scrollingTimer.Tick += ScrollingTimerTick;
+			scrollingTimer.Interval = TimeSpan.FromSeconds(0.5);
+		}
+
+		private void ScrollingTimerTick(object sender, EventArgs e)
+		{
+			AnimateScroll();
+		}
+
+		private void ItemsOwner_MouseMove(object sender, TORBELOR.Windows.DragDrop.DragEventArgs e)
+		{
+			scrollingTimer.Stop();
+			if (ItemsOwner.IsDragging)
+			{
+				Point position = e.GetPosition(this);
+				if (ItemsOwner.IsAutoScrollingEnabled)
+				{
+					scrollingDirection = ScrollingDirection.None;
+					if (position.Y + ItemsOwner.DraggingItem.ActualHeight / 2.0 > ViewportHeight)
+					{
+						scrollingDirection = ScrollingDirection.Down;
+					}
+					else if (position.Y - ItemsOwner.DraggingItem.ActualHeight / 2.0 < 0.0)
+					{
+						scrollingDirection = ScrollingDirection.Up;
+					}
+					if (position.X + ItemsOwner.DraggingItem.ActualWidth / 2.0 > ViewportWidth)
+					{
+						scrollingDirection |= ScrollingDirection.Right;
+					}
+					else if (position.X - ItemsOwner.DraggingItem.ActualWidth / 2.0 < 0.0)
+					{
+						scrollingDirection |= ScrollingDirection.Left;
+					}
+					if (scrollingDirection != ScrollingDirection.None)
+					{
+						scrollingTimer.Start();
+					}
+					else if (scrollingStory != null)
+					{
+						scrollingStory.Pause();
+						isScrollAnimationRunning = false;
+					}
+				}
+			}
+		}
+
+		private void AnimateTileStateChanging()
+		{
+			if (!ItemsOwner.IsItemsAnimationEnabled)
+			{
+				return;
+			}
+			Storyboard storyboard = new Storyboard();
+			double totalSeconds = ItemsOwner.ReorderingDuration.TimeSpan.TotalSeconds;
+			double totalSeconds2 = ItemsOwner.ResizingDuration.TimeSpan.TotalSeconds;
+			AnimationExtensions.AnimationContext animations = AnimationExtensions.Create();
+			List<RadTileViewItem> animatedContainers = new List<RadTileViewItem>();
+			foreach (RadTileViewItem item in VisibleChildren)
+			{
+				int num = ((!ItemsOwner.PreservePositionWhenMaximized && ItemsOwner.PreviousMaximizedContainer != null && ItemsOwner.MaximizedContainer != null && tileStateChanged && (item.TileState == TileViewItemState.Maximized || item == ItemsOwner.PreviousMaximizedContainer)) ? ((item.TileState != TileViewItemState.Maximized) ? 0 : ItemsOwner.MaximizedContainer.PreviousPosition) : item.Position);
+				int key = num;
+				Rect rect = (lastLayout.ContainsKey(key) ? lastLayout[key] : new Rect(0.0, 0.0, item.ActualWidth, item.ActualHeight));
+				Rect rect2 = currentLayout[item.Position];
+				double num2 = Math.Min(rect.Width, rect2.Width);
+				double num3 = Math.Min(rect.Height, rect2.Height);
+				double num4 = Math.Max(rect2.Width, rect.Width);
+				double num5 = Math.Max(rect2.Height, rect.Height);
+				double num6 = ((double.IsInfinity(num2 / num4) || double.IsNaN(num2 / num4)) ? 1.0 : (num2 / num4));
+				double num7 = ((double.IsInfinity(num3 / num5) || double.IsNaN(num3 / num5)) ? 1.0 : (num3 / num5));
+				double num8 = rect.X - rect2.X;
+				double num9 = rect.Y - rect2.Y;
+				bool num10 = num6 != 1.0 || num7 != 1.0;
+				bool flag = num8 != 0.0 || num9 != 0.0;
+				if (num10 || flag)
+				{
+					animations = animations.Animate(item);
+					animatedContainers.Add(item);
+				}
+				if (flag)
+				{
+					animations = animations.EnsureDefaultTransforms().MoveX(0.0, num8, totalSeconds, 0.0).EaseAll(ItemsOwner.ReorderingEasing).MoveY(0.0, num9, totalSeconds, 0.0)
+						.EaseAll(ItemsOwner.ReorderingEasing);
+				}
+				if (num10)
+				{
+					animations = animations.EnsureRectClipTransform(new Rect(0.0, 0.0, Math.Max(num2, num4), Math.Max(num3, num5))).ClipScaleX(0.0, num6, totalSeconds2, 1.0).EaseAll(ItemsOwner.ResizingEasing)
+						.ClipScaleY(0.0, num7, totalSeconds2, 1.0)
+						.EaseAll(ItemsOwner.ResizingEasing);
+				}
+				animations = animations.Origin(0.0, 0.0).AdjustSpeed().StopFillBehavior();
+				storyboard = animations.Instance;
+			}
+			storyboard.Completed += delegate
+			{
+				CleanUpContainers();
+				ItemsOwner.RaiseTilesAnimationCompleted(animatedContainers);
+			};
+			storyboard.Begin();
+		}
+
+		private void AnimateScroll()
+		{
+			if (!isScrollAnimationRunning && !(ItemsOwner.DraggingItem == null) && !ItemsOwner.PossibleDockingPosition.HasValue)
+			{
+				isScrollAnimationRunning = true;
+				double num = -1.0;
+				double num2 = -1.0;
+				if ((scrollingDirection & ScrollingDirection.Down) == ScrollingDirection.Down)
+				{
+					num = Math.Min(VerticalOffset + ItemsOwner.DraggingItem.ActualHeight / 2.0, ExtentHeight - ViewportHeight);
+				}
+				else if ((scrollingDirection & ScrollingDirection.Up) == ScrollingDirection.Up)
+				{
+					num = Math.Max(VerticalOffset - ItemsOwner.DraggingItem.ActualHeight / 2.0, 0.0);
+				}
+				if ((scrollingDirection & ScrollingDirection.Right) == ScrollingDirection.Right)
+				{
+					num2 = Math.Min(HorizontalOffset + ItemsOwner.DraggingItem.ActualWidth / 2.0, ExtentWidth - ViewportWidth);
+				}
+				else if ((scrollingDirection & ScrollingDirection.Left) == ScrollingDirection.Left)
+				{
+					num2 = Math.Max(HorizontalOffset - ItemsOwner.DraggingItem.ActualWidth / 2.0, 0.0);
+				}
+				AnimationExtensions.AnimationContext animationContext = AnimationExtensions.Create().StopFillBehavior().Animate(this);
+				if (num >= 0.0 && num <= ExtentHeight)
+				{
+					animationContext = animationContext.SingleProperty(VerticalOffsetProperty, 0.5, num);
+				}
+				if (num2 >= 0.0 && num2 <= ExtentWidth)
+				{
+					animationContext = animationContext.SingleProperty(HorizontalOffsetProperty, 0.5, num2);
+				}
+				scrollingStory = animationContext.Instance;
+				scrollingStory.Completed += delegate
+				{
+					isScrollAnimationRunning = false;
+					if (num >= 0.0 && num <= ExtentHeight)
+					{
+						VerticalOffset = num;
+					}
+					if (num2 >= 0.0 && num2 <= ExtentWidth)
+					{
+						HorizontalOffset = num2;
+					}
+				};
+				scrollingStory.Begin();
+			}
+		}
+
+		public static bool GetIsVirtualized(DependencyObject obj)
+		{
+			return (bool)obj.GetValue(IsVirtualizedProperty);
+		}
+
+		public static void SetIsVirtualized(DependencyObject obj, bool value)
+		{
+			obj.SetValue(IsVirtualizedProperty, value);
+		}
+
+		public static double GetInfiniteHeight(DependencyObject obj)
+		{
+			return (double)obj.GetValue(InfiniteHeightProperty);
+		}
+
+		public static void SetInfiniteHeight(DependencyObject obj, double value)
+		{
+			obj.SetValue(InfiniteHeightProperty, value);
+		}
+
+		public static double GetInfiniteWidth(DependencyObject obj)
+		{
+			return (double)obj.GetValue(InfiniteWidthProperty);
+		}
+
+		public static void SetInfiniteWidth(DependencyObject obj, double value)
+		{
+			obj.SetValue(InfiniteWidthProperty, value);
+		}
+
+		public static bool GetIsShrinkEnabled(DependencyObject obj)
+		{
+			return (bool)obj.GetValue(IsShrinkEnabledProperty);
+		}
+
+		public static void SetIsShrinkEnabled(DependencyObject obj, bool value)
+		{
+			obj.SetValue(IsShrinkEnabledProperty, value);
+		}
+
+		public static bool GetIsRowsShrinkEnabled(DependencyObject obj)
+		{
+			return (bool)obj.GetValue(IsRowsShrinkEnabledProperty);
+		}
+
+		public static void SetIsRowsShrinkEnabled(DependencyObject obj, bool value)
+		{
+			obj.SetValue(IsRowsShrinkEnabledProperty, value);
+		}
+
+		public static bool GetIsColumnsShrinkEnabled(DependencyObject obj)
+		{
+			return (bool)obj.GetValue(IsColumnsShrinkEnabledProperty);
+		}
+
+		public static void SetIsColumnsShrinkEnabled(DependencyObject obj, bool value)
+		{
+			obj.SetValue(IsColumnsShrinkEnabledProperty, value);
+		}
+
+		public static bool GetIsSizeBoundToPosition(DependencyObject obj)
+		{
+			return (bool)obj.GetValue(IsSizeBoundToPositionProperty);
+		}
+
+		public static void SetIsSizeBoundToPosition(DependencyObject obj, bool value)
+		{
+			obj.SetValue(IsSizeBoundToPositionProperty, value);
+		}
+
+		protected override Size MeasureOverride(Size availableSize)
+		{
+			_ = base.Children;
+			generator = base.ItemContainerGenerator;
+			if (double.IsNaN(availableSize.Width) || double.IsNaN(availableSize.Height) || (ItemsOwner != null && ItemsOwner.IsPositionChanging))
+			{
+				return new Size(0.0, 0.0);
+			}
+			EnsureItemsOwner();
+			if (IsInfinityOrNaN(availableSize.Height))
+			{
+				ExtentHeight = GetInfiniteHeight(ItemsOwner);
+			}
+			if (IsInfinityOrNaN(availableSize.Width))
+			{
+				ExtentWidth = GetInfiniteWidth(ItemsOwner);
+			}
+			if (ItemsOwner.Items.Count == 0)
+			{
+				realizedChildren.Clear();
+				VerticalOffset = (HorizontalOffset = 0.0);
+				UpdateScrollViewer();
+				ExtentHeight = (IsInfinityOrNaN(ViewportHeight) ? 0.0 : ViewportHeight);
+				ExtentWidth = (IsInfinityOrNaN(ViewportWidth) ? 0.0 : ViewportWidth);
+				return new Size(Math.Max(0.0, ExtentWidth - 1.0), Math.Max(0.0, ExtentHeight - 1.0));
+			}
+			EnsurePositionToIndexMapSynchronization();
+			isLeftOrRightLayout = ItemsOwner.MinimizedItemsPosition == Dock.Left || ItemsOwner.MinimizedItemsPosition == Dock.Right;
+			if (ViewportHeight != availableSize.Height || ViewportWidth != availableSize.Width)
+			{
+				ViewportHeight = availableSize.Height;
+				ViewportWidth = availableSize.Width;
+				CalculateRestoredGrid();
+			}
+			realizedChildren.Clear();
+			MeasureItems();
+			ItemsOwner.UpdatePositions();
+			if (isScrolling && !shouldAnimate)
+			{
+				CleanUpContainers();
+			}
+			UpdateScrollViewer();
+			return new Size(Math.Max(0.0, ExtentWidth - 1.0), Math.Max(0.0, ExtentHeight - 1.0));
+		}
+
+		protected override void OnItemsChanged(object sender, ItemsChangedEventArgs args)
+		{
+			base.OnItemsChanged(sender, args);
+			switch (args.Action)
+			{
+			case NotifyCollectionChangedAction.Add:
+				if (ItemsOwner.Items.Count == 1)
+				{
+					isFirstMeasure = true;
+				}
+				break;
+			case NotifyCollectionChangedAction.Remove:
+				if (args.Position.Index < base.Children.Count && args.ItemUICount > 0)
+				{
+					RemoveInternalChildRange(args.Position.Index, args.ItemUICount);
+				}
+				break;
+			case NotifyCollectionChangedAction.Reset:
+				startRow = -1;
+				VerticalOffset = (HorizontalOffset = 0.0);
+				isFirstMeasure = true;
+				break;
+			}
+			CalculateRestoredGrid();
+			UpdateScrollViewer();
+		}
+
+		protected override Size ArrangeOverride(Size finalSize)
+		{
+			if (isFirstMeasure)
+			{
+				UpdateScrollViewer();
+				isFirstMeasure = false;
+			}
+			if (ItemsOwner != null)
+			{
+				if (ItemsOwner.IsPositionChanging)
+				{
+					return finalSize;
+				}
+				ItemsOwner.Rows = RowsCount;
+				ItemsOwner.Columns = ColumnsCount;
+				if (ItemsOwner.MaximizedItem == null)
+				{
+					ArrangeRestoredChildren();
+				}
+				else
+				{
+					ArrangeNonRestoredChildren();
+				}
+			}
+			if (shouldAnimate)
+			{
+				shouldAnimate = false;
+				AnimateTileStateChanging();
+			}
+			tileStateChanged = false;
+			isScrolling = (bringUnknown = false);
+			startRow = (startColumn = (firstGeneratedPosition = -1));
+			itemForSizeSwap = null;
+			return base.ArrangeOverride(finalSize);
+		}
+
+		private static void OnIsVirtualizingChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+		{
+			d.SetValue(RadTileView.IsVirtualizingProperty, e.NewValue);
+		}
+
+		private static bool IsInfinityOrNaN(double value)
+		{
+			if (!double.IsInfinity(value))
+			{
+				return double.IsNaN(value);
+			}
+			return true;
+		}
+
+		private static bool IsRectangleCorrect(Rect rect)
+		{
+			if (!double.IsInfinity(rect.X) && !double.IsNaN(rect.X) && !double.IsInfinity(rect.Y) && !double.IsNaN(rect.Y) && !double.IsInfinity(rect.Width) && !double.IsNaN(rect.Width) && rect.Width >= 0.0 && !double.IsInfinity(rect.Height) && !double.IsNaN(rect.Height))
+			{
+				return rect.Height >= 0.0;
+			}
+			return false;
+		}
+
+		private void UpdateScrollViewer()
+		{
+			if (VerticalOffset + ViewportHeight > ExtentHeight)
+			{
+				VerticalOffset = Math.Max(0.0, ExtentHeight - ViewportHeight);
+			}
+			if (ExtentHeight <= ViewportHeight)
+			{
+				VerticalOffset = 0.0;
+			}
+			if (HorizontalOffset + ViewportWidth > ExtentWidth)
+			{
+				HorizontalOffset = Math.Max(0.0, ExtentWidth - ViewportWidth);
+			}
+			if (ExtentWidth <= ViewportWidth)
+			{
+				HorizontalOffset = 0.0;
+			}
+			if (!(ScrollOwner == null) && !IsInfinityOrNaN(ExtentWidth) && !IsInfinityOrNaN(ExtentHeight))
+			{
+				ScrollOwner.InvalidateScrollInfo();
+			}
+		}
+
+		private void EnsureItemsOwner()
+		{
+			if (ItemsOwner == null)
+			{
+				ItemsOwner = ItemsControl.GetItemsOwner(this) as RadTileView;
+				if (!(ItemsOwner == null))
+				{
+					ItemsOwner.TilePositionChanged += ItemsOwner_TilePositionChanged;
+					ItemsOwner.TilesStateChanged += ItemsOwner_TilesStateChanged;
+					ItemsOwner.InternalLayoutChanged += delegate
+					{
+						positionToMinimizedRect.Clear();
+						OnInternalLayoutChanged();
+					};
+					ItemsOwner.OnMoveDraggingItem += ItemsOwner_MouseMove;
+					ItemsOwner.RequestBringItemIntoView += ItemsOwner_BringIntoViewCall;
+					isFirstMeasure = true;
+					intDivide = (int itemsCount, int dim) => (int)Math.Ceiling((double)itemsCount / (double)dim);
+				}
+			}
+		}
+
+		private void ItemsOwner_TilePositionChanged(object sender, RadRoutedEventArgs e)
+		{
+			if (e.OriginalSource is RadTileViewItem radTileViewItem && ItemsOwner != null && ItemsOwner.Equals(radTileViewItem.ParentTileView))
+			{
+				if (GetIsSizeBoundToPosition(ItemsOwner))
+				{
+					if (itemForSizeSwap != null)
+					{
+						itemForSizeSwap = null;
+						return;
+					}
+					itemForSizeSwap = radTileViewItem;
+					if (ItemsOwner.PositionToIndexMap.ContainsKey(itemForSizeSwap.PreviousPosition) && ItemsOwner.ItemContainerGenerator.ContainerFromIndex(ItemsOwner.PositionToIndexMap[itemForSizeSwap.PreviousPosition].VisibleItem) is RadTileViewItem radTileViewItem2)
+					{
+						double restoredWidth = itemForSizeSwap.RestoredWidth;
+						itemForSizeSwap.RestoredWidth = radTileViewItem2.RestoredWidth;
+						radTileViewItem2.RestoredWidth = restoredWidth;
+						double restoredHeight = itemForSizeSwap.RestoredHeight;
+						itemForSizeSwap.RestoredHeight = radTileViewItem2.RestoredHeight;
+						radTileViewItem2.RestoredHeight = restoredHeight;
+					}
+				}
+				InvalidateMeasure();
+			}
+		}
+
+		private void EnsurePositionToIndexMapSynchronization()
+		{
+			if (ItemsOwner != null && generator != null && ItemsOwner.Items.Count != ItemsOwner.PositionToIndexMap.Count)
+			{
+				ItemsOwner.PositionToIndexMap.Reset(ItemsOwner.Items.Count);
+				CalculateRestoredGrid();
+				generator.RemoveAll();
+			}
+		}
+
+		private void ItemsOwner_BringIntoViewCall(object sender, TileViewBringIntoViewArgs e)
+		{
+			if (ItemsOwner.ItemForBringing != null)
+			{
+				indexForBringing = e.Index;
+			}
+			else
+			{
+				BringIntoView(e.Index);
+			}
+		}
+
+		private void BringIntoView(int index)
+		{
+			if (ItemsOwner == null)
+			{
+				return;
+			}
+			int positionFromIndex = ItemsOwner.PositionToIndexMap.GetPositionFromIndex(index);
+			bool flag = false;
+			if (ItemsOwner.MaximizedItem == null)
+			{
+				if (positionToRestoredRect.ContainsKey(positionFromIndex))
+				{
+					BringIntoViewByRectangle(positionToRestoredRect[positionFromIndex], isKnown: true);
+					flag = true;
+				}
+			}
+			else if (positionToMinimizedRect.ContainsKey(positionFromIndex))
+			{
+				BringIntoViewByRectangle(positionToMinimizedRect[positionFromIndex], isKnown: true);
+				flag = true;
+			}
+			if (!flag)
+			{
+				BringIntoViewUnknownItem(index, positionFromIndex);
+			}
+		}
+
+		private void BringIntoViewByRectangle(Rect containerPosition, bool isKnown)
+		{
+			if ((VerticalOffset + ViewportHeight < containerPosition.Bottom) & isKnown)
+			{
+				VerticalOffset = Math.Max(0.0, containerPosition.Bottom - ViewportHeight);
+			}
+			else if (VerticalOffset > containerPosition.Top || !isKnown)
+			{
+				VerticalOffset = Math.Max(0.0, containerPosition.Top);
+			}
+			if ((HorizontalOffset + ViewportWidth < containerPosition.Right) & isKnown)
+			{
+				HorizontalOffset = Math.Max(0.0, containerPosition.Right - ViewportWidth);
+			}
+			else if ((HorizontalOffset > containerPosition.Left) | !isKnown)
+			{
+				HorizontalOffset = Math.Max(0.0, containerPosition.Left);
+			}
+		}
+
+		private void BringIntoViewUnknownItem(int index, int position)
+		{
+			GeneratorPosition startPos = generator.GeneratorPositionFromIndex(index);
+			RadTileViewItem item = MeasureAnItem(startPos, out _);
+			item.Measure(GetItemSize(item, forMeasure: true));
+			if (ItemsOwner.MaximizedItem != null)
+			{
+				RadTileViewItem maximizedContainer = ItemsOwner.MaximizedContainer;
+				if (maximizedContainer.Position == position)
+				{
+					return;
+				}
+				int position2 = ((maximizedContainer.Position >= position) ? position : (position - 1));
+				Rect containerPosition = default(Rect);
+				if (ItemsOwner.MinimizedItemsPosition == Dock.Left || ItemsOwner.MinimizedItemsPosition == Dock.Right)
+				{
+					containerPosition = new Rect((ItemsOwner.MinimizedItemsPosition != Dock.Left) ? (ViewportWidth - MinimizedColumnWidth) : 0.0, MinimizedRowHeight * (double)position2, MinimizedColumnWidth, MinimizedRowHeight);
+				}
+				else
+				{
+					double val = ((ItemsOwner.MinimizedItemsPosition == Dock.Top) ? 0.0 : (ViewportHeight - MinimizedRowHeight));
+					containerPosition = new Rect((double)position2 * MinimizedColumnWidth, val, MinimizedColumnWidth, MinimizedRowHeight);
+				}
+				BringIntoViewByRectangle(containerPosition, isKnown: true);
+			}
+			else
+			{
+				Size itemSize = GetItemSize(item, forMeasure: false);
+				if (isShrinking || IsInfinityOrNaN(RowHeight) || IsInfinityOrNaN(ColumnWidth))
+				{
+					bringUnknown = true;
+					RowHeight = (IsInfinityOrNaN(RowHeight) ? itemSize.Height : RowHeight);
+					ColumnWidth = (IsInfinityOrNaN(ColumnWidth) ? itemSize.Width : ColumnWidth);
+					startRow = position / ColumnsCount;
+					startColumn = position % ColumnsCount;
+					double num = (double)startColumn * ColumnWidth;
+					double num2 = (double)startRow * RowHeight;
+					if (startRow > 0 && isRowGenerated[startRow - 1])
+					{
+						num = FindHorizontalOffset(position, itemSize);
+						num2 = FindVerticalOffset(position, itemSize, num);
+					}
+					BringIntoViewByRectangle(new Rect(num, num2, ColumnWidth, RowHeight), isKnown: false);
+				}
+				else
+				{
+					BringIntoViewByRectangle(new Rect(ColumnWidth * (double)(position % ColumnsCount), RowHeight * (double)(position / ColumnsCount), ColumnWidth, RowHeight), isKnown: true);
+				}
+			}
+		}
+
+		private void OnInternalLayoutChanged()
+		{
+			foreach (KeyValuePair<int, Rect> item in currentLayout)
+			{
+				lastLayout[item.Key] = item.Value;
+			}
+			shouldAnimate = true;
+			CalculateRestoredGrid();
+			InvalidateMeasure();
+		}
+
+		private void ItemsOwner_TilesStateChanged(object sender, RadRoutedEventArgs e)
+		{
+			if (sender == e.OriginalSource)
+			{
+				tileStateChanged = true;
+				OnInternalLayoutChanged();
+			}
+		}
+
+		private void UpdateExtents()
+		{
+			if (ItemsOwner.MaximizedItem == null)
+			{
+				ExtentHeight = ((RowsCount > 0 && RowHeight > 0.0 && !double.IsInfinity(RowHeight)) ? ((double)RowsCount * RowHeight) : ViewportHeight);
+				ExtentWidth = ((ColumnsCount > 0 && ColumnWidth > 0.0 && !double.IsInfinity(ColumnWidth)) ? ((double)ColumnsCount * ColumnWidth) : ViewportWidth);
+			}
+			else
+			{
+				int num = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count;
+				ExtentHeight = Math.Max(0.0, (!isLeftOrRightLayout || num <= 1) ? ViewportHeight : (MinimizedRowHeight * (double)(num - 1)));
+				ExtentWidth = Math.Max(0.0, (!isLeftOrRightLayout || num <= 1) ? (MinimizedColumnWidth * (double)(num - 1)) : ViewportWidth);
+			}
+			if (IsInfinityOrNaN(ExtentHeight))
+			{
+				ExtentHeight = (IsInfinityOrNaN(ExtentHeight) ? GetInfiniteHeight(ItemsOwner) : ExtentHeight);
+			}
+			if (IsInfinityOrNaN(ExtentWidth))
+			{
+				ExtentWidth = (IsInfinityOrNaN(ExtentWidth) ? GetInfiniteWidth(ItemsOwner) : ExtentWidth);
+			}
+		}
+
+		private void MeasureNonRestoredChildren()
+		{
+			if (generator == null)
+			{
+				return;
+			}
+			RadTileViewItem maximizedItem = RealizeMaximizedItem();
+			int num = 0;
+			double num2 = 0.0;
+			double num4 = (isLeftOrRightLayout ? MinimizedRowHeight : MinimizedColumnWidth);
+			double num5 = (isLeftOrRightLayout ? ViewportHeight : ViewportWidth);
+			double num6 = isLeftOrRightLayout ? VerticalOffset : HorizontalOffset;
+			int num7 = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
+			RadTileViewItem previousMaximizedContainer = ItemsOwner.PreviousMaximizedContainer;
+			if (GetIsVirtualized(ItemsOwner))
+			{
+				if (!isScrolling && (tileStateChanged || (ItemsOwner.IsSelectionEnabled && ItemsOwner.SelectedItem == null)))
+				{
+					num = GetMinVisiblePosition();
+					if (previousMaximizedContainer != null)
+					{
+						num = ((previousMaximizedContainer.Position != num - 1) ? num : (num - 1));
+					}
+					if (((double)num7 - (double)num) * num4 < num5)
+					{
+						num = (int)Math.Max(0.0, (double)num7 - Math.Ceiling(num5 / num4));
+					}
+					if (positionToMinimizedRect.ContainsKey(num))
+					{
+						Rect rect = positionToMinimizedRect[num];
+						if (isLeftOrRightLayout)
+						{
+							VerticalOffset = rect.Top;
+						}
+						else
+						{
+							HorizontalOffset = rect.Left;
+						}
+					}
+					else
+					{
+						int num8 = ((maximizedItem.Position < num) ? 1 : 0);
+						if (isLeftOrRightLayout)
+						{
+							VerticalOffset = (double)(num - num8) * num4;
+						}
+						else
+						{
+							HorizontalOffset = (double)(num - num8) * num4;
+						}
+					}
+					num2 = (isLeftOrRightLayout ? VerticalOffset : HorizontalOffset);
+				}
+				else
+				{
+					int val = Math.Min(Math.Max(0, (int)Math.Floor(num6 / num4)), ItemsOwner.Items.Count - 1);
+					num = ((maximizedItem.Position < val) ? (val + 1) : val);
+					num2 = Math.Max(0.0, (double)(num - 1) * num4);
+					foreach (KeyValuePair<int, Rect> item in positionToMinimizedRect.Where((KeyValuePair<int, Rect> p) => p.Key != maximizedItem.Position))
+					{
+						double num9 = (isLeftOrRightLayout ? item.Value.Top : item.Value.Left);
+						double num10 = (isLeftOrRightLayout ? item.Value.Height : item.Value.Width);
+						if (num9 - 11.0 < num6 && num9 + num10 >= num6 && (previousMaximizedContainer == null || previousMaximizedContainer.Position != num))
+						{
+							num = item.Key;
+							num2 = num9;
+							break;
+						}
+					}
+				}
+			}
+			double num11 = (isLeftOrRightLayout ? (ViewportHeight + VerticalOffset) : (ViewportWidth + HorizontalOffset));
+			while (GetIsVirtualized(ItemsOwner) ? ((num2 <= num11 + num4) && (num <= num7)) : (num < ItemsOwner.Items.Count))
+			{
+				List<int> list = (isFirstMeasure ? new List<int> { num } : ItemsOwner.PositionToIndexMap.AllIndexes(num));
+				foreach (int item2 in list)
+				{
+					GeneratorPosition startPos = generator.GeneratorPositionFromIndex(item2);
+					using (generator.StartAt(startPos, GeneratorDirection.Forward, allowStartAtRealizedItem: true))
+					{
+						bool isNewlyRealized = false;
+						if (generator.GenerateNext(out isNewlyRealized) is RadTileViewItem radTileViewItem && radTileViewItem != maximizedItem)
+						{
+							if (isNewlyRealized)
+							{
+								InsertInternalChild(startPos.Index + 1, radTileViewItem);
+								generator.PrepareItemContainer(radTileViewItem);
+								if (radTileViewItem.TileState == TileViewItemState.Maximized)
+								{
+									RadTileViewItem radTileViewItem2 = radTileViewItem;
+									radTileViewItem = maximizedItem;
+									maximizedItem = radTileViewItem2;
+									num = radTileViewItem.Position;
+								}
+							}
+							Size minimizedItemSize = GetMinimizedItemSize(radTileViewItem, forMeasure: true);
+							radTileViewItem.Measure(minimizedItemSize);
+							if (radTileViewItem.Visibility == Visibility.Visible)
+							{
+								radTileViewItem.TileState = TileViewItemState.Minimized;
+								Size minimizedItemSize2 = GetMinimizedItemSize(radTileViewItem, forMeasure: false);
+								bool flag = num4 == 0.0;
+								num4 = (isLeftOrRightLayout ? minimizedItemSize2.Height : minimizedItemSize2.Width);
+								if (flag)
+								{
+									int val2 = ((maximizedItem.Position <= num) ? (num - 1) : num);
+									if (isLeftOrRightLayout)
+									{
+										VerticalOffset = (double)val2 * num4;
+									}
+									else
+									{
+										HorizontalOffset = (double)val2 * num4;
+									}
+									num2 = (isLeftOrRightLayout ? VerticalOffset : HorizontalOffset);
+									num11 = (isLeftOrRightLayout ? (ViewportHeight + VerticalOffset) : (ViewportWidth + HorizontalOffset));
+								}
+								UpdateMinimizedChildCoordinates(num2, radTileViewItem.Position, minimizedItemSize2);
+								double num12 = (isLeftOrRightLayout ? ExtentHeight : ExtentWidth);
+								num2 += num4;
+								int num13 = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
+								int num14 = ((maximizedItem.Position != num13) ? num13 : (num13 - 1));
+								if (num2 > num12 || num >= num14)
+								{
+									if (isLeftOrRightLayout)
+									{
+										ExtentHeight = Math.Max(num2, double.IsInfinity(ViewportHeight) ? 0.0 : ViewportHeight);
+									}
+									else
+									{
+										ExtentWidth = Math.Max(num2, double.IsInfinity(ViewportWidth) ? 0.0 : ViewportWidth);
+									}
+								}
+							}
+						}
+						realizedChildren.Add(radTileViewItem);
+					}
+				}
+				num++;
+			}
+			if (realizedChildren.Count == 1)
+			{
+				UpdateExtents();
+			}
+			Size size = ((maximizedItem.TileState == TileViewItemState.Maximized) ? GetMaximizedItemSize() : GetMinimizedItemSize(maximizedItem, forMeasure: true));
+			maximizedItem.Measure(size);
+		}
+
+		private void UpdateMinimizedChildCoordinates(double currentLength, int nextPosition, Size size)
+		{
+			Rect empty = Rect.Empty;
+			empty = ((!isLeftOrRightLayout) ? new Rect(currentLength, (ItemsOwner.MinimizedItemsPosition == Dock.Top) ? 0.0 : ((IsInfinityOrNaN(ViewportHeight) ? ExtentHeight : ViewportHeight) - Math.Max(size.Height, MinimizedRowHeight)), size.Width, size.Height) : new Rect((ItemsOwner.MinimizedItemsPosition != Dock.Left) ? ((IsInfinityOrNaN(ViewportWidth) ? ExtentWidth : ViewportWidth) - Math.Max(size.Width, MinimizedColumnWidth)) : 0.0, currentLength, size.Width, size.Height));
+			if (IsRectangleCorrect(empty))
+			{
+				positionToMinimizedRect[nextPosition] = empty;
+				UpdateExtents();
+			}
+		}
+
+		private RadTileViewItem RealizeMaximizedItem()
+		{
+			GeneratorPosition startPos = generator.GeneratorPositionFromIndex(ItemsOwner.Items.IndexOf(ItemsOwner.MaximizedItem));
+			RadTileViewItem result = null;
+			using (generator.StartAt(startPos, GeneratorDirection.Forward, allowStartAtRealizedItem: true))
+			{
+				bool isNewlyRealized = false;
+				result = generator.GenerateNext(out isNewlyRealized) as RadTileViewItem;
+				if (isNewlyRealized)
+				{
+					if (base.Children.Count > startPos.Index)
+					{
+						InsertInternalChild(startPos.Index + 1, result);
+					}
+					else
+					{
+						AddInternalChild(result);
+					}
+					generator.PrepareItemContainer(result);
+				}
+			}
+			return result;
+		}
+
+		private void MeasureItems()
+		{
+			bool isVirtualized = GetIsVirtualized(ItemsOwner);
+			if (ItemsOwner.MaximizedItem == null)
+			{
+				if (invisibleCount != ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count)
+				{
+					if (ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count != ItemsOwner.Items.Count)
+					{
+						CalculateRestoredGrid();
+					}
+					else
+					{
+						invisibleCount = ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count;
+					}
+				}
+				isShrinking = GetIsColumnsShrinkEnabled(ItemsOwner) || GetIsRowsShrinkEnabled(ItemsOwner) || GetIsShrinkEnabled(ItemsOwner);
+				CheckForTileStateChanging();
+				startRow = (isVirtualized ? ((startRow < 0) ? FindStartRow() : startRow) : 0);
+				MeasureRestoredChildren(isVirtualized, startRow);
+				if (invisibleCount != ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count)
+				{
+					MeasureItems();
+					return;
+				}
+			}
+			if (ItemsOwner.MaximizedItem != null)
+			{
+				MeasureNonRestoredChildren();
+			}
+			if (indexForBringing != -1)
+			{
+				BringIntoView(indexForBringing);
+				indexForBringing = -1;
+			}
+			ItemsOwner.TryRaiseTilesStateChanged();
+			RefreshBottomsAndRights();
+			itemForSizeSwap = null;
+		}
+
+		private int FindStartColumn(int row)
+		{
+			if (HorizontalOffset == 0.0 || !GetIsVirtualized(ItemsOwner))
+			{
+				return 0;
+			}
+			if (GetIsShrinkEnabled(ItemsOwner) || GetIsColumnsShrinkEnabled(ItemsOwner))
+			{
+				List<int> list = new List<int>();
+				if (isRowGenerated[row])
+				{
+					foreach (KeyValuePair<int, Rect> item in positionToRestoredRect.Where((KeyValuePair<int, Rect> p) => p.Key / ColumnsCount == row))
+					{
+						if (item.Value.Left <= HorizontalOffset && item.Value.Right >= HorizontalOffset)
+						{
+							list.Add(item.Key % ColumnsCount);
+						}
+					}
+				}
+				if (list.Count > 0)
+				{
+					return list.Min();
+				}
+			}
+			if (IsInfinityOrNaN(ColumnWidth))
+			{
+				return 0;
+			}
+			return Math.Min(ColumnsCount, (int)Math.Floor(HorizontalOffset / ColumnWidth));
+		}
+
+		private int FindStartRow()
+		{
+			if (VerticalOffset == 0.0)
+			{
+				return 0;
+			}
+			if (GetIsShrinkEnabled(ItemsOwner) || GetIsRowsShrinkEnabled(ItemsOwner))
+			{
+				List<int> list = new List<int>();
+				foreach (KeyValuePair<int, Rect> item in positionToRestoredRect)
+				{
+					if (item.Value.Top <= VerticalOffset && item.Value.Bottom >= VerticalOffset)
+					{
+						list.Add(item.Key / ColumnsCount);
+					}
+				}
+				if (list.Count > 0)
+				{
+					return list.Min();
+				}
+			}
+			if (IsInfinityOrNaN(RowHeight))
+			{
+				return 0;
+			}
+			return Math.Min(RowsCount - (int)Math.Ceiling(ViewportHeight / RowHeight), (int)Math.Floor(VerticalOffset / RowHeight));
+		}
+
+		private void MeasureRestoredChildren(bool isVirtualized, int row)
+		{
+			if (generator == null)
+			{
+				return;
+			}
+			double num = 0.0;
+			int num2 = (isVirtualized ? RowsCount : intDivide(ItemsOwner.Items.Count, ColumnsCount));
+			for (int i = row; i < num2; i++)
+			{
+				if (i < isRowGenerated.Length)
+				{
+					isRowGenerated[i] = true;
+				}
+				double minTop;
+				double minHeight;
+				int startCol = ((!isVirtualized) ? 0 : ((startColumn < 0 || !bringUnknown) ? FindStartColumn(i) : startColumn));
+				MeasureARow(startCol, i, isVirtualized, out minTop, out minHeight);
+				if (isVirtualized)
+				{
+					num += minHeight;
+					if (minTop > VerticalOffset + ViewportHeight && i >= startRow)
+					{
+						break;
+					}
+				}
+			}
+			if (isVirtualized && row > 0 && ViewportHeight > num && (isShrinking || bringUnknown))
+			{
+				RefreshBottomsAndRights();
+				MeasureRestoredChildren(isVirtualized, row - 1);
+			}
+			else if (isShrinking && positionToRestoredRect.Count > 0)
+			{
+				TryToRecalculatePositonsAndOffsets();
+				CalculateExtents();
+			}
+		}
+
+		private void CalculateExtents()
+		{
+			double num = 0.0;
+			double num2 = ((rowsBottoms[RowsCount - 1] != 0.0) ? 0.0 : Math.Max(VerticalOffset + ViewportHeight + RowHeight, (double)RowsCount * RowHeight));
+			for (int i = 0; i < RowsCount; i++)
+			{
+				num = Math.Max(rowsBottoms[i], num);
+			}
+			ExtentHeight = Math.Max(num, num2);
+			double num3 = 0.0;
+			double num4 = ((columnsRights[((ItemsOwner.Items.Count > ColumnsCount) ? ColumnsCount : ItemsOwner.Items.Count) - 1] != 0.0) ? 0.0 : Math.Max(HorizontalOffset + ViewportWidth + ColumnWidth, (double)ColumnsCount * ColumnWidth));
+			for (int j = 0; j < ColumnsCount; j++)
+			{
+				num3 = Math.Max(columnsRights[j], num3);
+			}
+			ExtentWidth = Math.Max(num3, num4);
+		}
+
+		private void TryToRecalculatePositonsAndOffsets()
+		{
+			double rowHeight = RowHeight;
+			double columnWidth = ColumnWidth;
+			if (GetIsRowsShrinkEnabled(ItemsOwner))
+			{
+				RowHeight = positionToRestoredRect.Select((KeyValuePair<int, Rect> r) => r.Value.Height).Average();
+			}
+			if (GetIsColumnsShrinkEnabled(ItemsOwner))
+			{
+				ColumnWidth = positionToRestoredRect.Select((KeyValuePair<int, Rect> r) => r.Value.Width).Average();
+			}
+			if (rowHeight != RowHeight || columnWidth != ColumnWidth)
+			{
+				RecalculatePositionsAndOffsets();
+			}
+		}
+
+		private void MeasureARow(int startCol, int row, bool isVirtualized, out double minTop, out double minHeight)
+		{
+			Rect restoredRect = default(Rect);
+			minTop = double.MaxValue;
+			minHeight = double.MaxValue;
+			double num = 0.0;
+			for (int i = startCol; i < ColumnsCount; i++)
+			{
+				isColumnGenerated[i] = true;
+				int pos = row * ColumnsCount + i;
+				List<int> list = ((!isFirstMeasure) ? ItemsOwner.PositionToIndexMap.AllIndexes(pos) : new List<int> { pos });
+				for (int j = 0; j < list.Count; j++)
+				{
+					bool isNewlyRealized;
+					RadTileViewItem radTileViewItem = MeasureAnItem(generator.GeneratorPositionFromIndex(list[j]), out isNewlyRealized);
+					if (radTileViewItem == null)
+					{
+						continue;
+					}
+					Size itemSize = GetItemSize(radTileViewItem, forMeasure: true);
+					radTileViewItem.Measure(itemSize);
+					restoredRect = default(Rect);
+					if (radTileViewItem.Visibility == Visibility.Collapsed)
+					{
+						if (isNewlyRealized && !isFirstMeasure)
+						{
+							list = ItemsOwner.PositionToIndexMap.AllIndexes(pos);
+							j = -1;
+						}
+						continue;
+					}
+					firstGeneratedPosition = Math.Max(firstGeneratedPosition, radTileViewItem.Position);
+					itemSize = GetItemSize(radTileViewItem, forMeasure: false);
+					EnsureRowHeightAndCoulmnWidth(itemSize);
+					double offsetX = FindHorizontalOffset(radTileViewItem.Position, itemSize);
+					double offsetY = FindVerticalOffset(radTileViewItem.Position, itemSize, offsetX);
+					restoredRect = new Rect(offsetX, offsetY, itemSize.Width, itemSize.Height);
+					UpdatePositionRectangle(radTileViewItem.Position, restoredRect);
+					minTop = Math.Min(minTop, restoredRect.Top);
+					minHeight = Math.Min(minHeight, restoredRect.Height);
+					num += restoredRect.Width;
+				}
+				if (isVirtualized && restoredRect.Left > HorizontalOffset + ViewportWidth)
+				{
+					break;
+				}
+			}
+			if ((isShrinking || bringUnknown) && num < ViewportWidth && startCol > 0)
+			{
+				MeasureARow(startCol - 1, row, isVirtualized, out minTop, out minHeight);
+			}
+		}
+
+		private void EnsureRowHeightAndCoulmnWidth(Size size)
+		{
+			if (positionToRestoredRect.Count == 0)
+			{
+				return;
+			}
+			if (isShrinking)
+			{
+				if (GetIsRowsShrinkEnabled(ItemsOwner))
+				{
+					if (IsInfinityOrNaN(RowHeight))
+					{
+						RowHeight = ((positionToRestoredRect.Count > 0) ? positionToRestoredRect.Average((KeyValuePair<int, Rect> p) => p.Value.Height) : size.Height);
+					}
+				}
+				else
+				{
+					RowHeight = (IsInfinityOrNaN(RowHeight) ? size.Height : Math.Max(RowHeight, size.Height));
+				}
+				if (GetIsColumnsShrinkEnabled(ItemsOwner))
+				{
+					ColumnWidth = (IsInfinityOrNaN(ColumnWidth) ? size.Width : ColumnWidth);
+				}
+				else
+				{
+					ColumnWidth = (IsInfinityOrNaN(ColumnWidth) ? size.Width : Math.Max(ColumnWidth, size.Width));
+				}
+				return;
+			}
+			double rowHeight = RowHeight;
+			double columnWidth = ColumnWidth;
+			if (ItemsOwner.RowHeight.IsAuto || (ItemsOwner.RowHeight.IsStar && double.IsInfinity(ViewportHeight)))
+			{
+				RowHeight = (IsInfinityOrNaN(RowHeight) ? size.Height : Math.Max(RowHeight, size.Height));
+			}
+			if (ItemsOwner.ColumnWidth.IsAuto || (ItemsOwner.ColumnWidth.IsStar && double.IsInfinity(ViewportWidth)))
+			{
+				ColumnWidth = (IsInfinityOrNaN(ColumnWidth) ? size.Width : Math.Max(ColumnWidth, size.Width));
+			}
+			if (rowHeight != RowHeight || columnWidth != ColumnWidth)
+			{
+				if (bringUnknown)
+				{
+					VerticalOffset = (double)startRow * RowHeight;
+					for (int i = 0; i < ItemsOwner.Items.Count; i++)
+					{
+						if (positionToRestoredRect.ContainsKey(i))
+						{
+							positionToRestoredRect[i] = new Rect(i % ColumnsCount * ColumnWidth, i / ColumnsCount * RowHeight, size.Width, size.Height);
+						}
+					}
+				}
+			}
+			UpdateExtents();
+		}
+
+		private void RecalculatePositionsAndOffsets()
+		{
+			startRow = firstGeneratedPosition / ColumnsCount;
+			startColumn = firstGeneratedPosition % ColumnsCount;
+			if ((startRow > 0 && !isRowGenerated[startRow - 1]) || (startColumn > 0 && !isColumnGenerated[startColumn - 1]))
+			{
+				RefreshBottomsAndRights();
+				for (int i = firstGeneratedPosition; i < ItemsOwner.Items.Count; i++)
+				{
+					if (positionToRestoredRect.ContainsKey(i))
+					{
+						Rect value = positionToRestoredRect[i];
+						Size size = new Size(value.Width, value.Height);
+						double num = FindHorizontalOffset(i, size);
+						double num2 = FindVerticalOffset(i, size, num);
+						UpdatePositionRectangle(i, new Rect(num, num2, size.Width, size.Height));
+						if (i == firstGeneratedPosition)
+						{
+							double num3 = VerticalOffset - value.Top;
+							double num4 = HorizontalOffset - value.Left;
+							VerticalOffset = num2 + num3;
+							HorizontalOffset = num + num4;
+						}
+					}
+				}
+			}
+		}
+
+		private void UpdatePositionRectangle(int position, Rect itemPlacement)
+		{
+			if (position >= 0)
+			{
+				positionToRestoredRect[position] = itemPlacement;
+				if (position / ColumnsCount < rowsBottoms.Length)
+				{
+					rowsBottoms[position / ColumnsCount] = Math.Max(rowsBottoms[position / ColumnsCount], Math.Floor(itemPlacement.Bottom));
+				}
+				if (position % ColumnsCount < columnsRights.Length)
+				{
+					columnsRights[position % ColumnsCount] = Math.Max(columnsRights[position % ColumnsCount], Math.Floor(itemPlacement.Right));
+				}
+			}
+		}
+
+		private RadTileViewItem MeasureAnItem(GeneratorPosition startPos, out bool isNewlyRealized)
+		{
+			RadTileViewItem radTileViewItem = null;
+			using (generator.StartAt(startPos, GeneratorDirection.Forward, allowStartAtRealizedItem: true))
+			{
+				isNewlyRealized = false;
+				radTileViewItem = generator.GenerateNext(out isNewlyRealized) as RadTileViewItem;
+				if (isNewlyRealized)
+				{
+					InsertInternalChild(startPos.Index + 1, radTileViewItem);
+					generator.PrepareItemContainer(radTileViewItem);
+				}
+				realizedChildren.Add(radTileViewItem);
+				return radTileViewItem;
+			}
+		}
+
+		private double FindHorizontalOffset(int position, Size size)
+		{
+			int num = position % ColumnsCount;
+			if (num == 0)
+			{
+				return 0.0;
+			}
+			if (GetIsColumnsShrinkEnabled(ItemsOwner))
+			{
+				if (positionToRestoredRect.ContainsKey(position - 1))
+				{
+					return positionToRestoredRect[position - 1].Right;
+				}
+			}
+			else if (GetIsShrinkEnabled(ItemsOwner) && columnsRights[num - 1] != 0.0)
+			{
+				return columnsRights[num - 1];
+			}
+			return (IsInfinityOrNaN(ColumnWidth) ? size.Width : ColumnWidth) * (double)num;
+		}
+
+		private double FindVerticalOffset(int position, Size size, double horizontalOffset)
+		{
+			int num = position / ColumnsCount;
+			if (num == 0)
+			{
+				return 0.0;
+			}
+			int num2 = (num - 1) * ColumnsCount;
+			if (GetIsRowsShrinkEnabled(ItemsOwner))
+			{
+				double num3 = -1.0;
+				List<Rect> list = new List<Rect>();
+				for (int i = num2; i < num2 + ColumnsCount; i++)
+				{
+					if (positionToRestoredRect.ContainsKey(i))
+					{
+						Rect rect = positionToRestoredRect[i];
+						num3 = Math.Max(rect.Bottom, num3);
+						if ((Math.Round(rect.Left, 3) <= Math.Round(horizontalOffset, 3) && Math.Round(rect.Right, 3) > Math.Round(horizontalOffset, 3)) || (Math.Round(rect.Left, 3) >= Math.Round(horizontalOffset, 3) && Math.Round(rect.Left, 3) < Math.Round(horizontalOffset + size.Width, 3)))
+						{
+							list.Add(rect);
+						}
+					}
+				}
+				if (list.Count > 0)
+				{
+					return list.Max((Rect r) => r.Bottom);
+				}
+				if (num3 != -1.0)
+				{
+					return num3;
+				}
+			}
+			else if (GetIsShrinkEnabled(ItemsOwner) && rowsBottoms[num - 1] != 0.0)
+			{
+				return rowsBottoms[num - 1];
+			}
+			return (IsInfinityOrNaN(RowHeight) ? size.Height : RowHeight) * (double)num;
+		}
+
+		private void CheckForTileStateChanging()
+		{
+			if (!tileStateChanged)
+			{
+				return;
+			}
+			int minVisiblePosition = GetMinVisiblePosition();
+			if (!double.IsInfinity(RowHeight))
+			{
+				double num = (double)(minVisiblePosition / ColumnsCount) * RowHeight;
+				double num2 = (double)RowsCount * RowHeight;
+				VerticalOffset = ((num > num2 - ViewportHeight) ? Math.Max(0.0, num2 - ViewportHeight) : num);
+			}
+			if (double.IsInfinity(columnWidth))
+			{
+				return;
+			}
+			double num3 = (double)(minVisiblePosition % ColumnsCount) * ColumnWidth;
+			double num4 = (double)ColumnsCount * ColumnWidth;
+			if (num3 <= num4 - ViewportWidth)
+			{
+				HorizontalOffset = num3;
+			}
+			else
+			{
+				HorizontalOffset = Math.Max(0.0, num4 - ViewportWidth);
+			}
+		}
+
+		private int GetMinVisiblePosition()
+		{
+			IEnumerable<RadTileViewItem> source = VisibleChildren.Where((RadTileViewItem c) => IsInViewport(c));
+			if (source.Count() > 0)
+			{
+				return source.Min((RadTileViewItem c) => c.Position);
+			}
+			return 0;
+		}
+
+		private bool IsInViewport(RadTileViewItem child)
+		{
+			if (!lastLayout.ContainsKey(child.Position) || (ItemsOwner.PreservePositionWhenMaximized && child == ItemsOwner.PreviousMaximizedContainer) || (!ItemsOwner.PreservePositionWhenMaximized && child == ItemsOwner.MaximizedContainer))
+			{
+				return false;
+			}
+			Rect rect = new Rect(0.0, 0.0, ViewportWidth, ViewportHeight);
+			rect.Intersect(lastLayout[child.Position]);
+			if (rect == Rect.Empty)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		private void CleanUpContainers()
+		{
+			int num;
+			for (int num2 = base.Children.Count - 1; num2 >= 0; num2 = num - 1)
+			{
+				num = Math.Max(0, Math.Min(num2, base.Children.Count - 1));
+				if (num >= base.Children.Count)
+				{
+					break;
+				}
+				RadTileViewItem radTileViewItem = (RadTileViewItem)base.Children[num];
+				if (!realizedChildren.Contains(radTileViewItem) && ItemsOwner.PositionToIndexMap.ContainsKey(radTileViewItem.Position) && radTileViewItem != ItemsOwner.DraggingItem)
+				{
+					int num3 = ItemsOwner.PositionToIndexMap.GetPositionFromIndex(ItemsOwner.ItemContainerGenerator.IndexFromContainer(radTileViewItem));
+					foreach (int item in (from c in ItemsOwner.PositionToIndexMap.AllIndexes((num3 > -1) ? num3 : radTileViewItem.Position).Distinct()
+						orderby c descending
+						select c).ToList())
+					{
+						if (item < ItemsOwner.Items.Count && ItemsOwner.Items[item] != ItemsOwner.MaximizedItem)
+						{
+							int num4 = base.Children.IndexOf(ItemsOwner.ItemContainerGenerator.ContainerFromIndex(item) as UIElement);
+							if (num4 >= 0)
+							{
+								generator.Remove(generator.GeneratorPositionFromIndex(item), 1);
+								RemoveInternalChildRange(num4, 1);
+							}
+						}
+					}
+				}
+				radTileViewItem.Clip = null;
+			}
+		}
+
+		private void UpdateRestoredRectOnGridChange()
+		{
+			positionToRestoredRect = new Dictionary<int, Rect>();
+		}
+
+		private void ArrangeNonRestoredChildren()
+		{
+			foreach (RadTileViewItem item in VisibleChildren.OrderBy((RadTileViewItem c) => c.Position))
+			{
+				Rect nonRestoredRect = GetNonRestoredRect(item);
+				currentLayout[item.Position] = nonRestoredRect;
+				item.Arrange(nonRestoredRect);
+			}
+		}
+
+		private void ArrangeRestoredChildren()
+		{
+			foreach (RadTileViewItem visibleChild in VisibleChildren)
+			{
+				Rect restoredRect = GetRestoredRect(visibleChild);
+				currentLayout[visibleChild.Position] = restoredRect;
+				visibleChild.Arrange(restoredRect);
+			}
+		}
+
+		private void CalculateRestoredGrid()
+		{
+			invisibleCount = ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count;
+			int visibleItemsCount = ItemsOwner.Items.Count - invisibleCount;
+			rowsCount = (columnsCount = 0);
+			if (ItemsOwner.RowsCount > 0)
+			{
+				RowsCount = ItemsOwner.RowsCount;
+				ColumnsCount = intDivide(visibleItemsCount, RowsCount);
+			}
+			if (ItemsOwner.ColumnsCount > 0)
+			{
+				ColumnsCount = ItemsOwner.ColumnsCount;
+				RowsCount = intDivide(visibleItemsCount, ColumnsCount);
+			}
+			bool num = ItemsOwner.RowsCount > 0 || ItemsOwner.ColumnsCount > 0;
+			if (ItemsOwner.RowHeight.IsAbsolute)
+			{
+				RowHeight = ItemsOwner.RowHeight.Value;
+				if (ItemsOwner.ColumnWidth.IsAbsolute)
+				{
+					ColumnWidth = ItemsOwner.ColumnWidth.Value;
+					if (!num)
+					{
+						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: true);
+					}
+				}
+				else if (ItemsOwner.ColumnWidth.IsAuto)
+				{
+					ColumnWidth = double.PositiveInfinity;
+					if (!num)
+					{
+						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: false);
+					}
+				}
+				else if (ItemsOwner.ColumnWidth.IsStar)
+				{
+					if (!num)
+					{
+						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: false);
+					}
+					ColumnWidth = ViewportWidth / (double)ColumnsCount;
+				}
+			}
+			else if (ItemsOwner.RowHeight.IsStar)
+			{
+				if (ItemsOwner.ColumnWidth.IsAbsolute)
+				{
+					ColumnWidth = ItemsOwner.ColumnWidth.Value;
+					if (!num)
+					{
+						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: true);
+					}
+					RowHeight = ViewportHeight / (double)RowsCount;
+				}
+				else if (ItemsOwner.ColumnWidth.IsAuto)
+				{
+					ColumnWidth = double.PositiveInfinity;
+					if (!num)
+					{
+						RowsCount = (int)Math.Sqrt(visibleItemsCount);
+						ColumnsCount = intDivide(visibleItemsCount, RowsCount);
+						CheckMaxRowAndColumnCount(visibleItemsCount);
+					}
+					RowHeight = ViewportHeight / (double)RowsCount;
+				}
+				else if (ItemsOwner.ColumnWidth.IsStar)
+				{
+					if (!num)
+					{
+						RowsCount = (int)Math.Sqrt(visibleItemsCount);
+						ColumnsCount = intDivide(visibleItemsCount, RowsCount);
+						CheckMaxRowAndColumnCount(visibleItemsCount);
+					}
+					RowHeight = ViewportHeight / (double)RowsCount;
+					ColumnWidth = ViewportWidth / (double)ColumnsCount;
+				}
+			}
+			else if (ItemsOwner.RowHeight.IsAuto)
+			{
+				if (!IsInfinityOrNaN(RowHeight) && startRow == -1)
+				{
+					startRow = (int)Math.Floor(VerticalOffset / RowHeight);
+				}
+				RowHeight = double.PositiveInfinity;
+				ColumnWidth = ItemsOwner.ColumnWidth.Value;
+				if (ItemsOwner.ColumnWidth.IsAbsolute)
+				{
+					if (!num)
+					{
+						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: true);
+					}
+				}
+				else if (ItemsOwner.ColumnWidth.IsAuto)
+				{
+					ColumnWidth = double.PositiveInfinity;
+				}
+				else if (ItemsOwner.ColumnWidth.IsStar)
+				{
+					if (!num)
+					{
+						ColumnsCount = (int)Math.Sqrt(visibleItemsCount);
+						RowsCount = intDivide(visibleItemsCount, ColumnsCount);
+						CheckMaxRowAndColumnCount(visibleItemsCount);
+					}
+					ColumnWidth = ViewportWidth / (double)ColumnsCount;
+				}
+			}
+			if (RowsCount == 0 && ColumnsCount == 0)
+			{
+				ColumnsCount = 3;
+				RowsCount = intDivide(visibleItemsCount, ColumnsCount);
+				CheckMaxRowAndColumnCount(visibleItemsCount);
+			}
+			isRowGenerated = new bool[Math.Max(0, RowsCount)];
+			isColumnGenerated = new bool[Math.Max(0, ColumnsCount)];
+			RefreshBottomsAndRights();
+		}
+
+		private void RefreshBottomsAndRights()
+		{
+			rowsBottoms = new double[Math.Max(0, RowsCount)];
+			columnsRights = new double[Math.Max(0, ColumnsCount)];
+		}
+
+		private void CalculateRowsAndColumns(int visibleItemsCount, bool isColumnsFirst)
+		{
+			if (isColumnsFirst)
+			{
+				if (!double.IsInfinity(ViewportWidth))
+				{
+					ColumnsCount = Math.Max(1, (int)(ViewportWidth / ColumnWidth));
+					RowsCount = intDivide(visibleItemsCount, ColumnsCount);
+				}
+				else
+				{
+					RowsCount = Math.Max(1, (int)(ViewportHeight / RowHeight));
+					ColumnsCount = intDivide(visibleItemsCount, RowsCount);
+				}
+			}
+			else if (!double.IsInfinity(ViewportHeight))
+			{
+				RowsCount = Math.Max(1, (int)(ViewportHeight / RowHeight));
+				ColumnsCount = intDivide(visibleItemsCount, RowsCount);
+			}
+			else
+			{
+				ColumnsCount = Math.Max(1, (int)(ViewportWidth / ColumnWidth));
+				RowsCount = intDivide(visibleItemsCount, ColumnsCount);
+			}
+			CheckMaxRowAndColumnCount(visibleItemsCount);
+		}
+
+		private void CheckMaxRowAndColumnCount(int visibleItemsCount)
+		{
+			if (ItemsOwner.MaxRows < RowsCount)
+			{
+				RowsCount = Math.Max(1, ItemsOwner.MaxRows);
+				ColumnsCount = intDivide(visibleItemsCount, RowsCount);
+			}
+			if (ItemsOwner.MaxColumns < ColumnsCount)
+			{
+				ColumnsCount = Math.Max(1, ItemsOwner.MaxColumns);
+				RowsCount = intDivide(visibleItemsCount, ColumnsCount);
+			}
+		}
+
+		private Rect GetRestoredRect(RadTileViewItem child)
+		{
+			int num = ((ColumnsCount != 0) ? (child.Position % ColumnsCount) : 0);
+			int num2 = ((ColumnsCount != 0) ? (child.Position / ColumnsCount) : 0);
+			Grid.SetColumn(child, num);
+			Grid.SetRow(child, num2);
+			double x;
+			double y;
+			Size restoredItemSize;
+			if (positionToRestoredRect.ContainsKey(child.Position) && realizedChildren.Contains(child))
+			{
+				x = positionToRestoredRect[child.Position].Left;
+				y = positionToRestoredRect[child.Position].Top;
+				restoredItemSize = new Size(positionToRestoredRect[child.Position].Width, positionToRestoredRect[child.Position].Height);
+			}
+			else
+			{
+				x = (double)num * ColumnWidth;
+				y = (double)num2 * RowHeight;
+				restoredItemSize = GetRestoredItemSize(child, forMeasure: false);
+			}
+			return new Rect(Math.Floor(x - HorizontalOffset - child.Margin.Left), Math.Floor(y - VerticalOffset - child.Margin.Top), Math.Floor(restoredItemSize.Width), Math.Floor(restoredItemSize.Height));
+		}
+
+		private Rect GetNonRestoredRect(RadTileViewItem child)
+		{
+			Size itemSize = GetItemSize(child, forMeasure: false);
+			Rect result = Rect.Empty;
+			if (child.TileState == TileViewItemState.Maximized)
+			{
+				bool flag = VisibleChildren.Count() == 1;
+				result = new Rect(new Point(((ItemsOwner.MinimizedItemsPosition != Dock.Left) | flag) ? 0.0 : MinimizedColumnWidth, ((ItemsOwner.MinimizedItemsPosition == Dock.Top) & !flag) ? MinimizedRowHeight : 0.0), itemSize);
+			}
+			else
+			{
+				if (positionToMinimizedRect.ContainsKey(child.Position))
+				{
+					return new Rect(positionToMinimizedRect[child.Position].X - HorizontalOffset, positionToMinimizedRect[child.Position].Y - VerticalOffset, itemSize.Width, itemSize.Height);
+				}
+				if (isLeftOrRightLayout)
+				{
+					result = new Rect((ItemsOwner.MinimizedItemsPosition != Dock.Left) ? ((IsInfinityOrNaN(ViewportWidth) ? ExtentWidth : ViewportWidth) - MinimizedColumnWidth) : 0.0, (double)child.Position * MinimizedRowHeight - VerticalOffset, itemSize.Width, itemSize.Height);
+				}
+				else
+				{
+					double y = ((ItemsOwner.MinimizedItemsPosition == Dock.Top) ? 0.0 : ((IsInfinityOrNaN(ViewportHeight) ? ExtentHeight : ViewportHeight) - MinimizedRowHeight));
+					result = new Rect((double)child.Position * MinimizedColumnWidth - HorizontalOffset, y, itemSize.Width, itemSize.Height);
+				}
+			}
+			return result;
+		}
+
+		private Size GetItemSize(RadTileViewItem item, bool forMeasure)
+		{
+			return item.TileState switch
+			{
+				TileViewItemState.Restored => GetRestoredItemSize(item, forMeasure), 
+				TileViewItemState.Maximized => GetMaximizedItemSize(), 
+				TileViewItemState.Minimized => GetMinimizedItemSize(item, forMeasure), 
+				_ => Size.Empty, 
+			};
+		}
+
+		private Size GetRestoredItemSize(RadTileViewItem item, bool forMeasure)
+		{
+			double num = (forMeasure ? double.PositiveInfinity : (item.DesiredSize.Width + 1.0));
+			double num2 = (forMeasure ? double.PositiveInfinity : (item.DesiredSize.Height + 1.0));
+			double num3 = ((ItemsOwner.ColumnWidth.IsAuto || double.IsInfinity(ColumnWidth)) ? num : ColumnWidth);
+			double num4 = ((ItemsOwner.RowHeight.IsAuto || double.IsInfinity(RowHeight)) ? num2 : RowHeight);
+			double num5 = ((!ItemsOwner.ColumnWidth.IsAuto) ? ColumnWidth : double.PositiveInfinity);
+			double num6 = ((!ItemsOwner.RowHeight.IsAuto) ? RowHeight : double.PositiveInfinity);
+			double num7 = (ItemsOwner.IsItemsSizeInPercentages ? (ViewportWidth * (item.RestoredWidth / 100.0)) : item.RestoredWidth);
+			double num8 = (ItemsOwner.IsItemsSizeInPercentages ? (ViewportHeight * (item.RestoredHeight / 100.0)) : item.RestoredHeight);
+			double val = ((num7 > 0.0) ? (forMeasure ? num7 : Math.Min(num7, num5)) : num3);
+			double val2 = ((num8 > 0.0) ? (forMeasure ? num8 : Math.Min(num8, num6)) : num4);
+			return new Size((val < 0.0) ? 0.0 : val, (val2 < 0.0) ? 0.0 : val2);
+		}
+
+		private Size GetMinimizedItemSize(RadTileViewItem child, bool forMeasure)
+		{
+			int num = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
+			double height;
+			if (child.MinimizedHeight > 0.0)
+			{
+				if (ItemsOwner.MinimizedRowHeight.IsAbsolute || (ItemsOwner.MinimizedRowHeight.IsStar && isLeftOrRightLayout))
+				{
+					double num2 = (ItemsOwner.MinimizedRowHeight.IsAbsolute ? ItemsOwner.MinimizedRowHeight.Value : (ViewportHeight / (double)((num > 0) ? num : 1)));
+					height = (forMeasure ? Math.Max(num2, child.MinimizedHeight) : Math.Min(num2, child.MinimizedHeight));
+				}
+				else
+				{
+					height = child.MinimizedHeight;
+				}
+			}
+			else if (ItemsOwner.MinimizedRowHeight.IsStar)
+			{
+				height = (isLeftOrRightLayout ? ((IsInfinityOrNaN(ViewportHeight) ? GetInfiniteHeight(ItemsOwner) : ViewportHeight) / (double)((num > 0) ? num : 1)) : (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Height + 1.0)));
+			}
+			else if (ItemsOwner.MinimizedRowHeight.IsAuto)
+			{
+				double num3 = (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Height + 1.0));
+				height = num3;
+			}
+			else
+			{
+				height = ItemsOwner.MinimizedRowHeight.Value;
+			}
+			double width;
+			if (child.MinimizedWidth > 0.0)
+			{
+				if (ItemsOwner.MinimizedColumnWidth.IsAbsolute || (ItemsOwner.MinimizedColumnWidth.IsStar && !isLeftOrRightLayout))
+				{
+					double num4 = (ItemsOwner.MinimizedColumnWidth.IsAbsolute ? ItemsOwner.MinimizedColumnWidth.Value : (ViewportWidth / (double)((num > 0) ? num : 1)));
+					width = (forMeasure ? Math.Max(num4, child.MinimizedWidth) : Math.Min(num4, child.MinimizedWidth));
+				}
+				else
+				{
+					width = child.MinimizedWidth;
+				}
+			}
+			else if (ItemsOwner.MinimizedColumnWidth.IsStar)
+			{
+				width = ((!isLeftOrRightLayout) ? ((IsInfinityOrNaN(ViewportWidth) ? GetInfiniteWidth(ItemsOwner) : ViewportWidth) / (double)((num > 0) ? num : 1)) : (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Width + 1.0)));
+			}
+			else if (ItemsOwner.MinimizedColumnWidth.IsAuto)
+			{
+				double num5 = (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Width + 1.0));
+				width = num5;
+			}
+			else
+			{
+				width = ItemsOwner.MinimizedColumnWidth.Value;
+			}
+			return new Size(Math.Floor(width), Math.Floor(height));
+		}
+
+		private Size GetMaximizedItemSize()
+		{
+			double width;
+			double height;
+			if (VisibleChildren.Count() == 1)
+			{
+				width = (IsInfinityOrNaN(ViewportWidth) ? ExtentWidth : ViewportWidth);
+				height = (IsInfinityOrNaN(ViewportHeight) ? ExtentHeight : ViewportHeight);
+			}
+			else
+			{
+				width = (IsInfinityOrNaN(ViewportWidth) ? (isLeftOrRightLayout ? (ExtentWidth - MinimizedColumnWidth) : ExtentWidth) : (isLeftOrRightLayout ? (ViewportWidth - MinimizedColumnWidth) : ViewportWidth));
+				height = (IsInfinityOrNaN(ViewportHeight) ? (isLeftOrRightLayout ? ExtentHeight : (ExtentHeight - MinimizedRowHeight)) : (isLeftOrRightLayout ? ViewportHeight : (ViewportHeight - MinimizedRowHeight)));
+			}
+			if (IsInfinityOrNaN(width) || IsInfinityOrNaN(height))
+			{
+				throw new InvalidOperationException("Unable to maximize an item with the current configuration. ");
+			}
+			return new Size((width < 0.0) ? 0.0 : width, (height < 0.0) ? 0.0 : height);
+		}
+
+		public void LineDown()
+		{
+			if (!(ItemsOwner == null))
+			{
+				SetVerticalOffset(VerticalOffset + ((ItemsOwner.MaximizedItem == null) ? RowHeight : MinimizedRowHeight));
+			}
+		}
+
+		public void LineLeft()
+		{
+			if (!(ItemsOwner == null))
+			{
+				SetHorizontalOffset(HorizontalOffset - ((ItemsOwner.MaximizedItem == null) ? ColumnWidth : MinimizedColumnWidth));
+			}
+		}
+
+		public void LineRight()
+		{
+			if (!(ItemsOwner == null))
+			{
+				SetHorizontalOffset(HorizontalOffset + ((ItemsOwner.MaximizedItem == null) ? ColumnWidth : MinimizedColumnWidth));
+			}
+		}
+
+		public void LineUp()
+		{
+			if (!(ItemsOwner == null))
+			{
+				SetVerticalOffset(VerticalOffset - ((ItemsOwner.MaximizedItem == null) ? RowHeight : MinimizedRowHeight));
+			}
+		}
+
+		Rect IScrollInfo.MakeVisible(Visual visual, Rect rectangle)
+		{
+			return default(Rect);
+		}
+
+		public void MouseWheelDown()
+		{
+			SetVerticalOffset(VerticalOffset + ((ItemsOwner.MaximizedItem == null) ? RowHeight : MinimizedRowHeight));
+		}
+
+		public void MouseWheelLeft()
+		{
+			SetHorizontalOffset(HorizontalOffset - ((ItemsOwner.MaximizedItem == null) ? ColumnWidth : MinimizedColumnWidth));
+		}
+
+		public void MouseWheelRight()
+		{
+			SetHorizontalOffset(HorizontalOffset + ((ItemsOwner.MaximizedItem == null) ? ColumnWidth : MinimizedColumnWidth));
+		}
+
+		public void MouseWheelUp()
+		{
+			SetVerticalOffset(VerticalOffset - ((ItemsOwner.MaximizedItem == null) ? RowHeight : MinimizedRowHeight));
+		}
+
+		public void PageDown()
+		{
+			SetVerticalOffset(VerticalOffset + ViewportHeight);
+		}
+
+		public void PageLeft()
+		{
+			SetHorizontalOffset(HorizontalOffset - ViewportWidth);
+		}
+
+		public void PageRight()
+		{
+			SetHorizontalOffset(HorizontalOffset + ViewportWidth);
+		}
+
+		public void PageUp()
+		{
+			SetVerticalOffset(VerticalOffset - ViewportHeight);
+		}
+
+		public void SetHorizontalOffset(double offset)
+		{
+			HorizontalOffset = CalculateHorizontalOffset(offset);
+		}
+
+		public void SetVerticalOffset(double offset)
+		{
+			VerticalOffset = CalculateVerticalOffset(offset);
+		}
+
+		private static void OnVerticalOffsetChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+		{
+			TileViewPanel tileViewPanel = (TileViewPanel)d;
+			tileViewPanel.PreviousVerticalOffset = (double)e.OldValue;
+			if (tileViewPanel.ItemsOwner.DraggingItem != null)
+			{
+				double num = (double)e.NewValue - (double)e.OldValue;
+				tileViewPanel.ItemsOwner.MoveDraggingItem(0.0, num);
+			}
+			if (tileViewPanel.ScrollOwner != null)
+			{
+				tileViewPanel.ScrollOwner.InvalidateScrollInfo();
+			}
+			tileViewPanel.isScrolling = true;
+			tileViewPanel.InvalidateMeasure();
+		}
+
+		private static void OnHorizontalOffsetChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+		{
+			TileViewPanel tileViewPanel = (TileViewPanel)d;
+			tileViewPanel.PreviousHorizontalOffset = (double)e.OldValue;
+			if (tileViewPanel.ItemsOwner.DraggingItem != null)
+			{
+				double num = (double)e.NewValue - (double)e.OldValue;
+				tileViewPanel.ItemsOwner.MoveDraggingItem(num, 0.0);
+			}
+			if (tileViewPanel.ScrollOwner != null)
+			{
+				tileViewPanel.ScrollOwner.InvalidateScrollInfo();
+			}
+			tileViewPanel.isScrolling = true;
+			tileViewPanel.InvalidateMeasure();
+		}
+
+		private double CalculateHorizontalOffset(double offset)
+		{
+			if (offset < 0.0 || ViewportWidth >= ExtentWidth)
+			{
+				offset = 0.0;
+			}
+			else if (offset + ViewportWidth >= ExtentWidth)
+			{
+				offset = ExtentWidth - ViewportWidth;
+			}
+			return offset;
+		}
+
+		private double CalculateVerticalOffset(double offset)
+		{
+			if (offset < 0.0 || ViewportHeight >= ExtentHeight)
+			{
+				offset = 0.0;
+			}
+			else if (offset + ViewportHeight >= ExtentHeight)
+			{
+				offset = ExtentHeight - ViewportHeight;
+			}
+			return offset;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace TORBELOR.Windows.Data {
+    internal class DistinctFilterEventArgs : EventArgs {
+        public string FieldName { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TORBELOR.Windows.Data
+{
+    public class SortDescriptorCollection : ObservableItemCollection<ISortDescriptor>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TORBELOR.Windows.Controls.Legend
+{
+    public enum LegendHoverMode
+    {
+        None,
+        HighlightItem,
+        FadeOtherItems
+    }
+}

@@ -1,0 +1,9 @@
+namespace TORBELOR.Windows.Controls.TransitionControl
+{
+    public enum ShaderLayoutAnimation
+    {
+        Instant,
+        Fit,
+        Animated
+    }
+}

@@ -1,0 +1,34 @@
+/*
+ * Adapts a TypeConverter to WPF's IValueConverter, converting in both directions when the
+ * converter supports the types and otherwise passing the value through unchanged.
+ */
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.Windows.Data;
+
+namespace TORBELOR.Windows.Controls {
+    internal class TypeConverterWrapper : IValueConverter {
+        private readonly TypeConverter typeConverter;
+
+        public TypeConverterWrapper(TypeConverter typeConverter) {
+            this.typeConverter = typeConverter;
+        }
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
+            if (this.typeConverter != null && this.typeConverter.CanConvertTo(targetType)) {
+                return this.typeConverter.ConvertTo(value, targetType);
+            }
+            return value;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
+            // The check uses the runtime type of value, so a null value throws
+            // NullReferenceException before the converter is asked.
+            if (this.typeConverter != null && this.typeConverter.CanConvertFrom(value.GetType())) {
+                return this.typeConverter.ConvertFrom(value);
+            }
+            return value;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace TORBELOR.Windows.DragDrop
+{
+    public delegate void QueryContinueDragEventHandler(object sender, QueryContinueDragEventArgs e);
+}

@@ -1,0 +1,6 @@
+using System.Windows;
+using System.IO.Packaging;
+
+namespace TORBELOR.Windows.Media.Imaging
+{
+}
