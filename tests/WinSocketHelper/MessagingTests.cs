@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using WinSocketHelper;
+using Xunit;
+
+namespace TORBELOR.Tests.WinSocketHelper
+{
+    public class MessagingTests
+    {
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void ServerReceivesClientMessagesAndClientGetsReplies()
+        {
+            int port = FreePort();
+            var server = new WSServer("127.0.0.1", port);
+            var seen = new BlockingCollection<SocketData>();
+            server.ReceiveData += (sender, e) =>
+            {
+                seen.Add(e.ReceiveData);
+                server.SendString((ReadWriteObject)sender,
+                    BaseFunction.CreateSocketMessage(SocketCommand.SendMessage, CommandType.StartAndEnd, "ok:" + e.Message));
+            };
+            var replies = new BlockingCollection<string>();
+            var client = new WSClient("127.0.0.1", port);
+            client.ReceiveData += (sender, e) => replies.Add(e.Message);
+            Assert.True(server.Start());
+            try
+            {
+                for (int i = 0; i < 50 && !client.Start(); i++) Thread.Sleep(100);
+                Assert.True(client.Connected, client.LastErrMessage);
+
+                Assert.True(client.SendData(BaseFunction.CreateSocketMessage(SocketCommand.LoginIn, CommandType.Start, "user-1")));
+                Assert.True(seen.TryTake(out SocketData first, 5000));
+                Assert.Equal(SocketCommand.LoginIn, first.Command);
+                Assert.Equal(CommandType.Start, first.CommandType);
+                Assert.Equal("user-1", first.Message);
+                Assert.True(replies.TryTake(out string reply, 5000));
+                Assert.Equal("ok:user-1", reply);
+
+                Assert.True(client.SendData(BaseFunction.CreateSocketMessage(SocketCommand.SendMessage, CommandType.StartAndEnd, "工作中心 A")));
+                Assert.True(seen.TryTake(out SocketData second, 5000));
+                Assert.Equal(SocketCommand.SendMessage, second.Command);
+                Assert.Equal("工作中心 A", second.Message);
+                Assert.True(replies.TryTake(out reply, 5000));
+                Assert.Equal("ok:工作中心 A", reply);
+            }
+            finally
+            {
+                client.Close();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ShortBufferGivesNoMessage()
+        {
+            Assert.Null(BaseFunction.BytesToStruct(new byte[100], typeof(SocketMessage)));
+        }
+    }
+}
