@@ -26,7 +26,7 @@ namespace TORBELOR.Windows.Data
         /// AggregateFunctionsProperty but cannot replace the collection.
         /// </summary>
         private static readonly DependencyPropertyKey AggregateFunctionsPropertyKey =
-            DependencyPropertyExtensions.RegisterReadOnly("AggregateFunctions",
+            TORBELOR.Windows.DependencyPropertyExtensions.RegisterReadOnly("AggregateFunctions",
                 typeof(AggregateFunctionCollection), typeof(AggregatedGroupDescriptorBase),
                     new PropertyMetadata(OnAggregateFunctionsChanged));
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Markup;
-using TORBELOR.Windows.Platform;
 
 namespace TORBELOR.Windows
 {
