@@ -3,7 +3,6 @@
  */
 using System.Windows;
 using TORBELOR.Common;
-using TORBELOR.Windows.Primitives.DragDrop;
 
 namespace TORBELOR.Windows
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using TORBELOR.Windows;
 using TORBELOR.Windows.Automation.Peers;
-using TORBELOR.Windows.Controls.Primitives.Panels;
 using TORBELOR.Windows.Data.Selection;
 
 

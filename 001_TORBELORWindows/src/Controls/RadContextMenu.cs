@@ -15,7 +15,6 @@ using System.Windows.Threading;
 using TORBELOR.Windows.Automation.Peers;
 using TORBELOR.Windows.Data;
 using TORBELOR.Windows.Input.Touch;
-using TORBELOR.Windows.Themes;
 using TORBELORToolboxCategoryAttribute = TORBELOR.Windows.Controls.Design.TORBELORToolboxCategoryAttribute;
 
 

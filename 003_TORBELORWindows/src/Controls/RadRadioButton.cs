@@ -4,7 +4,6 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Input;
 using TORBELOR.Windows.Automation.Peers;
-using TORBELOR.Windows.Telemetry;
 
 namespace TORBELOR.Windows.Controls
 {

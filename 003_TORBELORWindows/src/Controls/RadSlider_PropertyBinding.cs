@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using TORBELOR.Windows.Controls.Slider;
+using TORBELOR.Windows.Data;
 
 namespace TORBELOR.Windows.Controls
 {

@@ -5,6 +5,7 @@
  */
 using System;
 using System.ComponentModel;
+using TORBELOR.Windows.Data;
 
 namespace TORBELOR.Windows.Controls
 {

@@ -14,7 +14,6 @@ using System.Windows.Media;
 using TORBELOR.Windows.Automation.Peers;
 using TORBELOR.Windows.Controls.Commands;
 using TORBELOR.Windows.Data;
-using TORBELOR.Windows.MVVM.Helpers;
 
 namespace TORBELOR.Windows.Controls.Breadcrumb
 {

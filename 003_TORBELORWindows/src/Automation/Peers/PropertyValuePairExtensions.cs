@@ -21,7 +21,7 @@ namespace TORBELOR.Windows.Automation.Peers
             return AutomationXmlSerializer.Serialize(enumerable ?? Enumerable.Empty<PropertyValuePair>());
         }
 
-        internal static List<PropertyValuePair> ListFrameworkElementProperties(FrameworkElement element)
+        internal static List<PropertyValuePair> ListFrameworkElementProperties(this FrameworkElement element)
         {
             var list = new List<PropertyValuePair>();
             if (element == null)
@@ -49,7 +49,7 @@ namespace TORBELOR.Windows.Automation.Peers
             return list;
         }
 
-        internal static List<PropertyValuePair> ListControlProperties(Control control)
+        internal static List<PropertyValuePair> ListControlProperties(this Control control)
         {
             var list = ListFrameworkElementProperties(control);
             if (control == null)
@@ -72,7 +72,7 @@ namespace TORBELOR.Windows.Automation.Peers
             return list;
         }
 
-        internal static List<PropertyValuePair> ListItemsControlProperties(ItemsControl itemsControl)
+        internal static List<PropertyValuePair> ListItemsControlProperties(this ItemsControl itemsControl)
         {
             var list = ListControlProperties(itemsControl);
             if (itemsControl == null)
@@ -88,7 +88,7 @@ namespace TORBELOR.Windows.Automation.Peers
             return list;
         }
 
-        internal static List<PropertyValuePair> ListSelectorProperties(Selector selector)
+        internal static List<PropertyValuePair> ListSelectorProperties(this Selector selector)
         {
             var list = ListItemsControlProperties(selector);
             if (selector == null)
@@ -102,7 +102,7 @@ namespace TORBELOR.Windows.Automation.Peers
             return list;
         }
 
-        internal static List<PropertyValuePair> ListContentControlProperties(ContentControl contentControl)
+        internal static List<PropertyValuePair> ListContentControlProperties(this ContentControl contentControl)
         {
             var list = ListControlProperties(contentControl);
             if (contentControl == null)
@@ -114,7 +114,7 @@ namespace TORBELOR.Windows.Automation.Peers
             return list;
         }
 
-        internal static List<PropertyValuePair> ListHeaderedContentControlProperties(HeaderedContentControl headeredContentControl)
+        internal static List<PropertyValuePair> ListHeaderedContentControlProperties(this HeaderedContentControl headeredContentControl)
         {
             var list = ListContentControlProperties(headeredContentControl);
             if (headeredContentControl == null)
@@ -126,7 +126,7 @@ namespace TORBELOR.Windows.Automation.Peers
             return list;
         }
 
-        internal static List<PropertyValuePair> ListListBoxItemProperties(ListBoxItem listBoxItem)
+        internal static List<PropertyValuePair> ListListBoxItemProperties(this ListBoxItem listBoxItem)
         {
             var list = ListContentControlProperties(listBoxItem);
             if (listBoxItem == null)
@@ -137,7 +137,7 @@ namespace TORBELOR.Windows.Automation.Peers
             return list;
         }
 
-        internal static List<PropertyValuePair> ListHeaderedItemsControlProperties(HeaderedItemsControl headeredItemsControl)
+        internal static List<PropertyValuePair> ListHeaderedItemsControlProperties(this HeaderedItemsControl headeredItemsControl)
         {
             var list = ListItemsControlProperties(headeredItemsControl);
             if (headeredItemsControl == null)

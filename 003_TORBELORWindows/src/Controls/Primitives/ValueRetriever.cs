@@ -4,7 +4,6 @@
  * one, an accessor built from the path is cached per runtime type, so items of mixed types each
  * get their own accessor, built once. A null item gives null.
  */
-using TORBELOR.Reflection;
 using System;
 using System.Collections.Generic;
 using System.Windows;
