@@ -36,7 +36,7 @@ namespace TORBELOR.Windows.Data.Expressions
 
             // Starts from the lambda parameter, and each token builds on the previous step, so for
             // "A.B" the result reads B from the value of A.
-            var expression = this.ParameterExpression;
+            Expression expression = this.ParameterExpression;
             var tokens = MemberAccessTokenizer.GetTokens(this.MemberName);
             foreach (var token in tokens)
             {
@@ -60,7 +60,7 @@ namespace TORBELOR.Windows.Data.Expressions
         private static Expression CreateIndexerAccessExpression(Expression instance, IndexerToken indexerToken)
         {
             var argTypeExpessions = indexerToken.Arguments.Select(arg => Expression.Constant(arg));
-            return Expression.Dynamic(new SimpleGetIndexBinder(indexerToken.Arguments.Count), typeof(object), instance, argTypeExpessions.First());
+            return Expression.Dynamic(new SimpleGetIndexBinder(indexerToken.Arguments.Count), typeof(object), new[] { instance }.Concat(argTypeExpessions));
         }
 
         private static Expression CreatePropertyAccessExpression(Expression instance, string propertyName)

@@ -44,12 +44,12 @@ namespace TORBELOR.Windows.Data.Expressions
                     {
                         // ThenBy methods take an ordered query, so only the first call may use
                         // OrderBy.
-                        sortMethodName = sortDescriptor.SortDirection == Common.ListSortDirection.Ascending ? "OrderBy" : "OrderByDescending";
+                        sortMethodName = sortDescriptor.SortDirection == System.ComponentModel.ListSortDirection.Ascending ? "OrderBy" : "OrderByDescending";
                         isFirst = false;
                     }
                     else
                     {
-                        sortMethodName = sortDescriptor.SortDirection == Common.ListSortDirection.Ascending ? "ThenBy" : "ThenByDescending";
+                        sortMethodName = sortDescriptor.SortDirection == System.ComponentModel.ListSortDirection.Ascending ? "ThenBy" : "ThenByDescending";
                     }
 
                     // The generic arguments are the element type and the key's type, taken from
