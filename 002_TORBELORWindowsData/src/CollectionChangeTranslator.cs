@@ -42,13 +42,13 @@ namespace TORBELOR.Windows.Data
                 {
                     // Expand and Add both map to Add: UpdateItems are reported as inserted at
                     // StartIndex, and the incoming arguments are ignored.
-                    return new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, state.UpdateItems, state.StartIndex);
+                    return new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, state.UpdateItems.ToObjectList(), state.StartIndex);
                 }
                 else if (state.Operation == NotifyCollectionAction.Collapse || state.Operation == NotifyCollectionAction.Remove)
                 {
                     // Collapse and Remove likewise both become a Remove of UpdateItems starting at
                     // StartIndex.
-                    return new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, state.UpdateItems, state.StartIndex);
+                    return new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, state.UpdateItems.ToObjectList(), state.StartIndex);
                 }
             }
 

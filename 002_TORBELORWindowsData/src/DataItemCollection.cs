@@ -545,7 +545,7 @@ namespace TORBELOR.Windows.Data
                 if (value != this.descriptorSynchronizationMode)
                 {
                     this.descriptorSynchronizationMode = value;
-                    this.OnPropertyChanged("DescriptorSynchronizationMode");
+                    this.OnPropertyChanged("DescriptorsSynchronizationMode");
                 }
             }
         }

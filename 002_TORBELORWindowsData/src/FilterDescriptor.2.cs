@@ -28,20 +28,16 @@ namespace TORBELOR.Windows.Data
             }
         }
 
-        /// <summary>
-        /// Registered under the name FilterExpression, and the change callback reports that same
-        /// name, not the CLR property name.
-        /// </summary>
         public static readonly DependencyProperty FilteringExpressionProperty =
             DependencyProperty.Register(
-                "FilterExpression",
+                "FilteringExpression",
                 typeof(Expression<Func<T, bool>>),
                 typeof(FilterDescriptor<T>),
                 new PropertyMetadata(OnFilterExpressionPropertyChanged));
 
         private static void OnFilterExpressionPropertyChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ((FilterDescriptor<T>)sender).OnPropertyChanged("FilterExpression");
+            ((FilterDescriptor<T>)sender).OnPropertyChanged("FilteringExpression");
         }
 
         protected override System.Linq.Expressions.Expression CreateFilterExpression(ParameterExpression parameterExpression)

@@ -16,13 +16,9 @@ namespace TORBELOR.Windows.Data
 {
     public class GroupDescriptor<TElement, TKey, TSortingKey> : AggregatedGroupDescriptorBase
     {
-        /// <summary>
-        /// Registered under the name GroupExpression, which is also the name raised in the change
-        /// notification, so listeners see GroupExpression rather than GroupingExpression.
-        /// </summary>
         public static readonly DependencyProperty GroupingExpressionProperty =
             DependencyProperty.Register(
-                "GroupExpression",
+                "GroupingExpression",
                 typeof(Expression<Func<TElement, TKey>>),
                 typeof(GroupDescriptor<TElement, TKey, TSortingKey>),
                 new PropertyMetadata(OnGroupExpressionPropertyChanged));
@@ -35,7 +31,7 @@ namespace TORBELOR.Windows.Data
 
         private static void OnGroupExpressionPropertyChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ((GroupDescriptor<TElement, TKey, TSortingKey>)sender).OnPropertyChanged("GroupExpression");
+            ((GroupDescriptor<TElement, TKey, TSortingKey>)sender).OnPropertyChanged("GroupingExpression");
         }
 
         /// <summary>

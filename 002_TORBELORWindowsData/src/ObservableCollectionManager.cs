@@ -92,7 +92,7 @@ namespace TORBELOR.Windows.Data
 						}
 						case NotifyCollectionChangedAction.Move:
 						{
-							CollectionHelper.Move(targetCollection, items.ElementAt(0), args.NewStartingIndex);
+							CollectionHelper.Move(targetCollection, CollectionHelper.FindEqualElement(targetCollection, items.ElementAt(0), comparer), args.NewStartingIndex);
 							break;
 						}
 						case NotifyCollectionChangedAction.Remove:
@@ -102,7 +102,7 @@ namespace TORBELOR.Windows.Data
 						}
 						case NotifyCollectionChangedAction.Replace:
 						{
-							CollectionHelper.Replace(targetCollection, items.ElementAt(0), args.OldItems.ElementAt(0), comparer);
+							CollectionHelper.Replace(targetCollection, items.ElementAt(0), GetSourceItems(sender, args.OldItems).ElementAt(0), comparer);
 							break;
 						}
 						case NotifyCollectionChangedAction.Reset:
@@ -120,6 +120,10 @@ namespace TORBELOR.Windows.Data
 			if (args.Action == NotifyCollectionChangedAction.Remove && args.OldItems.Count > 0)
 			{
 				return args.OldItems;
+			}
+			else if (args.Action != NotifyCollectionChangedAction.Reset && args.NewItems != null)
+			{
+				return args.NewItems;
 			}
 			else
 			{

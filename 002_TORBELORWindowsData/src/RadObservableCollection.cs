@@ -22,21 +22,6 @@ namespace TORBELOR.Windows.Data
         private bool changedWhileSuspended;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="RadObservableCollection{T}"/> class.
-        /// </summary>
-        public RadObservableCollection()
-        {
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="RadObservableCollection{T}"/> class that holds the given items.
-        /// </summary>
-        public RadObservableCollection(IEnumerable<T> collection)
-            : base(collection)
-        {
-        }
-
-        /// <summary>
         /// Raised before an item is added or removed, or before the collection is cleared; setting Cancel stops the change.
         /// </summary>
         public event EventHandler<CollectionChangingEventArgs> CollectionChanging;

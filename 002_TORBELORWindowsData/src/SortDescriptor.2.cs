@@ -8,7 +8,7 @@ namespace TORBELOR.Windows.Data
     public class SortDescriptor<TElement, TKey> : SortDescriptorBase
     {
         public static readonly DependencyProperty SortingExpressionProperty =
-            DependencyProperty.Register("SortExpression", typeof(Expression<Func<TElement, TKey>>), typeof(SortDescriptor<TElement, TKey>),
+            DependencyProperty.Register("SortingExpression", typeof(Expression<Func<TElement, TKey>>), typeof(SortDescriptor<TElement, TKey>),
             new PropertyMetadata(OnSortExpressionPropertyChanged));
 
         public Expression<Func<TElement, TKey>> SortingExpression
@@ -19,7 +19,7 @@ namespace TORBELOR.Windows.Data
 
         private static void OnSortExpressionPropertyChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ((SortDescriptor<TElement, TKey>)sender).OnPropertyChanged("SortExpression");
+            ((SortDescriptor<TElement, TKey>)sender).OnPropertyChanged("SortingExpression");
         }
 
 

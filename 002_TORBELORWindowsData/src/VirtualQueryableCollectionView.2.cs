@@ -354,6 +354,7 @@ namespace TORBELOR.Windows.Data
             // ItemsLoaded event and resetting IsRequestingItems.
             if (startIndex >= 0 && startIndex < Source.Count)
             {
+                int firstIndex = startIndex;
                 foreach (var newItem in items)
                 {
                     this.requestedIndexes.Remove(startIndex);
@@ -390,7 +391,7 @@ namespace TORBELOR.Windows.Data
 
                 if (ItemsLoaded != null)
                 {
-                    ItemsLoaded(this, new VirtualQueryableCollectionViewItemsLoadedEventArgs() { StartIndex = startIndex, Items = items });
+                    ItemsLoaded(this, new VirtualQueryableCollectionViewItemsLoadedEventArgs() { StartIndex = firstIndex, Items = items });
                 }
                 IsRequestingItems = false;
             }
