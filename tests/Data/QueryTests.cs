@@ -70,7 +70,7 @@ namespace TORBELOR.Tests.Data
         public void ReadsNestedMemberPathsLiftingNulls()
         {
             Assert.Equal(new[] { "Ann", "Dee" }, Names(People().Where(new[] { new FilterDescriptor("Address.City", FilterOperator.IsEqualTo, "paris") })));
-            Assert.Equal(new[] { "Cid" }, Names(People().Where(new[] { new FilterDescriptor("Address.City", FilterOperator.IsNull, "") })));
+            Assert.Equal(new[] { "Cid" }, Names(People().Where(new[] { new FilterDescriptor("Address.City", FilterOperator.IsNull, OperatorValueFilterDescriptorBase.UnsetValue) })));
         }
 
         [Fact]
