@@ -361,14 +361,14 @@ namespace TORBELOR.Windows.Controls
             if(e.Property == AccentColorProperty)
             {
                 FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.AccentBrush, new SolidColorBrush(Palette.AccentColor));
-                FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualityPoorBrush, new SolidColorBrush(TransformAlpha(Windows8Palette.Palette.AccentColor, 191)));
-                FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualitySatisfactoryBrush, new SolidColorBrush(TransformAlpha(Windows8Palette.Palette.AccentColor, 153)));
-                FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualityGoodBrush, new SolidColorBrush(TransformAlpha(Windows8Palette.Palette.AccentColor, 114)));
+                FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualityPoorBrush, new SolidColorBrush(TransformAlpha(Palette.AccentColor, 191)));
+                FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualitySatisfactoryBrush, new SolidColorBrush(TransformAlpha(Palette.AccentColor, 153)));
+                FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualityGoodBrush, new SolidColorBrush(TransformAlpha(Palette.AccentColor, 114)));
             }
             else if (e.Property == MainColorProperty)
             {
                 FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.MainBrush, new SolidColorBrush(Palette.MainColor));
-                FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.TransparentMainBrush, new SolidColorBrush(TransformAlpha(Windows8Palette.Palette.MainColor, 66)));
+                FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.TransparentMainBrush, new SolidColorBrush(TransformAlpha(Palette.MainColor, 66)));
             }
             else if (e.Property == EffectLowColorProperty)
             {
@@ -479,10 +479,10 @@ namespace TORBELOR.Windows.Controls
             FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.LowBrush, new SolidColorBrush(Palette.LowColor));
             FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.MediumBrush, new SolidColorBrush(Palette.MediumColor));
             FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.HighBrush, new SolidColorBrush(Palette.HighColor));
-            FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualityPoorBrush, new SolidColorBrush(TransformAlpha(Windows8Palette.Palette.AccentColor, 191)));
-            FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualitySatisfactoryBrush, new SolidColorBrush(TransformAlpha(Windows8Palette.Palette.AccentColor, 153)));
-            FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualityGoodBrush, new SolidColorBrush(TransformAlpha(Windows8Palette.Palette.AccentColor, 114)));
-            FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.TransparentMainBrush, new SolidColorBrush(TransformAlpha(Windows8Palette.Palette.MainColor, 66)));
+            FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualityPoorBrush, new SolidColorBrush(TransformAlpha(Palette.AccentColor, 191)));
+            FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualitySatisfactoryBrush, new SolidColorBrush(TransformAlpha(Palette.AccentColor, 153)));
+            FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.QualityGoodBrush, new SolidColorBrush(TransformAlpha(Palette.AccentColor, 114)));
+            FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.TransparentMainBrush, new SolidColorBrush(TransformAlpha(Palette.MainColor, 66)));
             UpdateMainAndInvertedGradients();
             FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.FontSizeS, Palette.FontSizeS);
             FreezeAndSetResource(ResourceDictionary, Windows8TouchResourceKey.FontSize, Palette.FontSize);
