@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using TORBELOR.Windows.Controls;
-using TORBELOR.Windows.Controls.Navigation.Messaging;
-using TORBELOR.WPF.Helper.Entity;
 using Newtonsoft.Json;
 using System.Data;
 using System.Diagnostics;
@@ -44,7 +42,7 @@ namespace TORBELOR.WPF.Helper
                 foreach (string item in data)
                 {
                     keyValue = item.Split('=').ToList();
-                    result.Add(new KeyName(keyValue.Count > 0 ? keyValue[0] : keyIndex.ToString(), keyValue.Count > 1 ? keyValue[1] : ""));
+                    result.Add(new KeyName(keyValue.Count > 1 ? keyValue[0] : keyIndex.ToString(), keyValue.Count > 1 ? keyValue[1] : keyValue[0]));
                     keyIndex += 1;
                 }
             }
@@ -600,7 +598,7 @@ namespace TORBELOR.WPF.Helper
                 PropertyInfo sourceProperty = sourcetype.GetProperty(propertyInfo.Name);
                 if (sourceProperty != null)
                 {
-                    if (sourceProperty.CanWrite)
+                    if (propertyInfo.CanWrite && sourceProperty.CanRead)
                     {
                         var sourcevalue = sourceProperty.GetValue(source, null);
                         propertyInfo.SetValue(target, sourcevalue, null);
@@ -724,7 +722,7 @@ namespace TORBELOR.WPF.Helper
             int sourceWidth = sourceImage.Width;
             int sourceHeigth = sourceImage.Height;
 
-            if (image.ActualHeight != double.NaN)
+            if (image.ActualHeight > 0)
             {
                 imageHeight = System.Convert.ToInt32(image.ActualHeight);
             }
@@ -733,7 +731,7 @@ namespace TORBELOR.WPF.Helper
                 imageHeight = sourceHeigth;
             }
 
-            if (image.ActualWidth != double.NaN)
+            if (image.ActualWidth > 0)
             {
                 imageWidth = System.Convert.ToInt32(image.ActualWidth);
             }
@@ -824,13 +822,10 @@ namespace TORBELOR.WPF.Helper
                         result = String.Format("{0} {1} ", result, " limit 0, " + MaxRow.ToString());
                         break;
                     case Backend.Oracle:
-                        string tempstring = "";
                         result = String.Format(" select * from \r\n ({0}) a ", SQL);
-                        tempstring = string.IsNullOrEmpty(FilterExpression) ? "" : " where ( " + FilterExpression + " )";
-                        tempstring = string.IsNullOrEmpty(tempstring) ? " where ROWNUM<=" + MaxRow.ToString() + " "
-                            : tempstring + " and (ROWNUM<=" + MaxRow.ToString() + ")";
-                        tempstring += string.IsNullOrEmpty(SortExpression) ? "" : " order by  " + SortExpression;
-                        result += tempstring;
+                        result += string.IsNullOrEmpty(FilterExpression) ? "" : " where ( " + FilterExpression + " )";
+                        result += string.IsNullOrEmpty(SortExpression) ? "" : " order by  " + SortExpression;
+                        result = String.Format(" select * from ({0}) b where ROWNUM<={1} ", result, MaxRow);
                         break;
                 }
             }
@@ -860,13 +855,13 @@ namespace TORBELOR.WPF.Helper
             string NumUnit = "元拾佰仟万拾佰仟亿拾佰仟万拾佰仟亿";
             string NumDigit = "零壹贰叁肆伍陆柒捌玖";
             string DecimalUnit = "角分";
-            string[] NumType = Number.ToString("0.#####################").Split('.');
+            string[] NumType = Math.Round(Number, 2, MidpointRounding.AwayFromZero).ToString("0.#####################").Split('.');
             for (int n = NumType[0].Length - 1; n >= 0; n--)
             {
                 i = Convert.ToInt32(NumType[0].ToString().Substring(NumType[0].Length - n - 1, 1));
                 if (i != 0)
                     unit = NumUnit.Substring(n, 1);
-                else if (n == 4 || n == 8 || n == 12 || n == 16)
+                else if (n == 0 || n == 4 || n == 8 || n == 12 || n == 16)
                     unit = NumUnit.Substring(n, 1);
                 else
                     unit = "";
@@ -890,6 +885,11 @@ namespace TORBELOR.WPF.Helper
             if (result.LastIndexOf("零") == result.Length - 1)
             {
                 result = result.Substring(0, result.Length - 1);
+            }
+            result = result.Replace("零亿", "亿").Replace("零万", "万").Replace("亿万", "亿").Replace("零元", "元");
+            if (result == "元")
+            {
+                result = NumType.Length == 2 ? "" : "零元";
             }
 
             if (NumType.Length == 2)

@@ -1,6 +1,3 @@
-using TORBELOR.SYS30.ASyncFormHost.ProxyModel;
-using TORBELOR.SYS30.CommonModel;
-using TORBELOR.SYS30.Enums;
 using System;
 using System.Data;
 using System.Linq;
@@ -714,13 +711,13 @@ namespace TORBELOR.WPF.Helper
                 case "3":
                     strSql.AppendLine("   FINTERID\t    VARCHAR(50)\t\tNOT NULL DEFAULT '',\t-- 表内码 ");
                     strSql.AppendLine("   FENTRYID\t\tINT             NOT NULL DEFAULT 0 ,\t-- 行号 ");
-                    strSql.AppendLine("   FDETAILID     VARCHAR(50)     NOT NULL DEFAULT '' ,   --表体内码 ");
+                    strSql.AppendLine("   FDETAILID     VARCHAR(50)     NOT NULL DEFAULT '' ,   -- 表体内码 ");
                     break;
                 case "4":
                     strSql.AppendLine("   FINTERID\t    VARCHAR(50)\t\tNOT NULL DEFAULT '',\t-- 表内码 ");
                     strSql.AppendLine("   FENTRYID\t\tINT             NOT NULL DEFAULT 0 ,\t-- 行号 ");
-                    strSql.AppendLine("   FBODYID       VARCHAR(50)     NOT NULL DEFAULT '' ,   --父阶表体内码 ");
-                    strSql.AppendLine("   FDETAILID     VARCHAR(50)     NOT NULL DEFAULT '' ,   --表体内码 ");
+                    strSql.AppendLine("   FBODYID       VARCHAR(50)     NOT NULL DEFAULT '' ,   -- 父阶表体内码 ");
+                    strSql.AppendLine("   FDETAILID     VARCHAR(50)     NOT NULL DEFAULT '' ,   -- 表体内码 ");
                     break;
                 case "5":
                     strSql.AppendLine("   FINTERID\t    VARCHAR(50)\t\tNOT NULL DEFAULT '',\t-- 表内码 ");
@@ -729,7 +726,7 @@ namespace TORBELOR.WPF.Helper
             }
 
             strSql.AppendLine("   FSTATUS\t\t    INT NOT NULL DEFAULT 0 ,\t -- 状态 ");
-            strSql.AppendLine("   FDELETED BIT NOT NULL DEFAULT  0 ,    --禁用状态 0 = 正常 1 = 禁用 ");
+            strSql.AppendLine("   FDELETED BIT NOT NULL DEFAULT  0 ,    -- 禁用状态 0 = 正常 1 = 禁用 ");
             strSql.AppendLine("   FCOMPANYID\t    VARCHAR(50)\t\tNOT NULL DEFAULT '',\t-- 组织代码 ");
             strSql.AppendLine("   C_YMD\t\t\t\tDATETIME\t\tNULL COMMENT '资料创建日期' , ");
             strSql.AppendLine("   C_USER\t\t\tVARCHAR(20)\t\tNOT NULL DEFAULT '' COMMENT '资料创建帐号',\t");
@@ -785,7 +782,7 @@ namespace TORBELOR.WPF.Helper
         private string GenerateMysqlInitData(string tableName)
         {
             StringBuilder strSql = new StringBuilder();
-            switch (tableName)
+            switch (tableName.Trim().ToUpper())
             {
                 case "SYS_BASEFUNCTION":
                     strSql.AppendLine("delete from SYS_BASEFUNCTION; ");

@@ -116,7 +116,7 @@ namespace TORBELOR.WPF.Helper
         }
 
         /// <summary>
-        /// 当前登录时间转换成字符串 yyyyMMdd HHmmss
+        /// 当前登录时间转换成字符串 yyyy-MM-dd HH:mm:ss
         /// </summary>
         public static string SLoginTime
         {
