@@ -1,8 +1,9 @@
 /*
  * Base for transitions drawn by code. Each start builds a fresh storyboard that animates the
  * Progress dependency property from 0 to 1 over the context's duration. Every change to Progress
- * reaches the subclass through the abstract OnProgressChanged. On completion the storyboard is
- * removed and the field is cleared, so each completion must follow a start.
+ * reaches the subclass through the abstract OnProgressChanged. The storyboard's Completed reports
+ * the completion; then the storyboard is removed and the field is cleared, so each completion must
+ * follow a start.
  */
 using System.Windows;
 using System.Windows.Media.Animation;
@@ -46,6 +47,7 @@ namespace TORBELOR.Windows.Controls.TransitionControl
             Storyboard.SetTarget(animation, this);
             Storyboard.SetTargetProperty(animation, new PropertyPath(ProgressProperty));
 
+            storyboard.Completed += OnStoryboardCompleted;
             storyboard.Begin();
 
             // Property callbacks fire only when the value changes. Progress may already be 0, so
@@ -54,8 +56,14 @@ namespace TORBELOR.Windows.Controls.TransitionControl
             OnProgressChanged(0, 0);
         }
 
+        private void OnStoryboardCompleted(object sender, System.EventArgs e)
+        {
+            NotifyAnimationCompleted();
+        }
+
         protected override void AnimationCompletedOverride()
         {
+            storyboard.Completed -= OnStoryboardCompleted;
             // Remove stops the storyboard and drops its hold on Progress, which goes back to its
             // base value.
             storyboard.Remove();

@@ -15,7 +15,7 @@ namespace TORBELOR.Windows.Controls.TransitionEffects
             // "Effects/X.ps" and each subclass needs a matching file.
             return new PixelShader
             {
-                UriSource = PackUri<BaseTransitionEffect>("TransitionControl/TransitionEffects/Effects/" + GetType().Name + ".ps"),
+                UriSource = PackUriHelper.PackUri<BaseTransitionEffect>("TransitionControl/TransitionEffects/Effects/" + GetType().Name + ".ps"),
             };
         }
     }
