@@ -39,7 +39,7 @@ namespace TORBELOR.Windows.Data
 				var errorListener = new CountingParserErrorListener();
 				var parserContext = new ParserContext(sourceReader, errorListener);
 
-				node = ExpressionParser.Parse(parserContext);
+				node = TORBELOR.Expressions.ExpressionParser.Parse(parserContext);
 
 				// The node may still be set when errors occurred, but ConvertFrom discards it in
 				// that case.
