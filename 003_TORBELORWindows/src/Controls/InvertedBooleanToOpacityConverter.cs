@@ -1,5 +1,5 @@
 /*
- * Maps a boolean to an opacity returned as an int: 0 for true and 1 for false. The unguarded cast
+ * Maps a boolean to an opacity returned as a double: 0 for true and 1 for false. The unguarded cast
  * throws on null or any non-bool value. ConvertBack returns its input unchanged.
  */
 using System;
@@ -20,7 +20,7 @@ namespace TORBELOR.Windows.Controls
     {
         public Object Convert(Object value, Type targetType, Object parameter, CultureInfo culture)
         {
-            return ((bool)value ? 0 : 1);
+            return ((bool)value ? 0.0 : 1.0);
         }
         public Object ConvertBack(Object value, Type targetType, Object parameter, CultureInfo culture)
         {

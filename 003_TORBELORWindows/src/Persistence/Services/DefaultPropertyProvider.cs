@@ -21,6 +21,7 @@ namespace TORBELOR.Windows.Persistence.Services
         /// <param name="ownerType">The type for which to provide services.</param>
         public DefaultPropertyProvider(Type ownerType)
         {
+            this.properties = ownerType.GetProperties();
         }
 
         /// <summary>
