@@ -421,7 +421,6 @@ namespace TORBELOR.Windows.Controls
             defaultPath = CreateDefaultPath();
             Loaded += OnCarouselPanelLoaded;
             Unloaded += OnCarouselPanelUnloaded;
-            AddHandler(MouseDownEvent, new RoutedEventHandler(SelectedItemChanged), true);
             visibleItems = new VisibleItemsCollection();
             InitializeCarouselState();
         }
@@ -935,6 +934,7 @@ namespace TORBELOR.Windows.Controls
 
         private void OnCarouselPanelLoaded(object sender, RoutedEventArgs e)
         {
+            AddHandler(MouseDownEvent, new RoutedEventHandler(SelectedItemChanged), true);
             carouselState.RegisterViewStateChange(carouselState.StateBehavior.GetStateChangeForLoaded(carouselState.GetCurrentStateData()));
         }
 
@@ -973,7 +973,7 @@ namespace TORBELOR.Windows.Controls
             if (changesCount == 1)
             {
                 var viewStateUpdate = viewStateUpdates.FirstOrDefault();
-                if (viewStateUpdate.UIUpdateMethod == UIUpdateAction.Update)
+                if (viewStateUpdate.UIUpdateMethod == UIUpdateAction.Default)
                 {
                     InitializeVisibleItemsFromCurrentState();
                     ScheduleAnimationOnStateUpdate(viewStateUpdate);
