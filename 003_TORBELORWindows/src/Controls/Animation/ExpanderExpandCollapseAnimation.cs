@@ -37,8 +37,9 @@ namespace TORBELOR.Windows.Controls.Animation
 
             var target = FindTarget(control, TargetElementName);
 
-            // In collapses from the current size to 0; Out swaps the two, so an ActualHeight of
-            // 200 animates from 0 to 200.
+            // The steps run from finalValue to initialValue: In grows the target from 0 to its
+            // current size, so an ActualHeight of 200 animates from 0 to 200; Out swaps the two
+            // and shrinks it from 200 to 0.
             var initialValue = isVertical ? target.ActualHeight : target.ActualWidth;
             var finalValue = 0.0;
 
