@@ -20,7 +20,7 @@ namespace TORBELOR.Windows.Controls
     /// <summary>
     /// Alert dialog.
     /// </summary>
-    [TemplatePart(Name = "Ok", Type = typeof(Button))]
+    [TemplatePart(Name = "OK", Type = typeof(Button))]
     public class RadAlert : ContentControl
     {
         /// <summary>

@@ -713,11 +713,11 @@ namespace TORBELOR.Windows.Controls
 			Size applicationSize = this.GetApplicationSize();
 
 			helper.UpdatePropertiesDependantOnWindow(
-				applicationLocation: ApplicationHelper.ApplicationLocation,
-				applicationSize: applicationSize,
-				isOutOfBrowser: false,
-				borderSize: new Thickness(0),
-				isAlertWindow: false);
+				appLocation: ApplicationHelper.ApplicationLocation,
+				appSize: applicationSize,
+				isRestricted: false,
+				restrictedAreaMargin: new Thickness(0),
+				isRestrictedWhenMaximized: false);
 		}
 		#endregion
 
@@ -864,6 +864,12 @@ namespace TORBELOR.Windows.Controls
 		{
 			this.IsOpen = false;
 			RadWindowManager.Current.RemoveWindow(this);
+
+			EventHandler<WindowClosedEventArgs> closed = ((IWindowDragAware)this).Closed;
+			if (closed != null)
+			{
+				closed(this, new WindowClosedEventArgs());
+			}
 		}
 
 		protected virtual void OnCloseAnimationFinished()

@@ -297,53 +297,53 @@ namespace TORBELOR.Windows.Controls.InternalWindow
         protected Rect[] GenerateHitTestRectangles()
         {
             // Rectangles are in the presenter's own coordinates. Example: 400 by 300 with a border
-            // of 5 on each side gives RightEdge (395, 0, 5, 300), BottomEdge (0, 295, 400, 5) and
-            // BottomRightCorner (395, 295, 5, 5).
+            // of 5 on each side gives East (395, 0, 5, 300), South (0, 295, 400, 5) and
+            // SouthEast (395, 295, 5, 5).
             Thickness border = this.ResizeBorder;
 
             Rect[] hittestResult = this.hitTestRectangles;
 
             // Each edge spans its whole side, so it overlaps the two corner rectangles at its
             // ends.
-            hittestResult[(int)ThumbType.LeftEdge].X = 0;
-            hittestResult[(int)ThumbType.LeftEdge].Y = 0;
-            hittestResult[(int)ThumbType.LeftEdge].Width = border.Left;
-            hittestResult[(int)ThumbType.LeftEdge].Height = this.ActualHeight;
+            hittestResult[(int)ThumbType.West].X = 0;
+            hittestResult[(int)ThumbType.West].Y = 0;
+            hittestResult[(int)ThumbType.West].Width = border.Left;
+            hittestResult[(int)ThumbType.West].Height = this.ActualHeight;
 
-            hittestResult[(int)ThumbType.RightEdge].X = this.ActualWidth - border.Right;
-            hittestResult[(int)ThumbType.RightEdge].Y = 0;
-            hittestResult[(int)ThumbType.RightEdge].Width = border.Right;
-            hittestResult[(int)ThumbType.RightEdge].Height = this.ActualHeight;
+            hittestResult[(int)ThumbType.East].X = this.ActualWidth - border.Right;
+            hittestResult[(int)ThumbType.East].Y = 0;
+            hittestResult[(int)ThumbType.East].Width = border.Right;
+            hittestResult[(int)ThumbType.East].Height = this.ActualHeight;
 
-            hittestResult[(int)ThumbType.TopEdge].X = 0;
-            hittestResult[(int)ThumbType.TopEdge].Y = 0;
-            hittestResult[(int)ThumbType.TopEdge].Width = this.ActualWidth;
-            hittestResult[(int)ThumbType.TopEdge].Height = border.Top;
+            hittestResult[(int)ThumbType.North].X = 0;
+            hittestResult[(int)ThumbType.North].Y = 0;
+            hittestResult[(int)ThumbType.North].Width = this.ActualWidth;
+            hittestResult[(int)ThumbType.North].Height = border.Top;
 
-            hittestResult[(int)ThumbType.BottomEdge].X = 0;
-            hittestResult[(int)ThumbType.BottomEdge].Y = this.ActualHeight - border.Bottom;
-            hittestResult[(int)ThumbType.BottomEdge].Width = this.ActualWidth;
-            hittestResult[(int)ThumbType.BottomEdge].Height = border.Bottom;
+            hittestResult[(int)ThumbType.South].X = 0;
+            hittestResult[(int)ThumbType.South].Y = this.ActualHeight - border.Bottom;
+            hittestResult[(int)ThumbType.South].Width = this.ActualWidth;
+            hittestResult[(int)ThumbType.South].Height = border.Bottom;
 
-            hittestResult[(int)ThumbType.TopLeftCorner].X = 0;
-            hittestResult[(int)ThumbType.TopLeftCorner].Y = 0;
-            hittestResult[(int)ThumbType.TopLeftCorner].Width = border.Left;
-            hittestResult[(int)ThumbType.TopLeftCorner].Height = border.Top;
+            hittestResult[(int)ThumbType.NorthWest].X = 0;
+            hittestResult[(int)ThumbType.NorthWest].Y = 0;
+            hittestResult[(int)ThumbType.NorthWest].Width = border.Left;
+            hittestResult[(int)ThumbType.NorthWest].Height = border.Top;
 
-            hittestResult[(int)ThumbType.BottomLeftCorner].X = 0;
-            hittestResult[(int)ThumbType.BottomLeftCorner].Y = this.ActualHeight - border.Bottom;
-            hittestResult[(int)ThumbType.BottomLeftCorner].Width = border.Left;
-            hittestResult[(int)ThumbType.BottomLeftCorner].Height = border.Bottom;
+            hittestResult[(int)ThumbType.SouthWest].X = 0;
+            hittestResult[(int)ThumbType.SouthWest].Y = this.ActualHeight - border.Bottom;
+            hittestResult[(int)ThumbType.SouthWest].Width = border.Left;
+            hittestResult[(int)ThumbType.SouthWest].Height = border.Bottom;
 
-            hittestResult[(int)ThumbType.TopRightCorner].X = this.ActualWidth - border.Right;
-            hittestResult[(int)ThumbType.TopRightCorner].Y = 0;
-            hittestResult[(int)ThumbType.TopRightCorner].Width = border.Right;
-            hittestResult[(int)ThumbType.TopRightCorner].Height = border.Top;
+            hittestResult[(int)ThumbType.NorthEast].X = this.ActualWidth - border.Right;
+            hittestResult[(int)ThumbType.NorthEast].Y = 0;
+            hittestResult[(int)ThumbType.NorthEast].Width = border.Right;
+            hittestResult[(int)ThumbType.NorthEast].Height = border.Top;
 
-            hittestResult[(int)ThumbType.BottomRightCorner].X = this.ActualWidth - border.Right;
-            hittestResult[(int)ThumbType.BottomRightCorner].Y = this.ActualHeight - border.Bottom;
-            hittestResult[(int)ThumbType.BottomRightCorner].Width = border.Right;
-            hittestResult[(int)ThumbType.BottomRightCorner].Height = border.Bottom;
+            hittestResult[(int)ThumbType.SouthEast].X = this.ActualWidth - border.Right;
+            hittestResult[(int)ThumbType.SouthEast].Y = this.ActualHeight - border.Bottom;
+            hittestResult[(int)ThumbType.SouthEast].Width = border.Right;
+            hittestResult[(int)ThumbType.SouthEast].Height = border.Bottom;
 
             // The title area spans the full width from the top, with height CaptionHeight, and
             // overlaps the top edge and top corners.
@@ -361,7 +361,7 @@ namespace TORBELOR.Windows.Controls.InternalWindow
         protected ThumbType CoerceThumb(ThumbType input)
         {
             // The title bar always passes through; a resize area is allowed only when the window
-            // is Normal and the mode is exactly CanResize. Example: LeftEdge when Maximized, or
+            // is Normal and the mode is exactly CanResize. Example: West when Maximized, or
             // with CanResizeWithGrip, becomes NONE.
             if ((this.WindowState == WindowState.Normal && this.WindowResizeMode == ResizeMode.CanResize)
                 || input == ThumbType.Title)
