@@ -15,7 +15,7 @@ using System.Windows.Threading;
 using TORBELOR.Windows.Automation.Peers;
 using TORBELOR.Windows.Data;
 using TORBELOR.Windows.Input.Touch;
-using TORBELORToolboxCategoryAttribute = TORBELOR.Windows.Controls.Design.TORBELORToolboxCategoryAttribute;
+using TORBELORToolboxCategoryAttribute = TORBELOR.Windows.Controls.TORBELORToolboxCategoryAttribute;
 
 
 namespace TORBELOR.Windows.Controls 
@@ -1035,7 +1035,7 @@ namespace TORBELOR.Windows.Controls
             if (rootPopup == null)
                 return;
 
-            rootPopup.Placement = mode2;
+            rootPopup.Placement = (System.Windows.Controls.Primitives.PlacementMode)mode2;
         }
 
         private void CloseSubmenus()
