@@ -387,14 +387,10 @@ namespace TORBELOR.Windows.Controls
 
         /// <summary>
         /// Handles a key at this item: the focused item itself, or the item whose open submenu holds the focus.
+        /// Left and Right are meant in the flow direction (OnKeyDown swaps them under right-to-left flow).
         /// </summary>
         internal bool ProcessKey(Key key)
         {
-            if (FlowDirection == FlowDirection.RightToLeft && (key == Key.Left || key == Key.Right))
-            {
-                key = key == Key.Left ? Key.Right : Key.Left;
-            }
-
             bool isDirection = key == Key.Left || key == Key.Right || key == Key.Up || key == Key.Down || key == Key.Tab;
             if (IsSubmenuOpen && !IsKeyboardFocused)
             {
@@ -669,7 +665,13 @@ namespace TORBELOR.Windows.Controls
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            if (!e.Handled && ProcessKey(e.Key))
+            Key key = e.Key;
+            if (FlowDirection == FlowDirection.RightToLeft && (key == Key.Left || key == Key.Right))
+            {
+                key = key == Key.Left ? Key.Right : Key.Left;
+            }
+
+            if (!e.Handled && ProcessKey(key))
             {
                 e.Handled = true;
             }
@@ -894,6 +896,7 @@ namespace TORBELOR.Windows.Controls
 
         private void OnSubmenuOpened()
         {
+            StopTimer();
             BecomeCurrent();
             MenuBase menu = Menu;
             if (menu != null)
