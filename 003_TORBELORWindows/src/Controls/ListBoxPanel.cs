@@ -473,13 +473,13 @@ namespace TORBELOR.Windows.Controls
             // Moves by the system wheel line count times the line step; for example, three lines
             // give 72 pixels.
             this.SetVerticalOffset(
-                this.VerticalOffset - (SystemParameters.WheelScrollLines * ListBoxPanel.ScrollLineDelta));
+                this.VerticalOffset - (System.Windows.SystemParameters.WheelScrollLines * ListBoxPanel.ScrollLineDelta));
         }
 
         public virtual void MouseWheelDown()
         {
             this.SetVerticalOffset(
-                this.VerticalOffset + (SystemParameters.WheelScrollLines * ListBoxPanel.ScrollLineDelta));
+                this.VerticalOffset + (System.Windows.SystemParameters.WheelScrollLines * ListBoxPanel.ScrollLineDelta));
         }
 
         public virtual void MouseWheelLeft()

@@ -333,15 +333,15 @@ namespace TORBELOR.Windows.Controls
                     itemToFocus = this.GetFocusableContainer(this.FocusNavigation.GetCurrentFocusedContainer(this), 1) as ListItem;
                     break;
                 case Key.PageUp:
-                    // The page offset is computed from SelectedIndex, not from the focused index.
-                    // This case returns true at once, so BringIntoView below is skipped and the
-                    // key counts as handled even when no container was focused.
+                    // The target index is computed from SelectedIndex, not from the focused index,
+                    // and focus moves to it. This case returns true at once, so BringIntoView below
+                    // is skipped and the key counts as handled even when no container was focused.
                     int delta = PanelHelper.GetPageUpIndex(this.SelectedIndex);
-                    itemToFocus = this.GetFocusableContainer(this.FocusNavigation.GetCurrentFocusedContainer(this), delta) as ListItem;
+                    itemToFocus = this.GetFocusableContainer(delta, 0) as ListItem;
                     return true;
                 case Key.PageDown:
                     int delta2 = PanelHelper.GetPageDownIndex(this.SelectedIndex);
-                    itemToFocus = this.GetFocusableContainer(this.FocusNavigation.GetCurrentFocusedContainer(this), delta2) as ListItem;
+                    itemToFocus = this.GetFocusableContainer(delta2, 0) as ListItem;
                     return true;
                 case Key.Home:
                     // Home and End leave itemToFocus null, so after scrolling and focusing the

@@ -37,17 +37,17 @@ namespace TORBELOR.Windows.Automation.Peers {
 
         public void AddToSelection() {
             if (ListBox == null) return;
-            ListBox.SelectionHelper.AddToSelection(Item);
+            ListBox.SelectionHelper.AddToSelection(new[] { Item });
         }
 
         public void RemoveFromSelection() {
             if (ListBox == null) return;
-            ListBox.SelectionHelper.DeselectItems(Item);
+            ListBox.SelectionHelper.DeselectItems(new[] { Item });
         }
 
         public void Select() {
             if (ListBox == null) return;
-            ListBox.SelectionHelper.SelectItems(Item);
+            ListBox.SelectionHelper.SelectItems(new[] { Item });
         }
 
         public IRawElementProviderSimple SelectionContainer {

@@ -132,8 +132,8 @@ namespace TORBELOR.Windows.Controls.DragDrop
                     // size, and zero opacity keeps that oversized frame from showing before
                     // OnLayoutUpdated shrinks it.
                     this.Opacity = 0;
-                    this.Height = SystemParameters.PrimaryScreenHeight;
-                    this.Width = SystemParameters.PrimaryScreenWidth;
+                    this.Height = System.Windows.SystemParameters.PrimaryScreenHeight;
+                    this.Width = System.Windows.SystemParameters.PrimaryScreenWidth;
                 }
                 else
                 {

@@ -85,7 +85,7 @@ namespace TORBELOR.Windows.Controls.Primitives
     ///   <see cref="DependencyProperty"/> for <see cref="CanKeyboardNavigationSelectItems"/>.
     /// </summary>
     public static readonly DependencyProperty CanListControlKeyboardNavigationSelectItemsProperty = DependencyProperty.Register(
-        "CanListControlKeyboardNavigationSelectItems",
+        "CanKeyboardNavigationSelectItems",
         typeof(bool?),
         typeof(ListControl));
     #endregion Static fields
@@ -122,6 +122,7 @@ namespace TORBELOR.Windows.Controls.Primitives
       this.IsTextSearchEnabled = true;
       this.keyboardNavigation = new KeyboardNavigation(this, this.IsIndexSelectable);
       this.keyboardNavigation.HighlightedIndexChanged += this.OnKeyboardNavigationHighlightedIndexChanged;
+      this.panelHelper = new Internal.PanelHelper(new Internal.GroupingHelper(this.Items, this.IsGroupingActive, this.GetItemsPanel), this.CanPerformSelection, this.GetItemsPanel, this, this);
       this.KeyDown += this.OnKeyDown;
       this.ItemContainerGenerator.StatusChanged += this.OnItemContainerGeneratorStatusChanged;
     }
@@ -220,7 +221,7 @@ namespace TORBELOR.Windows.Controls.Primitives
       get { return this.scrollViewer; }
     }
 
-    internal Internal.PanelHelper PanelHelper { set => this.panelHelper = value; }
+    internal Internal.PanelHelper PanelHelper { get => this.panelHelper; set => this.panelHelper = value; }
 
     /// <summary>
     /// Gets a value indicating whether the autocomplete feature can execute and update the selection with partial match.
@@ -431,7 +432,7 @@ namespace TORBELOR.Windows.Controls.Primitives
       {
         if (container == null)
         {
-          this.SelectionHelper.SelectItems(item);
+          this.SelectionHelper.SelectItems(new[] { item });
         }
         else
         {
@@ -455,18 +456,18 @@ namespace TORBELOR.Windows.Controls.Primitives
           {
             if (this.SelectionMode == System.Windows.Controls.SelectionMode.Multiple)
             {
-              this.SelectionHelper.AddToSelection(item);
+              this.SelectionHelper.AddToSelection(new[] { item });
             }
             else
             {
-              this.SelectionHelper.SelectItems(item);
+              this.SelectionHelper.SelectItems(new[] { item });
             }
 
             this.FocusItem(item);
           }
           else
           {
-            this.SelectionHelper.SelectItems(item);
+            this.SelectionHelper.SelectItems(new[] { item });
           }
         }
         else
