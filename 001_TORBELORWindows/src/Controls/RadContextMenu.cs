@@ -15,7 +15,7 @@ using System.Windows.Threading;
 using TORBELOR.Windows.Automation.Peers;
 using TORBELOR.Windows.Data;
 using TORBELOR.Windows.Input.Touch;
-using TORBELORToolboxCategoryAttribute = TORBELOR.Windows.Controls.Design.TORBELORToolboxCategoryAttribute;
+using TORBELORToolboxCategoryAttribute = TORBELOR.Windows.Controls.TORBELORToolboxCategoryAttribute;
 
 
 namespace TORBELOR.Windows.Controls 
@@ -531,7 +531,7 @@ namespace TORBELOR.Windows.Controls
         /// </returns>
         protected override System.Windows.Automation.Peers.AutomationPeer OnCreateAutomationPeer()
         {
-            return new RadContextMenuAutomationPeer( this );
+            return new TORBELOR.Windows.Automation.Peers.RadContextMenuAutomationPeer( this );
         }
 
         #endregion
@@ -1035,7 +1035,7 @@ namespace TORBELOR.Windows.Controls
             if (rootPopup == null)
                 return;
 
-            rootPopup.Placement = mode2;
+            rootPopup.Placement = (System.Windows.Controls.Primitives.PlacementMode)mode2;
         }
 
         private void CloseSubmenus()
