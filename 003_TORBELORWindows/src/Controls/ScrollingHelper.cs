@@ -18,59 +18,6 @@ using DragEventArgs = TORBELOR.Windows.DragDrop.DragEventArgs;
 
 namespace TORBELOR.Windows.Controls
 {
-    /// <summary>
-    /// An interface that a helper can use to access various operations that are not supported on the
-    /// View.  This enforces loose-coupling.
-    /// </summary>
-    internal interface IScrollingServiceCore
-    {
-        /// <summary>
-        /// Receives the absolute new horizontal offset, already clamped, not a delta.
-        /// </summary>
-        void ScrollHorizontal(double value);
-
-        void ScrollVertical(double value);
-    }
-
-    /// <summary>
-    /// An interface that a helper can use to access certain properties (e.g. ViewPortHeight) from the
-    /// UI View.
-    /// </summary>
-    internal interface IScrollingInfo
-    {
-        double VerticalOffset { get; }
-
-        double HorizontalOffset { get; }
-
-        double ExtentHeight { get; }
-
-        double ExtentWidth { get; }
-        
-        double ViewportHeight { get; }
-        
-        double ViewportWidth { get; }
-
-        /// <summary>
-        /// Maps a point measured relative to the drop target into the viewport's coordinate space,
-        /// where the edge zones are defined.
-        /// </summary>
-        Point TransformFromDropTargetToViewPort(Point pointOnDropTarget);
-    }
-
-    /// <summary>
-    /// An interface that a helper can use to access scrolling settings (e.g. ScrollStep).
-    /// </summary>
-    internal interface IScrollingSettingsCore
-    {
-        bool IsEnabled { get; }
-
-        double ScrollStep { get; }
-
-        Thickness ScrollAreaPadding { get; }
-
-        TimeSpan ScrollStepTime { get; }
-    }
-
     internal class ScrollingHelper
     {
         /// <summary>
