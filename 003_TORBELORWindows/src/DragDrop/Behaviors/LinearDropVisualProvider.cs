@@ -8,7 +8,8 @@ namespace TORBELOR.Windows.DragDrop.Behaviors
     /// <summary>
     /// The default drop visual of RadListBox: a LinearDropVisual line at the leading edge of the
     /// item the dragged items would be inserted before, or after the last item. Locations are
-    /// relative to the list box.
+    /// relative to the scroll viewer that holds the panel (the frame the list box template lays
+    /// its drop placeholder over), or to the list box when there is none.
     /// </summary>
     public class LinearDropVisualProvider : IDropVisualProvider
     {
@@ -19,8 +20,7 @@ namespace TORBELOR.Windows.DragDrop.Behaviors
 
         public Point GetLocation(RadListBoxItem container, Panel panel)
         {
-            UIElement host = (UIElement)container.ParentSelector ?? panel;
-            return container.TranslatePoint(new Point(), host);
+            return container.TranslatePoint(new Point(), GetHost(panel, container.ParentSelector));
         }
 
         /// <summary>
@@ -63,8 +63,8 @@ namespace TORBELOR.Windows.DragDrop.Behaviors
         }
 
         /// <summary>
-        /// The point just past the last item, relative to the list box; the start of the panel
-        /// when the list is empty, its far edge when the last item has no container.
+        /// The point just past the last item; the start of the panel when the list is empty, its
+        /// far edge when the last item has no container.
         /// </summary>
         public static Point GetLocationForTheLastItem(RadListBox listBox, Panel panel)
         {
@@ -73,7 +73,7 @@ namespace TORBELOR.Windows.DragDrop.Behaviors
             FrameworkElement last = count > 0 ? listBox.ItemContainerGenerator.ContainerFromIndex(count - 1) as FrameworkElement : null;
             if (last == null)
             {
-                Point origin = panel.TranslatePoint(new Point(), listBox);
+                Point origin = panel.TranslatePoint(new Point(), GetHost(panel, listBox));
                 if (count > 0)
                 {
                     origin.Offset(vertical ? 0 : panel.ActualWidth, vertical ? panel.ActualHeight : 0);
@@ -82,9 +82,14 @@ namespace TORBELOR.Windows.DragDrop.Behaviors
                 return origin;
             }
 
-            Point location = last.TranslatePoint(new Point(), listBox);
+            Point location = last.TranslatePoint(new Point(), GetHost(panel, listBox));
             location.Offset(vertical ? 0 : last.ActualWidth, vertical ? last.ActualHeight : 0);
             return location;
+        }
+
+        private static UIElement GetHost(Panel panel, UIElement listBox)
+        {
+            return (UIElement)panel.ParentOfType<ScrollViewer>() ?? listBox ?? panel;
         }
 
         private static Orientation GetOrientation(Panel panel)
