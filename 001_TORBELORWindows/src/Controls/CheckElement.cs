@@ -49,7 +49,7 @@ namespace TORBELOR.Windows.Controls
 					// the data object, so it can be applied when a container is created later;
 					// here Default counts as checkbox.
 					OptionListType value = radTreeView.ItemStorage.GetValue<OptionListType>(dataObject, RadTreeViewItem.OptionTypeProperty, OptionListType.Default);
-					if(value == OptionListType.CheckBoxes || value == OptionListType.Default)
+					if(value == OptionListType.CheckList || value == OptionListType.Default)
 					{
 						radTreeView.StoreCheckState(null, dataObject, checkState);
 					}
@@ -64,7 +64,7 @@ namespace TORBELOR.Windows.Controls
 						radTreeView.SetItemOptionElementType(item);
 						optionType = item.OptionType;
 					}
-					if(optionType == OptionListType.CheckBoxes)
+					if(optionType == OptionListType.CheckList)
 					{
 						// The child's state is set without propagation, so it doesn't spread back
 						// up; CheckItem then pushes the state down its own subtree.
@@ -123,7 +123,7 @@ namespace TORBELOR.Windows.Controls
 
 		/// <summary>
 		/// Recursively gives every checkbox descendant the same state. Unlike the top-level pass, a
-		/// child with no container is stored only when its type is explicitly CheckBoxes.
+		/// child with no container is stored only when its type is explicitly CheckList.
 		/// </summary>
 		private void CheckItem(RadTreeViewItem itemContainer, ToggleState state)
 		{
@@ -143,7 +143,7 @@ namespace TORBELOR.Windows.Controls
 				if(item == null)
 				{
 					OptionListType value = ownertree.ItemStorage.GetValue<OptionListType>(dataObject, RadTreeViewItem.OptionTypeProperty, OptionListType.Default);
-					if(value == OptionListType.CheckBoxes)
+					if(value == OptionListType.CheckList)
 					{
 						ownertree.StoreCheckState(null, dataObject, state);
 					}
@@ -156,7 +156,7 @@ namespace TORBELOR.Windows.Controls
 						ownertree.SetItemOptionElementType(item);
 						optionType = item.OptionType;
 					}
-					if(optionType == OptionListType.CheckBoxes)
+					if(optionType == OptionListType.CheckList)
 					{
 						// The flag is raised while the child's subtree is set and its previous
 						// value is restored afterwards, so the child handles the change as part of
