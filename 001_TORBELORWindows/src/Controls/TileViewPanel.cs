@@ -996,8 +996,8 @@ namespace TORBELOR.Windows.Controls
 									}
 								}
 							}
+							realizedChildren.Add(radTileViewItem);
 						}
-						realizedChildren.Add(radTileViewItem);
 					}
 				}
 				num++;

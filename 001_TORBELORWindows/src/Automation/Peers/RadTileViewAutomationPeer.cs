@@ -36,7 +36,7 @@ namespace TORBELOR.Windows.Automation.Peers
             get
             {
                 RadTileView ownerAs = Owner as RadTileView;
-                return ownerAs.IsSelectionEnabled && ownerAs.SelectionMode != TileViewSelectionMode.Single;
+                return ownerAs.IsSelectionEnabled && ownerAs.SelectionMode != SelectionMode.Single;
             }
         }
 

@@ -1,8 +1,8 @@
 /*
  * Translates between a tile's state and the state of the animated content control showing it, in
- * both directions for two-way bindings. The three states map one to one by name. Any value that is
- * not of the expected enum type, including null, falls back to Restored instead of failing the
- * binding.
+ * both directions for two-way bindings. The three states map one to one by size: Minimized to
+ * Small, Restored to Normal, Maximized to Large. Any value that is not of the expected enum type,
+ * including null, falls back to the restored state instead of failing the binding.
  */
 using System;
 using System.Windows;
@@ -35,16 +35,16 @@ namespace TORBELOR.Windows.Controls.TileView
                 switch ((TileViewItemState)value)
                 {
                     case TileViewItemState.Restored:
-                        return FluidContentControlState.Restored;
+                        return FluidContentControlState.Normal;
                     case TileViewItemState.Maximized:
-                        return FluidContentControlState.Maximized;
+                        return FluidContentControlState.Large;
                     case (TileViewItemState.Minimized):
-                        return FluidContentControlState.Minimized;
+                        return FluidContentControlState.Small;
                 }
             }
             // Reached for null, for other types and for any TileViewItemState outside the three
             // handled names.
-            return FluidContentControlState.Restored;
+            return FluidContentControlState.Normal;
         }
 
         /// <summary>
@@ -62,12 +62,12 @@ namespace TORBELOR.Windows.Controls.TileView
             {
                 switch ((FluidContentControlState)value)
                 {
-                    case FluidContentControlState.Minimized:
+                    case FluidContentControlState.Small:
                         return TileViewItemState.Minimized;
 
-                    case FluidContentControlState.Restored:
+                    case FluidContentControlState.Normal:
                         return TileViewItemState.Restored;
-                    case FluidContentControlState.Maximized:
+                    case FluidContentControlState.Large:
                         return TileViewItemState.Maximized;
                 }
             }
