@@ -16,7 +16,7 @@ namespace TORBELOR.Windows.Controls
         /// </summary>
         public static Point ApplicationLocation
         {
-            get { return SystemParameters.WorkArea.TopLeft; }
+            get { return System.Windows.SystemParameters.WorkArea.TopLeft; }
         }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace TORBELOR.Windows.Controls
         /// </summary>
         public static Size ApplicationSize
         {
-            get { return SystemParameters.WorkArea.Size; }
+            get { return System.Windows.SystemParameters.WorkArea.Size; }
         }
 
         /// <summary>

@@ -31,6 +31,7 @@ namespace TORBELOR.Windows.Controls
 
             this.Popup.Opened += new EventHandler(this.OnPopupOpened);
             this.Popup.Closed += new EventHandler(this.OnPopupClosed);
+            this.Popup.AddHandler(PopupCommands.CloseEvent, new EventHandler<RoutedEventCommandEventArgs>(this.OnCloseEvent));
 
             // PopupAnimation has no effect unless AllowsTransparency is true, so it is set before
             // the animation is chosen.
@@ -121,6 +122,7 @@ namespace TORBELOR.Windows.Controls
 
             this.Popup.Opened -= new EventHandler(this.OnPopupOpened);
             this.Popup.Closed -= new EventHandler(this.OnPopupClosed);
+            this.Popup.RemoveHandler(PopupCommands.CloseEvent, new EventHandler<RoutedEventCommandEventArgs>(this.OnCloseEvent));
 
             this.Popup = null;
         }
@@ -156,6 +158,16 @@ namespace TORBELOR.Windows.Controls
             }
 
             e.Handled = true;
+        }
+
+        /// <summary>
+        /// PopupCommands.Close, executed inside the popup, closes it and stops there;
+        /// PopupCommands.CloseAll goes on bubbling, so the popups that hold this one close too.
+        /// </summary>
+        private void OnCloseEvent(object sender, RoutedEventCommandEventArgs e)
+        {
+            this.IsOpen = false;
+            e.Handled = !e.AppliesToAll;
         }
 
         private void OnPreviewMouseButtonDown(object sender, MouseButtonEventArgs e)

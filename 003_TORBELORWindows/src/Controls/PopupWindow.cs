@@ -7,6 +7,7 @@
  * toggle IsOpen. Maximize moves the control to zero offsets and sizes it to the main window's
  * current rendered size.
  */
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -56,6 +57,8 @@ namespace TORBELOR.Windows.Controls
                 new CommandBinding(WindowCommands.Minimize, OnMinimizeCommand));
             CommandManager.RegisterClassCommandBinding(typeof(PopupWindow), 
                 new CommandBinding(WindowCommands.Maximize, OnMaximizeCommand));
+            EventManager.RegisterClassHandler(typeof(PopupWindow), PopupCommands.CloseEvent,
+                new EventHandler<RoutedEventCommandEventArgs>(OnCloseEvent));
         }
 
         public static readonly DependencyProperty LeftProperty;
@@ -163,6 +166,16 @@ namespace TORBELOR.Windows.Controls
         private static void OnMinimizeCommand(object sender, ExecutedRoutedEventArgs e)
         {
             ((PopupWindow)sender).Minimize();
+        }
+
+        /// <summary>
+        /// PopupCommands.Close closes this popup and stops there; PopupCommands.CloseAll goes on
+        /// bubbling, so the popups that hold this one close too.
+        /// </summary>
+        private static void OnCloseEvent(object sender, RoutedEventCommandEventArgs e)
+        {
+            ((PopupWindow)sender).Close();
+            e.Handled = !e.AppliesToAll;
         }
 
         /// <summary>
