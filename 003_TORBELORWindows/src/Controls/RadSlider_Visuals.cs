@@ -380,7 +380,7 @@ namespace TORBELOR.Windows.Controls
                 if (this.rangeStartThumb != null && this.rangeEndThumb != null && this.rangeMiddleThumb != null)
                 {
                     var leftThumbWidth = this.thumbVisibility != Visibility.Collapsed ? this.rangeStartThumb.ActualWidth : 0;
-                    var rightThumbWidth = this.thumbVisibility != Visibility.Collapsed ? this.rangeStartThumb.ActualWidth : 0;
+                    var rightThumbWidth = this.thumbVisibility != Visibility.Collapsed ? this.rangeEndThumb.ActualWidth : 0;
 
                     multiplier = this.baseTrackLength / range;
                     visiblePartOfThumb = new Thickness(leftThumbWidth, 0, rightThumbWidth, 0);
