@@ -768,7 +768,7 @@ namespace TORBELOR.Windows.Controls
                     return;
                 }
 
-                var offset = this.indexTree[index];
+                var offset = this.indexTree.CumulativeValue(index - 1);
                 this.SetVerticalOffset(offset);
             }
         }
