@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
-# Builds the library and its tests, then runs the tests under Mono; the last line is "N passed, N failed".
+# Builds the library, its example and its tests, then runs the tests under Mono; the last line is "N passed, N failed".
 set -euo pipefail
 cd "$(dirname "$0")/.."
+dotnet build example/TORBELOR.Example.csproj -c Release -nologo -v q
 dotnet build tests/TORBELOR.Tests.csproj -c Release -nologo -v q
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
