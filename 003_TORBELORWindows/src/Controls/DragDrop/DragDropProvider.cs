@@ -53,6 +53,7 @@ namespace TORBELOR.Windows.Controls.DragDrop
 
 		public void OnDragInitialized(object sender, DragInitializeEventArgs e)
 		{
+			IsCancellingDrag = false;
 			IsDragging = true;
 
 			Options.Status = DragStatus.DragQuery;

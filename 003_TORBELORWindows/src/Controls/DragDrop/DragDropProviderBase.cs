@@ -299,9 +299,9 @@ namespace TORBELOR.Windows.Controls.DragDrop
 		{
 			if (LastApprovedDestination != null)
 			{
-				Options.Status = DragStatus.DropImpossible;
 				FrameworkElement prevDestination = Options.Destination;
 				DragStatus prevStatus = Options.Status;
+				Options.Status = DragStatus.DropImpossible;
 				Options.Destination = LastApprovedDestination;
 				RaiseDropInfo();
 				RaiseDragInfo();

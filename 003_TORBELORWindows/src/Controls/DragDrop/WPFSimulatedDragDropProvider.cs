@@ -435,8 +435,10 @@ namespace TORBELOR.Windows.Controls.DragDrop
             {
                 foreach (UIElement participatingRoot in this.Options.ParticipatingVisualRoots)
                 {
+                    // Each participating root is another visual tree (a popup), so the drag point
+                    // reaches it through screen coordinates.
                     VisualTreeHelper.HitTest(
-                        this.RootVisual, 
+                        participatingRoot, 
                         null,
                         new HitTestResultCallback(delegate(HitTestResult el)
                         {
@@ -445,7 +447,7 @@ namespace TORBELOR.Windows.Controls.DragDrop
                             // the topmost.
                             return HitTestResultBehavior.Continue;
                         }),
-                        new PointHitTestParameters(this.Options.CurrentDragPoint));
+                        new PointHitTestParameters(participatingRoot.PointFromScreen(this.RootVisual.PointToScreen(this.Options.CurrentDragPoint))));
 
                     ls.AddRange(this.dropTargetsHelper);
                     this.dropTargetsHelper.Clear(); 
