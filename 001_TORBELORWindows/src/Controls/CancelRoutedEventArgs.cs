@@ -1,5 +1,3 @@
-using System.Windows;
-
 namespace TORBELOR.Windows.Controls
 {
     /// <summary>
@@ -7,15 +5,6 @@ namespace TORBELOR.Windows.Controls
     /// </summary>
     public class CancelRoutedEventArgs : RadRoutedEventArgs
     {
-        public CancelRoutedEventArgs()
-        {
-        }
-
-        public CancelRoutedEventArgs(RoutedEvent routedEvent, object source)
-            : base(routedEvent, source)
-        {
-        }
-
         /// <summary>
         /// Gets or sets a value indicating whether the action that raised the event is canceled.
         /// </summary>

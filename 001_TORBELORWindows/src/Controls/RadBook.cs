@@ -151,26 +151,6 @@ namespace TORBELOR.Windows.Controls
             set { this.SetValue(ShowPageFoldProperty, value); }
         }
 
-        public void FirstPage()
-        {
-            this.Navigate(PageToNavigateTo.First);
-        }
-
-        public void PreviousPage()
-        {
-            this.Navigate(PageToNavigateTo.Previous);
-        }
-
-        public void NextPage()
-        {
-            this.Navigate(PageToNavigateTo.Next);
-        }
-
-        public void LastPage()
-        {
-            this.Navigate(PageToNavigateTo.Last);
-        }
-
         internal bool IsHardPage(RadBookItem page)
         {
             switch (this.HardPages)

@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 using TORBELOR.Windows.Controls.ToolBar;
 
 namespace TORBELOR.Windows.Controls
@@ -134,7 +135,7 @@ namespace TORBELOR.Windows.Controls
             }
 
             this.SetCurrentValue(OverflowButtonVisibilityProperty, elements.Count == this.toolBarPanel.Children.Count ? Visibility.Collapsed : Visibility.Visible);
-            Size desired = base.MeasureOverride(constraint);
+            Size desired = this.MeasureTemplate(constraint);
 
             // The last items that may overflow leave the row until the toolbar fits.
             List<UIElement> movable = this.toolBarPanel.Children.Cast<UIElement>().Where(element => GetOverflowMode(element) == OverflowMode.AsNeeded).ToList();
@@ -143,7 +144,7 @@ namespace TORBELOR.Windows.Controls
                 this.toolBarPanel.Children.Remove(movable[movable.Count - 1]);
                 movable.RemoveAt(movable.Count - 1);
                 this.SetCurrentValue(OverflowButtonVisibilityProperty, Visibility.Visible);
-                desired = base.MeasureOverride(constraint);
+                desired = this.MeasureTemplate(constraint);
             }
 
             foreach (UIElement element in elements)
@@ -160,6 +161,21 @@ namespace TORBELOR.Windows.Controls
         protected override AutomationPeer OnCreateAutomationPeer()
         {
             return new TORBELOR.Windows.Automation.Peers.ToolBarAutomationPeer(this);
+        }
+
+        /// <summary>
+        /// Measures the template with the panel's new children. An element measured before with the
+        /// same size would keep its old size, so the elements from the panel up to the toolbar are
+        /// marked for measuring again.
+        /// </summary>
+        private Size MeasureTemplate(Size constraint)
+        {
+            for (UIElement element = this.toolBarPanel; element != null && element != this; element = VisualTreeHelper.GetParent(element) as UIElement)
+            {
+                element.InvalidateMeasure();
+            }
+
+            return base.MeasureOverride(constraint);
         }
 
         private List<UIElement> GetItemElements()
