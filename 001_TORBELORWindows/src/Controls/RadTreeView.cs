@@ -261,6 +261,15 @@ namespace TORBELOR.Windows.Controls
         internal ItemStorage ItemStorage { get; private set; }
 
         /// <summary>
+        /// Gets whether selecting an item keeps the others selected: in Multiple mode, and in
+        /// Extended mode with Ctrl held.
+        /// </summary>
+        internal bool KeepsOtherSelections
+        {
+            get { return this.SelectionMode == SelectionMode.Multiple || (this.SelectionMode == SelectionMode.Extended && (Keyboard.Modifiers & ModifierKeys.Control) != 0); }
+        }
+
+        /// <summary>
         /// Gets the container of the tree's last top-level item, or null.
         /// </summary>
         internal static RadTreeViewItem GetLastTreeViewItem(RadTreeView tree)
@@ -427,9 +436,7 @@ namespace TORBELOR.Windows.Controls
             {
                 RadTreeViewItem previous = this.SelectedContainer;
                 this.SelectedContainer = container;
-                bool keepsOthers = this.SelectionMode == SelectionMode.Multiple ||
-                    (this.SelectionMode == SelectionMode.Extended && (Keyboard.Modifiers & ModifierKeys.Control) != 0);
-                if (!keepsOthers && !this.isChangingSelection)
+                if (!this.KeepsOtherSelections && !this.isChangingSelection)
                 {
                     IEnumerable<RadTreeViewItem> others = this.SelectionMode == SelectionMode.Single ? new[] { previous } : GetContainers(this, false);
                     this.DeselectAll(others.Where(other => other != container));

@@ -354,8 +354,7 @@ namespace TORBELOR.Windows.Controls
 
             this.Focus();
             RadTreeView tree = this.ParentTreeView;
-            bool toggles = tree != null && (tree.SelectionMode == SelectionMode.Multiple ||
-                (tree.SelectionMode == SelectionMode.Extended && (Keyboard.Modifiers & ModifierKeys.Control) != 0));
+            bool toggles = tree != null && tree.KeepsOtherSelections;
             this.SetCurrentValue(IsSelectedProperty, !toggles || !this.IsSelected);
             this.OnHeaderClicked(e.ClickCount);
             e.Handled = true;
