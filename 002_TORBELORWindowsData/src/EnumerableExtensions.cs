@@ -8,12 +8,15 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Xml;
 
 namespace TORBELOR.Windows.Data
 {
     internal static class EnumerableExtensions
     {
+        private static readonly MethodInfo CastMethod = typeof(Enumerable).GetMethod("Cast");
+
         public static bool Any(this IEnumerable source, Func<object, bool> predicate)
         {
             foreach (object item in source)
@@ -112,8 +115,6 @@ namespace TORBELOR.Windows.Data
 
             return (IEnumerable)CastMethod.MakeGenericMethod(first.GetType()).Invoke(null, new object[] { source });
         }
-
-        private static readonly System.Reflection.MethodInfo CastMethod = typeof(Enumerable).GetMethod("Cast");
 
         /// <summary>
         /// Finds T when the sequence implements IEnumerable&lt;T&gt; for a T other than object.

@@ -15,7 +15,7 @@ namespace TORBELOR.Windows.Data.Expressions
     {
         public static MemberAccessExpressionBuilderBase MemberAccess(Type itemType, Type memberType, string memberName)
         {
-            if (memberName != null && memberName.Trim() == ".")
+            if (!DataFieldDescriptorExtensions.IsPropertyPathValid(memberName))
             {
                 memberName = string.Empty;
             }
