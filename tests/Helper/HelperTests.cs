@@ -56,6 +56,39 @@ namespace TORBELOR.Tests.Helper
         }
 
         [Fact]
+        public void WeekBoundsAreDatesOfTheSameWeek()
+        {
+            var wednesday = new DateTime(2024, 5, 15, 14, 30, 0);
+            Assert.Equal(new DateTime(2024, 5, 13), PublicFunction.GetWeekFirstDayMon(wednesday));
+            Assert.Equal(new DateTime(2024, 5, 18), PublicFunction.GetWeekLastDaySat(wednesday));
+            Assert.Equal(new DateTime(2024, 5, 19), PublicFunction.GetWeekLastDaySun(wednesday));
+        }
+
+        private class Source
+        {
+            public string Name { get; set; }
+            public int Total => 5;
+            public string Code { get; set; }
+        }
+
+        private class Target
+        {
+            public string Name { get; set; }
+            public int Total { get; set; }
+            public string Code => "fixed";
+        }
+
+        [Fact]
+        public void CopyToExCopiesReadablePropertiesIntoWritableOnes()
+        {
+            var target = new Target();
+            new Source { Name = "Bolt", Code = "B1" }.CopyToEx(target);
+            Assert.Equal("Bolt", target.Name);
+            Assert.Equal(5, target.Total);
+            Assert.Equal("fixed", target.Code);
+        }
+
+        [Fact]
         public void EnumDataSourceListsBrowsableMembersAndNullEntry()
         {
             var source = new EnumDataSource { EnumType = typeof(State) };
