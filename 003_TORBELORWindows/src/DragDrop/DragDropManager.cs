@@ -10,10 +10,10 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
 using TORBELOR.Windows.Controls;
+using TORBELOR.Windows.Controls.DragDrop.NativeWrappers;
 
 namespace TORBELOR.Windows.DragDrop
 {
@@ -468,28 +468,13 @@ namespace TORBELOR.Windows.DragDrop
         /// </summary>
         private static void MoveDragVisualToCursor()
         {
-            NativeMethods.POINT cursor;
-            if (mouseDragRoot != null && PresentationSource.FromVisual(mouseDragRoot) != null && NativeMethods.GetCursorPos(out cursor))
+            if (mouseDragRoot != null && PresentationSource.FromVisual(mouseDragRoot) != null)
             {
-                Point point = mouseDragRoot.PointFromScreen(new Point(cursor.X, cursor.Y));
+                Point point = mouseDragRoot.PointFromScreen(WindowPositionWrapper.GetCursorPosition());
                 mouseDragHelper.Move(point.X, point.Y);
             }
         }
 
         #endregion
-
-        private static class NativeMethods
-        {
-            [StructLayout(LayoutKind.Sequential)]
-            internal struct POINT
-            {
-                public int X;
-                public int Y;
-            }
-
-            [DllImport("user32.dll")]
-            [return: MarshalAs(UnmanagedType.Bool)]
-            internal static extern bool GetCursorPos(out POINT point);
-        }
     }
 }

@@ -51,7 +51,8 @@ namespace TORBELOR.Windows.DragDrop
         }
 
         /// <summary>
-        /// SystemParameters is TORBELOR.Windows.SystemParameters here: fixed distances of 4.
+        /// Starts the drag once the pointer is farther from the start point than the minimum drag
+        /// distance (TORBELOR.Windows.SystemParameters: 4 on either axis).
         /// </summary>
         public void DragSourceOnTapMove(Point position, UIElement element)
         {
