@@ -51,6 +51,8 @@ namespace TORBELOR.Tests.Helper
             Assert.Equal("壹拾元伍角", PublicFunction.NumTrans(10.5m));
             Assert.Equal("伍角陆分", PublicFunction.NumTrans(0.56m));
             Assert.Equal("零元整", PublicFunction.NumTrans(0m));
+            Assert.Equal("壹仟零伍元零柒分", PublicFunction.NumTrans(1005.07m));
+            Assert.Equal("柒分", PublicFunction.NumTrans(0.07m));
             // More than two decimals are rounded to the fen.
             Assert.Equal("壹拾贰元叁角伍分", PublicFunction.NumTrans(12.345m));
         }

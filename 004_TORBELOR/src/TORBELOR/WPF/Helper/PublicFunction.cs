@@ -905,6 +905,10 @@ namespace TORBELOR.WPF.Helper
                             digit = NumDigit.Substring(i, 1);
                             result = result + digit + unit;
                         }
+                        else if (result.Length > 0)
+                        {
+                            result = result + "零";
+                        }
                     }
                 }
                 else

@@ -732,7 +732,7 @@ namespace TORBELOR.WPF.Helper
             strSql.AppendLine("   C_USER\t\t\tVARCHAR(20)\t\tNOT NULL DEFAULT '' COMMENT '资料创建帐号',\t");
             strSql.AppendLine("   M_YMD\t\t\t\tDATETIME\t\tNULL COMMENT '最后异动日期' ,");
             strSql.AppendLine("   M_USER\t\t\tVARCHAR(20)\t\tNOT NULL DEFAULT '' COMMENT '最后异动帐号' , ");
-            strSql.AppendLine(string.Format("   UID VARCHAR(50) NOT NULL PRIMARY KEY "));
+            strSql.AppendLine(string.Format("   UID VARCHAR(50) NOT NULL DEFAULT (UUID()) PRIMARY KEY "));
             strSql.AppendLine(string.Format(" ); "));
             strSql.AppendLine(string.Format("ELSE"));
             strAppend.AppendLine(string.Format("if( not exists( SELECT * FROM information_schema.COLUMNS WHERE table_schema=CurrentDatabase AND table_name = '{1}' AND column_name = '{0}' )) then  ", "FCOMPANYID", tableName));
@@ -885,7 +885,7 @@ namespace TORBELOR.WPF.Helper
                     strSql.AppendLine(string.Format("if (not exists(select 1 from SYS_USERROLERELATION where FROLEID='SYS002' and USER_ID='TEST')) then \r\n   insert into SYS_USERROLERELATION(FROLEID,USER_ID) values('SYS002','TEST');\r\n end if; "));
                     break;
             }
-            return strSql.ToString();
+            return strSql.ToString().Replace(tableName.Trim().ToUpper(), tableName.Trim());
         }
     
 
