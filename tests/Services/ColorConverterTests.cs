@@ -60,6 +60,9 @@ namespace TORBELOR.Tests.Services
 
             // Digits that are no hex give opaque black.
             AssertRgba(converter.HexToRgba(new HexColor("#GG0000")), 0, 0, 0, 1);
+
+            // A single typed digit is padded rather than cut.
+            AssertRgba(converter.HexToRgba(new HexColor("F")), 240, 0, 0, 1);
         }
     }
 }

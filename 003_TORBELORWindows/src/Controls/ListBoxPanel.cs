@@ -1077,9 +1077,14 @@ namespace TORBELOR.Windows.Controls
             switch (args.Action)
             {
                 case NotifyCollectionChangedAction.Add:
-                    this.EnsureIndexTree();
-                    // The generator position is turned into an item index, and the new item gets
-                    // the default height until it is measured.
+                    // A tree built here already counts the new item. Otherwise the generator
+                    // position is turned into an item index, and the new item gets the default
+                    // height until it is measured.
+                    if (this.indexTree == null)
+                    {
+                        this.EnsureIndexTree();
+                        break;
+                    }
                     this.indexTree.Insert(this.ItemContainerGenerator.IndexFromGeneratorPosition(args.Position), this.ChildDefaultLength);
                     break;
                 case NotifyCollectionChangedAction.Remove:

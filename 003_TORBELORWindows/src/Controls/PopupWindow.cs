@@ -44,7 +44,7 @@ namespace TORBELOR.Windows.Controls
                 new FrameworkPropertyMetadata(null));
 
             PopupWindow.PlacementProperty = Popup.PlacementProperty.AddOwner(typeof(PopupWindow),
-                new FrameworkPropertyMetadata(PlacementMode.Center));
+                new FrameworkPropertyMetadata(System.Windows.Controls.Primitives.PlacementMode.Center));
 
             // IsOpen reuses Popup.IsOpenProperty with a default of false. Its change callback is
             // what creates the hosting Popup on first use.
@@ -133,9 +133,9 @@ namespace TORBELOR.Windows.Controls
             }
         }
 
-        public PlacementMode Placement
+        public System.Windows.Controls.Primitives.PlacementMode Placement
         {
-            get { return (PlacementMode)GetValue(PopupWindow.PlacementProperty); }
+            get { return (System.Windows.Controls.Primitives.PlacementMode)GetValue(PopupWindow.PlacementProperty); }
             set { SetValue(PopupWindow.PlacementProperty, value); }
         }
 

@@ -22,6 +22,7 @@ using System.Linq;
 using TORBELOR.Windows.Controls.DragDrop;
 using TORBELOR.Windows.Controls.Internal;
 using TORBELOR.Windows.Controls.Primitives;
+using TORBELOR.Windows.DragDrop;
 using TORBELOR.Windows.DragDrop.Behaviors;
 using TORBELOR.Windows.Input.Touch;
 using TORBELOR.Windows.Input.Touch.GestureHandlers;
@@ -270,6 +271,12 @@ namespace TORBELOR.Windows.Controls
             return new RadListBoxItem();
         }
 
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            base.PrepareContainerForItemOverride(element, item);
+            this.UpdateAllowDrag(element);
+        }
+
         [Obsolete("This method is never called so it will be removed.")]
         protected virtual void OnIsReadOnlyChanged()
         {
@@ -333,15 +340,23 @@ namespace TORBELOR.Windows.Controls
                     itemToFocus = this.GetFocusableContainer(this.FocusNavigation.GetCurrentFocusedContainer(this), 1) as ListItem;
                     break;
                 case Key.PageUp:
-                    // The target index is computed from SelectedIndex, not from the focused index,
-                    // and focus moves to it. This case returns true at once, so BringIntoView below
-                    // is skipped and the key counts as handled even when no container was focused.
-                    int delta = PanelHelper.GetPageUpIndex(this.SelectedIndex);
-                    itemToFocus = this.GetFocusableContainer(delta, 0) as ListItem;
+                    // The target index is computed from the focused index, and focus moves to it;
+                    // nothing moves when no container has focus. This case returns true at once, so
+                    // BringIntoView below is skipped and the key counts as handled either way.
+                    itemToFocus = this.FocusNavigation.GetCurrentFocusedContainer(this);
+                    if (itemToFocus != null)
+                    {
+                        int delta = PanelHelper.GetPageUpIndex(this.ItemContainerGenerator.IndexFromContainer(itemToFocus));
+                        itemToFocus = this.GetFocusableContainer(delta, 0) as ListItem;
+                    }
                     return true;
                 case Key.PageDown:
-                    int delta2 = PanelHelper.GetPageDownIndex(this.SelectedIndex);
-                    itemToFocus = this.GetFocusableContainer(delta2, 0) as ListItem;
+                    itemToFocus = this.FocusNavigation.GetCurrentFocusedContainer(this);
+                    if (itemToFocus != null)
+                    {
+                        int delta2 = PanelHelper.GetPageDownIndex(this.ItemContainerGenerator.IndexFromContainer(itemToFocus));
+                        itemToFocus = this.GetFocusableContainer(delta2, 0) as ListItem;
+                    }
                     return true;
                 case Key.Home:
                     // Home and End leave itemToFocus null, so after scrolling and focusing the
@@ -509,6 +524,29 @@ namespace TORBELOR.Windows.Controls
                 // Re-sends the placeholder to the helper. This only has an effect when the
                 // template has already been applied.
                 listBox.LoadDropVisualPlaceholder();
+
+                // Items generated later get AllowDrag in PrepareContainerForItemOverride.
+                foreach (DependencyObject container in listBox.GetContainers<DependencyObject>())
+                {
+                    listBox.UpdateAllowDrag(container);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Drags start from the items: the helper's DragInitialize handler finds the dragged item
+        /// from the element with AllowDrag, so each item allows dragging while a DragDropBehavior
+        /// is set and drops the local value otherwise.
+        /// </summary>
+        private void UpdateAllowDrag(DependencyObject container)
+        {
+            if (this.DragDropBehavior != null)
+            {
+                DragDropManager.SetAllowDrag(container, true);
+            }
+            else
+            {
+                container.ClearValue(DragDropManager.AllowDragProperty);
             }
         }
 

@@ -37,10 +37,13 @@ namespace TORBELOR.Windows.Controls
         {
             if (dropTarget != null)
             {
-                Panel parentPanel = VisualTreeHelper.GetParent(dropTarget) as Panel;
+                // Over the list itself (below the last item) the panel is the list's items panel,
+                // not its layout parent.
+                RadListBox listBox = dropTarget as RadListBox;
+                Panel parentPanel = listBox != null ? listBox.GetItemsPanel() : VisualTreeHelper.GetParent(dropTarget) as Panel;
 
-                // The marker is shown only when the target's visual parent is a Panel that is not
-                // a Grid. Drag effects are always decided by the base call.
+                // The marker is shown only when that panel is a Panel that is not a Grid. Drag
+                // effects are always decided by the base call.
                 if (parentPanel != null && !(parentPanel is Grid))
                 {
                     System.Collections.IEnumerable items = GetItemsFromDataObject(data, itemType);

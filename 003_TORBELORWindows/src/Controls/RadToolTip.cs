@@ -189,8 +189,6 @@ namespace TORBELOR.Windows.Controls
             popup.SetBinding(Popup.HorizontalOffsetProperty, placementTargetBinding);
             placementTargetBinding = new Binding("PlacementRectangle") {Mode = BindingMode.OneWay, Source = child};
             popup.SetBinding(Popup.PlacementRectangleProperty, placementTargetBinding);
-            placementTargetBinding = new Binding("Placement") {Mode = BindingMode.OneWay, Source = child};
-            popup.SetBinding(Popup.PlacementProperty, placementTargetBinding);
             placementTargetBinding = new Binding("IsOpen") {Mode = BindingMode.TwoWay, Source = child};
             popup.SetBinding(Popup.IsOpenProperty, placementTargetBinding);
         }
@@ -211,6 +209,7 @@ namespace TORBELOR.Windows.Controls
             {
                 HookupRootPopup();
             }
+            rootPopup.Placement = (System.Windows.Controls.Primitives.PlacementMode)Placement;
             if (Owner != null)
             {
                 rootPopup.DataContext = Owner.DataContext;

@@ -4,8 +4,9 @@ using System.Collections.Generic;
 namespace TORBELOR.Windows.Controls
 {
     /// <summary>
-    /// Keeps event handlers through weak references, so that an event source does not keep its
-    /// subscribers alive; handlers whose targets were collected are dropped.
+    /// Keeps event handlers through weak references to the delegates themselves, so that an event
+    /// source does not keep its subscribers alive. A subscriber must hold its delegate (for example
+    /// in a field), or the handler is dropped once the delegate is collected.
     /// </summary>
     internal static class WeakEventHandlerManager
     {

@@ -181,11 +181,11 @@ namespace TORBELOR.Windows.Controls.ColorEditor
             Byte b = 0;
             Byte a = 0;
 
-            if (hex.Substring(0, 1) == "#")
+            if (hex.StartsWith("#", StringComparison.Ordinal))
             {
                 h = hex.Substring(1);
             }
-            else if (hex.Substring(0, 2) == "0x")
+            else if (hex.StartsWith("0x", StringComparison.Ordinal))
             {
                 h = hex.Substring(2);
             }

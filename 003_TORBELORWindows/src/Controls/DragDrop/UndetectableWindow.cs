@@ -560,6 +560,10 @@ namespace TORBELOR.Windows.Controls.DragDrop
         public void Dispose()
         {
             ParentWindow = null;
+            if (ParentVisual != null)
+            {
+                ParentVisual.Unloaded -= OnParentElementUnloaded;
+            }
             ParentVisual = null;
             // Hides the window through IsOpen before Close, and Disposed becomes true only after
             // Close returns.

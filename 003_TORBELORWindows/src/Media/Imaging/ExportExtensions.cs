@@ -11,7 +11,7 @@ namespace TORBELOR.Windows.Media.Imaging
         /// <exclude/>
         public static void ExportToImage(this FrameworkElement element, string fileName, BitmapEncoder encoder)
         {
-            using (var s = File.OpenWrite(fileName))
+            using (var s = File.Create(fileName))
             {
                 element.ExportToImage(s, encoder);
             }
@@ -20,7 +20,7 @@ namespace TORBELOR.Windows.Media.Imaging
         /// <exclude/>
         public static void ExportToImage(this FrameworkElement element, string fileName, double dpiHorizontal, double dpiVertical, BitmapEncoder encoder)
         {
-            using (var s = File.OpenWrite(fileName))
+            using (var s = File.Create(fileName))
             {
                 element.ExportToImage(s, dpiHorizontal, dpiVertical, encoder);
             }
