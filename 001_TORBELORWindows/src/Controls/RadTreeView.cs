@@ -3,7 +3,9 @@
  * tree prepares the containers of every level: it tells them their tree, gives them back the check
  * state, expansion and option type stored while they had no container, and resolves their option
  * element. It keeps the selection in SelectedItem and SelectedContainer; SelectionMode Multiple,
- * or Extended with Ctrl held, keeps the other selected items. With IsDragDropEnabled, items are
+ * or Extended with Ctrl held, keeps the other selected items, and Extended with Shift selects the
+ * shown items from the one last selected without it. SelectionChanged tells which items were
+ * selected and deselected. With IsDragDropEnabled, items are
  * moved by dragging them through DragDropManager. The drag carries a TreeViewDragDropOptions that
  * each tree it passes over fills in and shows in a TreeViewDragVisual. The tree under the drop
  * then moves the items before, after or inside the target item, or to the end of the tree.
@@ -44,7 +46,7 @@ namespace TORBELOR.Windows.Controls
             DependencyProperty.Register("IsTriStateMode", typeof(bool), typeof(RadTreeView), new PropertyMetadata(false));
 
         /// <summary>
-        /// The template scrolls by item while this is set, which lets the items panel virtualize.
+        /// The items panel scrolls (by pixels) while this is set, which lets it virtualize.
         /// </summary>
         public static readonly DependencyProperty IsVirtualizingProperty =
             DependencyProperty.Register("IsVirtualizing", typeof(bool), typeof(RadTreeView), new PropertyMetadata(false));
@@ -111,6 +113,8 @@ namespace TORBELOR.Windows.Controls
             EventManager.RegisterRoutedEvent("LoadOnDemand", RoutingStrategy.Bubble, typeof(RadRoutedEventHandler), typeof(RadTreeView));
 
         private bool isChangingSelection;
+        private object anchorItem;
+        private List<object> selectedItems = new List<object>();
         private RadTreeViewItem dropTargetItem;
 
         static RadTreeView()
@@ -315,11 +319,16 @@ namespace TORBELOR.Windows.Controls
 
         /// <summary>
         /// Keeps the check state of a data item (or of the item of the given container) for the
-        /// container it gets later.
+        /// container it gets later. A data item without a container gets a state only as a check box
+        /// item, so it is kept as CheckList too: CheckItem passes on states only to such items.
         /// </summary>
         internal void StoreCheckState(RadTreeViewItem item, object data, ToggleState state)
         {
             this.ItemStorage.SetValue(data ?? (item != null ? item.Item : null), RadTreeViewItem.CheckStateProperty, state);
+            if (item == null)
+            {
+                this.ItemStorage.SetValue(data, RadTreeViewItem.OptionTypeProperty, OptionListType.CheckList);
+            }
         }
 
         /// <summary>
@@ -432,22 +441,29 @@ namespace TORBELOR.Windows.Controls
 
         internal void OnItemIsSelectedChanged(RadTreeViewItem container, bool isSelected)
         {
-            if (isSelected)
+            if (isSelected && !this.isChangingSelection)
             {
                 RadTreeViewItem previous = this.SelectedContainer;
-                this.SelectedContainer = container;
-                if (!this.KeepsOtherSelections && !this.isChangingSelection)
+                List<RadTreeViewItem> range = this.GetSelectionRange(container);
+                if (!this.KeepsOtherSelections)
                 {
                     IEnumerable<RadTreeViewItem> others = this.SelectionMode == SelectionMode.Single ? new[] { previous } : GetContainers(this, false);
-                    this.DeselectAll(others.Where(other => other != container));
+                    this.SetIsSelected(others.Where(other => !range.Contains(other)), false);
+                    this.SetIsSelected(range, true);
                 }
 
+                this.SelectedContainer = container;
                 this.SetSelectedItem(container.Item);
             }
             else if (container == this.SelectedContainer && !this.isChangingSelection)
             {
                 this.SelectedContainer = GetContainers(this, false).FirstOrDefault(other => other.IsSelected);
                 this.SetSelectedItem(this.SelectedContainer != null ? this.SelectedContainer.Item : null);
+            }
+
+            if (!this.isChangingSelection)
+            {
+                this.RaiseSelectionChanged();
             }
         }
 
@@ -554,7 +570,7 @@ namespace TORBELOR.Windows.Controls
             if (!tree.isChangingSelection)
             {
                 RadTreeViewItem container = e.NewValue == null ? null : GetContainers(tree, false).FirstOrDefault(c => Equals(c.Item, e.NewValue));
-                tree.DeselectAll(GetContainers(tree, false).Where(c => c != container));
+                tree.SetIsSelected(GetContainers(tree, false).Where(c => c != container), false);
                 tree.SelectedContainer = container;
                 if (container != null)
                 {
@@ -568,9 +584,9 @@ namespace TORBELOR.Windows.Controls
                         tree.isChangingSelection = false;
                     }
                 }
-            }
 
-            tree.RaiseEvent(new RadSelectionChangedEventArgs(SelectionChangedEvent, tree));
+                tree.RaiseSelectionChanged();
+            }
         }
 
         /// <summary>
@@ -627,20 +643,54 @@ namespace TORBELOR.Windows.Controls
             }
         }
 
-        private void DeselectAll(IEnumerable<RadTreeViewItem> containers)
+        private void SetIsSelected(IEnumerable<RadTreeViewItem> containers, bool isSelected)
         {
             bool wasChanging = this.isChangingSelection;
             this.isChangingSelection = true;
             try
             {
-                foreach (RadTreeViewItem container in containers.Where(c => c != null && c.IsSelected).ToList())
+                foreach (RadTreeViewItem container in containers.Where(c => c != null && c.IsSelected != isSelected).ToList())
                 {
-                    container.SetCurrentValue(RadTreeViewItem.IsSelectedProperty, false);
+                    container.SetCurrentValue(RadTreeViewItem.IsSelectedProperty, isSelected);
                 }
             }
             finally
             {
                 this.isChangingSelection = wasChanging;
+            }
+        }
+
+        /// <summary>
+        /// Gets what selecting the container selects: in Extended mode with Shift held, the shown
+        /// items from the anchor to it; otherwise the container alone, which becomes the anchor.
+        /// </summary>
+        private List<RadTreeViewItem> GetSelectionRange(RadTreeViewItem container)
+        {
+            List<RadTreeViewItem> shown = GetContainers(this, true).ToList();
+            int from = shown.FindIndex(other => Equals(other.Item, this.anchorItem));
+            int to = shown.IndexOf(container);
+            if (this.SelectionMode != SelectionMode.Extended || (Keyboard.Modifiers & ModifierKeys.Shift) == 0 || from < 0 || to < 0)
+            {
+                this.anchorItem = container.Item;
+                return new List<RadTreeViewItem> { container };
+            }
+
+            return shown.GetRange(Math.Min(from, to), Math.Abs(to - from) + 1);
+        }
+
+        /// <summary>
+        /// Raises SelectionChanged with the items selected and deselected since the last time: the
+        /// items of the selected containers and SelectedItem are compared with those of then.
+        /// </summary>
+        private void RaiseSelectionChanged()
+        {
+            List<object> selected = GetContainers(this, false).Where(c => c.IsSelected).Select(c => c.Item).Concat(new[] { this.SelectedItem }).Where(item => item != null).Distinct().ToList();
+            List<object> removed = this.selectedItems.Except(selected).ToList();
+            List<object> added = selected.Except(this.selectedItems).ToList();
+            this.selectedItems = selected;
+            if (removed.Count > 0 || added.Count > 0)
+            {
+                this.RaiseEvent(new RadSelectionChangedEventArgs(SelectionChangedEvent, this, removed, added));
             }
         }
 

@@ -1,8 +1,9 @@
 /*
  * An item of a RadTreeView and the container of its own items: a header row (expander, check box
  * and header) and below it the child items while IsExpanded. A click selects it and a double click
- * expands or collapses it. The keys move the selection (Up and Down), collapse it or go to the
- * parent (Left), expand it or go to the first child (Right), toggle the check box (Space), and
+ * expands or collapses it. The keys move the selection (Up and Down; only the focus where a click
+ * toggles the selection), collapse it or go to the parent (Left), expand it or go to the first
+ * child (Right), toggle the check box or else select the item as a click does (Space), and
  * edit the header (F2) when both the tree and the item are editable. A check state change spreads
  * through the item's OptionElement unless the item is being set as part of a propagation.
  */
@@ -60,6 +61,8 @@ namespace TORBELOR.Windows.Controls
         static RadTreeViewItem()
         {
             DefaultStyleKeyProperty.OverrideMetadata(typeof(RadTreeViewItem), new FrameworkPropertyMetadata(typeof(RadTreeViewItem)));
+            // A button in (or aimed at) an item expands or collapses that item.
+            CommandsHelper.RegisterClassHandler<RadTreeViewItem>(RadTreeViewCommands.ToggleExpandCollapse, item => item.SetCurrentValue(IsExpandedProperty, !item.IsExpanded));
         }
 
         public ToggleState CheckState
@@ -353,9 +356,7 @@ namespace TORBELOR.Windows.Controls
             }
 
             this.Focus();
-            RadTreeView tree = this.ParentTreeView;
-            bool toggles = tree != null && tree.KeepsOtherSelections;
-            this.SetCurrentValue(IsSelectedProperty, !toggles || !this.IsSelected);
+            this.SelectByUser(true);
             this.OnHeaderClicked(e.ClickCount);
             e.Handled = true;
         }
@@ -376,7 +377,7 @@ namespace TORBELOR.Windows.Controls
                 return false;
             }
 
-            item.SetCurrentValue(IsSelectedProperty, true);
+            item.SelectByUser(false);
             item.Focus();
             return true;
         }
@@ -440,7 +441,8 @@ namespace TORBELOR.Windows.Controls
                 case Key.Space:
                     if (this.OptionElement == null)
                     {
-                        return false;
+                        this.SelectByUser(true);
+                        return true;
                     }
 
                     this.SetCheckStateByUser(this.CheckState == ToggleState.On ? ToggleState.Off : ToggleState.On);
@@ -473,6 +475,31 @@ namespace TORBELOR.Windows.Controls
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// Where other items stay selected (Multiple, or Extended with Ctrl), a click or Space
+        /// (toggle) toggles the item and an arrow key only focuses it; otherwise the item is
+        /// selected, and the tree also drops the others when it was selected already.
+        /// </summary>
+        private void SelectByUser(bool toggle)
+        {
+            RadTreeView tree = this.ParentTreeView;
+            if (tree != null && tree.KeepsOtherSelections)
+            {
+                if (toggle)
+                {
+                    this.SetCurrentValue(IsSelectedProperty, !this.IsSelected);
+                }
+            }
+            else if (tree != null && this.IsSelected)
+            {
+                tree.OnItemIsSelectedChanged(this, true);
+            }
+            else
+            {
+                this.SetCurrentValue(IsSelectedProperty, true);
+            }
         }
 
         private void OnCheckBoxClick(object sender, RoutedEventArgs e)

@@ -258,9 +258,15 @@ namespace TORBELOR.Windows.Controls
 			this.ShowWindow(true);
 		}
 
+		/// <summary>
+		/// A restricted window is kept in the work area; any other is kept within reach of the virtual
+		/// screen, so it can go onto every monitor.
+		/// </summary>
 		internal override void UpdatePositionHelper(PositionHelper helper)
 		{
-			helper.UpdatePropertiesDependantOnWindow(ApplicationHelper.ApplicationLocation, this.GetApplicationSize(),
+			Rect area = this.IsRestricted ? new Rect(ApplicationHelper.ApplicationLocation, this.GetApplicationSize())
+				: new Rect(SystemParameters.VirtualScreenLeft, SystemParameters.VirtualScreenTop, SystemParameters.VirtualScreenWidth, SystemParameters.VirtualScreenHeight);
+			helper.UpdatePropertiesDependantOnWindow(area.Location, area.Size,
 				this.IsRestricted, this.RestrictedAreaMargin, this.IsRestrictedWhenMaximized);
 		}
 
@@ -374,6 +380,10 @@ namespace TORBELOR.Windows.Controls
 					window.Top += dialogParameters.TopOffset;
 				};
 			}
+
+			// Focus goes into the dialog once it is open (Next from the dialog is its first tab stop, the
+			// prompt's text box or a button), so the dialog's own keys, such as the alert's Escape, work.
+			window.Opened += (s, e) => dialog.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
 
 			if (dialogParameters.Opened != null)
 			{

@@ -1,6 +1,7 @@
 /*
  * Makes an OS window the chrome-less host of a window. WPF's WindowChrome gives it a caption of
- * CaptionHeight and a resize border of ResizeBorder, so the system moves and resizes it. Each move
+ * CaptionHeight and a resize border of ResizeBorder (none while its ResizeMode is NoResize or
+ * CanMinimize), so the system moves and resizes it. Each move
  * or resize step the system proposes is handed to the window host as a drag, and the rectangle the
  * host returns (kept inside a restricted area, for instance) is what the system applies. The
  * system's Close and Move commands are refused while CanCloseWindow or CanMoveWindow is false.
@@ -20,7 +21,10 @@ namespace TORBELOR.Windows.Controls.InternalWindow.Standard
     internal class ChromelessWindowHelper : DependencyObject
     {
         public static readonly DependencyProperty ResizeBorderProperty =
-            DependencyProperty.Register("ResizeBorder", typeof(Thickness), typeof(ChromelessWindowHelper), new PropertyMetadata(new Thickness()));
+            DependencyProperty.Register("ResizeBorder", typeof(Thickness), typeof(ChromelessWindowHelper), new PropertyMetadata(new Thickness(), OnResizeChanged));
+
+        private static readonly DependencyProperty ResizeModeProperty =
+            DependencyProperty.Register("ResizeMode", typeof(ResizeMode), typeof(ChromelessWindowHelper), new PropertyMetadata(ResizeMode.CanResize, OnResizeChanged));
 
         public static readonly DependencyProperty CaptionHeightProperty =
             DependencyProperty.Register("CaptionHeight", typeof(double), typeof(ChromelessWindowHelper), new PropertyMetadata(0d));
@@ -42,6 +46,7 @@ namespace TORBELOR.Windows.Controls.InternalWindow.Standard
         private readonly Window window;
         private readonly IDragAware dragAware;
         private HwndSource source;
+        private WindowChrome chrome;
         private Rect initialRect;
 
         // Whether the running move/size loop resizes; null while no drag has started.
@@ -112,14 +117,26 @@ namespace TORBELOR.Windows.Controls.InternalWindow.Standard
         {
             ChromelessWindowHelper helper = new ChromelessWindowHelper(window, host);
 
-            WindowChrome chrome = new WindowChrome { GlassFrameThickness = new Thickness(0), UseAeroCaptionButtons = false };
+            WindowChrome chrome = new WindowChrome { GlassFrameThickness = new Thickness(0), UseAeroCaptionButtons = false, ResizeBorderThickness = new Thickness() };
+            helper.chrome = chrome;
             BindingOperations.SetBinding(chrome, WindowChrome.CaptionHeightProperty, new Binding { Path = new PropertyPath(CaptionHeightProperty), Source = helper });
-            BindingOperations.SetBinding(chrome, WindowChrome.ResizeBorderThicknessProperty, new Binding { Path = new PropertyPath(ResizeBorderProperty), Source = helper });
+            BindingOperations.SetBinding(helper, ResizeModeProperty, new Binding { Path = new PropertyPath(Window.ResizeModeProperty), Source = window });
             BindingOperations.SetBinding(chrome, WindowChrome.CornerRadiusProperty, new Binding { Path = new PropertyPath(RadWindowInteropHelper.ClipMaskCornerRadiusProperty), Source = helper });
             WindowChrome.SetWindowChrome(window, chrome);
 
             window.SourceInitialized += helper.OnSourceInitialized;
             return helper;
+        }
+
+        /// <summary>
+        /// The chrome takes ResizeBorder, or no border where the window can't be resized, as the
+        /// popup presenter takes no resize thumbs there.
+        /// </summary>
+        private static void OnResizeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ChromelessWindowHelper helper = (ChromelessWindowHelper)d;
+            ResizeMode mode = (ResizeMode)helper.GetValue(ResizeModeProperty);
+            helper.chrome.ResizeBorderThickness = mode == ResizeMode.NoResize || mode == ResizeMode.CanMinimize ? new Thickness() : helper.ResizeBorder;
         }
 
         private void OnSourceInitialized(object sender, EventArgs e)
