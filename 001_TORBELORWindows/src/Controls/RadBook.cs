@@ -3,10 +3,11 @@
  * and the one before it on the left. With FirstPagePosition Right the first page stands alone on
  * the right, so right pages have even indexes; with Left they have odd ones. A click on a page
  * (or a double click, per PageFlipMode) flips to the next pair from the right page and to the
- * previous pair from the left one; the arrow, page, Home and End keys flip too while keyboard
- * navigation is on. Each flip raises PageFlipStarted and PageFlipEnded for the page turned. The
- * mouse entering a page's outer corner on the FoldHintPosition side raises FoldActivated, and
- * leaving it FoldDeactivated, except on hard pages, which flip without a fold.
+ * previous pair from the left one, and so does, whatever PageFlipMode, a press on a page's fold
+ * corner let go past the spine. The arrow, page, Home and End keys flip too while keyboard
+ * navigation is on. Each flip raises PageFlipStarting and PageFlipCompleted for the page turned.
+ * The mouse entering a page's outer corner on the FoldHintPosition side raises Fold, and leaving
+ * it Unfold, except on hard pages, which flip without a fold.
  */
 using System;
 using System.Windows;
@@ -44,17 +45,17 @@ namespace TORBELOR.Windows.Controls
         public static readonly DependencyProperty ShowPageFoldProperty =
             DependencyProperty.Register("ShowPageFold", typeof(PageFoldVisibility), typeof(RadBook), new PropertyMetadata(PageFoldVisibility.OnFoldEnter));
 
-        public static readonly RoutedEvent PageFlipStartedEvent =
-            EventManager.RegisterRoutedEvent("PageFlipStarted", RoutingStrategy.Bubble, typeof(EventHandler<PageFlipEventArgs>), typeof(RadBook));
+        public static readonly RoutedEvent PageFlipStartingEvent =
+            EventManager.RegisterRoutedEvent("PageFlipStarting", RoutingStrategy.Bubble, typeof(EventHandler<PageFlipEventArgs>), typeof(RadBook));
 
-        public static readonly RoutedEvent PageFlipEndedEvent =
-            EventManager.RegisterRoutedEvent("PageFlipEnded", RoutingStrategy.Bubble, typeof(EventHandler<PageFlipEventArgs>), typeof(RadBook));
+        public static readonly RoutedEvent PageFlipCompletedEvent =
+            EventManager.RegisterRoutedEvent("PageFlipCompleted", RoutingStrategy.Bubble, typeof(EventHandler<PageFlipEventArgs>), typeof(RadBook));
 
-        public static readonly RoutedEvent FoldActivatedEvent =
-            EventManager.RegisterRoutedEvent("FoldActivated", RoutingStrategy.Bubble, typeof(EventHandler<FoldEventArgs>), typeof(RadBook));
+        public static readonly RoutedEvent FoldEvent =
+            EventManager.RegisterRoutedEvent("Fold", RoutingStrategy.Bubble, typeof(EventHandler<FoldEventArgs>), typeof(RadBook));
 
-        public static readonly RoutedEvent FoldDeactivatedEvent =
-            EventManager.RegisterRoutedEvent("FoldDeactivated", RoutingStrategy.Bubble, typeof(EventHandler<FoldEventArgs>), typeof(RadBook));
+        public static readonly RoutedEvent UnfoldEvent =
+            EventManager.RegisterRoutedEvent("Unfold", RoutingStrategy.Bubble, typeof(EventHandler<FoldEventArgs>), typeof(RadBook));
 
         // The share of a page's width and height that counts as its corner.
         private const double CornerSize = 0.2;
@@ -69,28 +70,28 @@ namespace TORBELOR.Windows.Controls
             this.ItemContainerGenerator.StatusChanged += (s, e) => this.UpdatePages();
         }
 
-        public event EventHandler<PageFlipEventArgs> PageFlipStarted
+        public event EventHandler<PageFlipEventArgs> PageFlipStarting
         {
-            add { this.AddHandler(PageFlipStartedEvent, value); }
-            remove { this.RemoveHandler(PageFlipStartedEvent, value); }
+            add { this.AddHandler(PageFlipStartingEvent, value); }
+            remove { this.RemoveHandler(PageFlipStartingEvent, value); }
         }
 
-        public event EventHandler<PageFlipEventArgs> PageFlipEnded
+        public event EventHandler<PageFlipEventArgs> PageFlipCompleted
         {
-            add { this.AddHandler(PageFlipEndedEvent, value); }
-            remove { this.RemoveHandler(PageFlipEndedEvent, value); }
+            add { this.AddHandler(PageFlipCompletedEvent, value); }
+            remove { this.RemoveHandler(PageFlipCompletedEvent, value); }
         }
 
-        public event EventHandler<FoldEventArgs> FoldActivated
+        public event EventHandler<FoldEventArgs> Fold
         {
-            add { this.AddHandler(FoldActivatedEvent, value); }
-            remove { this.RemoveHandler(FoldActivatedEvent, value); }
+            add { this.AddHandler(FoldEvent, value); }
+            remove { this.RemoveHandler(FoldEvent, value); }
         }
 
-        public event EventHandler<FoldEventArgs> FoldDeactivated
+        public event EventHandler<FoldEventArgs> Unfold
         {
-            add { this.AddHandler(FoldDeactivatedEvent, value); }
-            remove { this.RemoveHandler(FoldDeactivatedEvent, value); }
+            add { this.AddHandler(UnfoldEvent, value); }
+            remove { this.RemoveHandler(UnfoldEvent, value); }
         }
 
         public int RightPageIndex
@@ -161,6 +162,7 @@ namespace TORBELOR.Windows.Controls
                     return page.Index == 0;
                 case HardPages.Last:
                     return page.Index == this.Items.Count - 1;
+                case HardPages.None:
                 case HardPages.FirstAndLast:
                     return page.Index == 0 || page.Index == this.Items.Count - 1;
                 case HardPages.Custom:
@@ -178,6 +180,20 @@ namespace TORBELOR.Windows.Controls
                 this.Navigate(page.Position == PagePosition.Right ? PageToNavigateTo.Next : PageToNavigateTo.Previous);
                 e.Handled = true;
             }
+            else if (this.IsInFoldCorner(page, e.GetPosition(page)))
+            {
+                // The page is dragged by its fold corner until the button is let go (OnPageDropped).
+                page.CaptureMouse();
+                e.Handled = true;
+            }
+        }
+
+        internal void OnPageDropped(RadBookItem page, Point position)
+        {
+            if (page.Position == PagePosition.Right ? position.X < 0 : position.X > page.ActualWidth)
+            {
+                this.Navigate(page.Position == PagePosition.Right ? PageToNavigateTo.Next : PageToNavigateTo.Previous);
+            }
         }
 
         internal void OnPageMouseMove(RadBookItem page, Point position)
@@ -185,9 +201,7 @@ namespace TORBELOR.Windows.Controls
             FoldPosition fold = FoldPosition.None;
             if (this.ShowPageFold != PageFoldVisibility.Never && !this.IsHardPage(page))
             {
-                bool inCorner = (page.Position == PagePosition.Right ? position.X >= page.ActualWidth * (1 - CornerSize) : position.X <= page.ActualWidth * CornerSize)
-                    && (this.FoldHintPosition == FoldHintPosition.Top ? position.Y <= page.ActualHeight * CornerSize : position.Y >= page.ActualHeight * (1 - CornerSize));
-                if (inCorner || this.ShowPageFold == PageFoldVisibility.OnPageEnter)
+                if (this.IsInFoldCorner(page, position) || this.ShowPageFold == PageFoldVisibility.OnPageEnter)
                 {
                     fold = this.FoldHintPosition == FoldHintPosition.Top
                         ? (page.Position == PagePosition.Right ? FoldPosition.TopRight : FoldPosition.TopLeft)
@@ -196,6 +210,12 @@ namespace TORBELOR.Windows.Controls
             }
 
             this.SetFold(page, fold);
+        }
+
+        internal bool IsInFoldCorner(RadBookItem page, Point position)
+        {
+            return (page.Position == PagePosition.Right ? position.X >= page.ActualWidth * (1 - CornerSize) : position.X <= page.ActualWidth * CornerSize)
+                && (this.FoldHintPosition == FoldHintPosition.Top ? position.Y <= page.ActualHeight * CornerSize : position.Y >= page.ActualHeight * (1 - CornerSize));
         }
 
         internal void SetFold(RadBookItem page, FoldPosition fold)
@@ -207,13 +227,13 @@ namespace TORBELOR.Windows.Controls
 
             if (page.Fold != FoldPosition.None)
             {
-                page.RaiseEvent(new FoldEventArgs(page, page.Fold, FoldDeactivatedEvent));
+                page.RaiseEvent(new FoldEventArgs(page, page.Fold, UnfoldEvent));
             }
 
             page.Fold = fold;
             if (fold != FoldPosition.None)
             {
-                page.RaiseEvent(new FoldEventArgs(page, fold, FoldActivatedEvent));
+                page.RaiseEvent(new FoldEventArgs(page, fold, FoldEvent));
             }
         }
 
@@ -330,13 +350,13 @@ namespace TORBELOR.Windows.Controls
             if (page != null)
             {
                 this.SetFold(page, FoldPosition.None);
-                page.RaiseEvent(new PageFlipEventArgs(page, page, PageFlipStartedEvent));
+                page.RaiseEvent(new PageFlipEventArgs(page, page, PageFlipStartingEvent));
             }
 
             this.SetCurrentValue(RightPageIndexProperty, newIndex);
             if (page != null)
             {
-                page.RaiseEvent(new PageFlipEventArgs(page, page, PageFlipEndedEvent));
+                page.RaiseEvent(new PageFlipEventArgs(page, page, PageFlipCompletedEvent));
             }
         }
 

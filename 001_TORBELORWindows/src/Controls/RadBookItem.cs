@@ -1,7 +1,7 @@
 /*
  * One page of a RadBook. The book sets its Index and Position as it lays the pages out; a click
- * on the page and the mouse moving over its corners go to the book, which flips pages and raises
- * the fold events.
+ * on the page, a drag from its fold corner and the mouse moving over its corners go to the book,
+ * which flips pages and raises the fold events.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -51,10 +51,24 @@ namespace TORBELOR.Windows.Controls
             }
         }
 
+        protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonUp(e);
+            if (this.IsMouseCaptured)
+            {
+                Point position = e.GetPosition(this);
+                this.ReleaseMouseCapture();
+                if (this.ParentBook != null)
+                {
+                    this.ParentBook.OnPageDropped(this, position);
+                }
+            }
+        }
+
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            if (this.ParentBook != null)
+            if (this.ParentBook != null && !this.IsMouseCaptured)
             {
                 this.ParentBook.OnPageMouseMove(this, e.GetPosition(this));
             }

@@ -1627,22 +1627,23 @@ namespace TORBELOR.Windows.Controls
             {
                 return;
             }
-            if (originalSource.ParentOfType<CarouselItem>() != null)
+            // The clicked child; a click that selected it has already moved it (RadCarousel's Selected handler).
+            var container = Children.Contains(originalSource) ? originalSource : originalSource.GetParents().OfType<UIElement>().FirstOrDefault(Children.Contains);
+            if (container == null || carouselState.GetUpdateData() != null)
             {
-                BringItemIntoView(e.OriginalSource as UIElement, true);
+                return;
+            }
+            if (container is CarouselItem)
+            {
+                BringItemIntoView(container, true);
                 return;
             }
             if (!IsItemsHost)
             {
-                BringItemIntoView(e.OriginalSource as UIElement, true);
+                BringItemIntoView(container, true);
                 return;
             }
-            var element = originalSource as FrameworkElement;
-            if (element == null)
-            {
-                return;
-            }
-            BringDataItemIntoView(element.DataContext);
+            BringDataItemIntoView(ItemsControl.GetItemsOwner(this).ItemContainerGenerator.ItemFromContainer(container));
         }
 
         #endregion

@@ -3,7 +3,8 @@
  * OverflowMode is Always, go to the overflow panel that the overflow button opens; an item with
  * OverflowMode Never always stays in the row. The two panels of the template hold the item
  * elements without becoming their logical parents, so an item moves between them freely. In a
- * RadToolBarTray, Band and BandIndex give the row and the place in it.
+ * RadToolBarTray, Band and BandIndex give the row and the place in it; dragging the grip
+ * (PART_Grip) lets the tray set them to the place the grip is let go at.
  */
 using System;
 using System.Collections.Generic;
@@ -20,6 +21,7 @@ namespace TORBELOR.Windows.Controls
 {
     [TemplatePart(Name = "PART_ToolBarPanel", Type = typeof(RadToolBarPanel))]
     [TemplatePart(Name = "PART_OverflowPanel", Type = typeof(RadToolBarOverflowPanel))]
+    [TemplatePart(Name = "PART_Grip", Type = typeof(Thumb))]
     public class RadToolBar : ItemsControl
     {
         public static readonly DependencyProperty BandProperty =
@@ -43,6 +45,7 @@ namespace TORBELOR.Windows.Controls
         private readonly Dictionary<object, UIElement> itemElements = new Dictionary<object, UIElement>();
         private RadToolBarPanel toolBarPanel;
         private RadToolBarOverflowPanel overflowPanel;
+        private Thumb grip;
 
         static RadToolBar()
         {
@@ -103,10 +106,19 @@ namespace TORBELOR.Windows.Controls
             {
                 this.overflowPanel.Children.Clear();
             }
+            if (this.grip != null)
+            {
+                this.grip.DragCompleted -= this.OnGripDragCompleted;
+            }
 
             base.OnApplyTemplate();
             this.toolBarPanel = this.GetTemplateChild("PART_ToolBarPanel") as RadToolBarPanel;
             this.overflowPanel = this.GetTemplateChild("PART_OverflowPanel") as RadToolBarOverflowPanel;
+            this.grip = this.GetTemplateChild("PART_Grip") as Thumb;
+            if (this.grip != null)
+            {
+                this.grip.DragCompleted += this.OnGripDragCompleted;
+            }
             this.InvalidateMeasure();
         }
 
@@ -176,6 +188,19 @@ namespace TORBELOR.Windows.Controls
             }
 
             return base.MeasureOverride(constraint);
+        }
+
+        /// <summary>
+        /// The grip, which captures the mouse while pressed, is let go: the tray moves the toolbar
+        /// to the place under the pointer.
+        /// </summary>
+        private void OnGripDragCompleted(object sender, DragCompletedEventArgs e)
+        {
+            RadToolBarTray tray = ItemsControl.ItemsControlFromItemContainer(this) as RadToolBarTray;
+            if (tray != null && !e.Canceled)
+            {
+                tray.OnToolBarDropped(this);
+            }
         }
 
         private List<UIElement> GetItemElements()

@@ -1,14 +1,16 @@
 /*
  * Lays its toolbars out in bands: each Band is one row, its toolbars ordered by BandIndex from the
  * left, and the rows stacked from the top. Its items panel, a RadToolBarTrayPanel, hands measure
- * and arrange to the tray once the tray has set itself as the panel's host. A locked tray hides
- * the grips of its toolbars.
+ * and arrange to the tray once the tray has set itself as the panel's host. A toolbar dragged by
+ * its grip moves to the band and place under the pointer; a locked tray hides the grips of its
+ * toolbars and moves none.
  */
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
+using System.Windows.Input;
 using TORBELOR.Windows.Automation.Peers;
 using TORBELOR.Windows.Controls.ToolBar;
 
@@ -72,6 +74,55 @@ namespace TORBELOR.Windows.Controls
             }
 
             return finalSize;
+        }
+
+        /// <summary>
+        /// Moves a toolbar let go by its grip into the band whose row is under the pointer (a new
+        /// band below the last row), before the first other toolbar of that row whose middle is
+        /// right of the pointer, and numbers the row's BandIndex again from 0.
+        /// </summary>
+        internal void OnToolBarDropped(RadToolBar toolBar)
+        {
+            if (this.IsLocked || this.hostPanel == null)
+            {
+                return;
+            }
+
+            Point point = Mouse.GetPosition(this.hostPanel);
+            List<List<RadToolBar>> bands = this.GetBands().ToList();
+            List<RadToolBar> row = null;
+            double top = 0;
+            foreach (List<RadToolBar> band in bands)
+            {
+                top += band.Max(other => other.DesiredSize.Height);
+                if (point.Y < top)
+                {
+                    row = band;
+                    break;
+                }
+            }
+
+            int bandNumber = row != null ? row[0].Band : bands[bands.Count - 1][0].Band + 1;
+            List<RadToolBar> toolBars = new List<RadToolBar>();
+            int index = 0;
+            double left = 0;
+            foreach (RadToolBar other in row ?? new List<RadToolBar>())
+            {
+                if (other != toolBar)
+                {
+                    toolBars.Add(other);
+                    index += left + other.DesiredSize.Width / 2 < point.X ? 1 : 0;
+                }
+
+                left += other.DesiredSize.Width;
+            }
+
+            toolBars.Insert(index, toolBar);
+            for (int i = 0; i < toolBars.Count; i++)
+            {
+                toolBars[i].SetCurrentValue(RadToolBar.BandProperty, bandNumber);
+                toolBars[i].SetCurrentValue(RadToolBar.BandIndexProperty, i);
+            }
         }
 
         protected override bool IsItemItsOwnContainerOverride(object item)
