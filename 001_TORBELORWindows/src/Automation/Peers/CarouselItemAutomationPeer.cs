@@ -23,7 +23,12 @@ namespace TORBELOR.Windows.Automation.Peers
 
         public IRawElementProviderSimple SelectionContainer
         {
-            get { return this.ProviderFromPeer(this); }
+            get
+            {
+                if (this.OwningCarouselItem == null || this.OwningCarouselItem.ParentCarousel == null) return null;
+                AutomationPeer peer = FrameworkElementAutomationPeer.CreatePeerForElement(this.OwningCarouselItem.ParentCarousel);
+                return peer != null ? this.ProviderFromPeer(peer) : null;
+            }
         }
 
         internal CarouselItem OwningCarouselItem
