@@ -131,7 +131,7 @@ namespace TORBELOR.Windows.Automation.Peers {
             builderStatus.Append(string.Format("{0}!#", itemPanelBarItem.IsSelected));
             builderStatus.Append(string.Format("{0}!#", itemPanelBarItem.IsExpanded));
             builderStatus.Append(string.Format("{0}!#", itemPanelBarItem.IsEditable));
-            builderStatus.Append(string.Format("{0}!#", itemPanelBarItem.Header.ToString()));
+            builderStatus.Append(string.Format("{0}!#", itemPanelBarItem.Header));
             // The base control status is appended as it is, with no delimiter added here, so it
             // follows straight after the header's "!#".
             builderStatus.Append(itemPanelBarItem.GetBaseControlItemStatus());
