@@ -126,7 +126,7 @@ namespace TORBELOR.Windows.Automation.Peers
         {
             get
             {
-                return this.WindowBaseOwner.IsActiveWindow;
+                return this.WindowBaseOwner.IsTopmost;
             }
         }
 
