@@ -232,7 +232,11 @@ namespace TORBELOR.Windows.Controls.Breadcrumb
             {
                 return null;
             }
-            var newStyle = new Style {TargetType = style.TargetType, Resources = style.Resources};
+            var newStyle = new Style {TargetType = style.TargetType, Resources = style.Resources, BasedOn = ModifyRootStyle(style.BasedOn)};
+            foreach (TriggerBase trigger in style.Triggers)
+            {
+                newStyle.Triggers.Add(trigger);
+            }
             foreach (Setter setter in style.Setters)
             {
                 if(setter.Property.Equals(ItemsControl.ItemsSourceProperty))
