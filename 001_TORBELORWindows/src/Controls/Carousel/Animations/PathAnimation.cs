@@ -347,7 +347,7 @@ namespace TORBELOR.Windows.Controls.Carousel.Animations
       {
         PathAnimationData animationData = RadCarouselPanel.GetPathAnimationData(item.VisualElement);
         RadCarouselPanel.SetPathFraction(item.VisualElement, animationData.AnimationEndFraction);
-        PathAnimation.RecalculateItemPosition(item.VisualElement, this.AnimationPath);
+        this.UpdateItemTransforms(item.VisualElement);
       }
     }
 
@@ -493,7 +493,7 @@ namespace TORBELOR.Windows.Controls.Carousel.Animations
       {
         PathAnimationData animationData = RadCarouselPanel.GetPathAnimationData(item.Child);
         RadCarouselPanel.SetPathFraction(item.Child, animationData.AnimationEndFraction);
-        PathAnimation.RecalculateItemPosition(item.Child, animationPath);
+        item.Child.RenderTransform = PathAnimation.RecalculateItemPosition(item.Child, animationPath);
       }
     }
 
