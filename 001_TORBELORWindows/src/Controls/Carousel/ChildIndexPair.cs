@@ -29,7 +29,7 @@ namespace TORBELOR.Windows.Controls.Carousel
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.Index.GetHashCode();
         }
     }
 }
