@@ -73,7 +73,7 @@ namespace TORBELOR.Windows.Controls.Carousel.State
         return 0;
       }
 
-      return totalItems + viewPort;
+      return totalItems + viewPort - 1;
     }
 
     /// <summary>
