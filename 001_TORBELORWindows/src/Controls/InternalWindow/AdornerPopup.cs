@@ -119,6 +119,12 @@ namespace TORBELOR.Windows.Controls.InternalWindow
 
         private void InitializeAdorner()
         {
+            // The adorner is built only once, however many pending handlers reach this point.
+            if (this.Adorner != null)
+            {
+                return;
+            }
+
             // Adorns the window's content when it is a UIElement, otherwise the window itself.
             UIElement adornedElement = this.ownerWindow.Content as UIElement ?? this.ownerWindow;
             var adornerLayer = AdornerLayer.GetAdornerLayer(adornedElement);
