@@ -304,6 +304,7 @@ namespace TORBELOR.Windows.Controls.InternalWindow
                     Left = globalMousePosition.X - 10D;
                     Top = oldSizeAndPosition.Y;
 
+                    this.startDragPoint = globalMousePosition;
                     this.InitializeDragging(globalMousePosition, false);
                 }
             }
