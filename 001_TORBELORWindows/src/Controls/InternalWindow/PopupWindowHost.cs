@@ -241,7 +241,7 @@ namespace TORBELOR.Windows.Controls.InternalWindow
                                  window?.ChildrenOfType<AdornerLayer>().FirstOrDefault();
                     if (target == null)
                     {
-                        return this.RootVisual == null ? new Size() : new Size(this.RootVisual.Width, this.RootVisual.Height);
+                        return this.RootVisual == null ? new Size() : new Size(this.RootVisual.ActualWidth, this.RootVisual.ActualHeight);
                     }
 
                     return new Size(target.ActualWidth, target.ActualHeight);
