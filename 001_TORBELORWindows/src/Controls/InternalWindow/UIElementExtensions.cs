@@ -11,6 +11,10 @@ namespace TORBELOR.Windows.Controls.InternalWindow
         private static readonly DependencyProperty IsWaitingForSecondClickProperty =
             DependencyProperty.RegisterAttached("IsWaitingForSecondClick", typeof (bool), typeof (UIElementExtensions));
 
+        // The SecondClickTimer property stores the timer that ends the current wait for a second click.
+        private static readonly DependencyProperty SecondClickTimerProperty =
+            DependencyProperty.RegisterAttached("SecondClickTimer", typeof (DispatcherTimer), typeof (UIElementExtensions));
+
         static UIElementExtensions()
         {
             DoubleClickInterval = TimeSpan.FromSeconds(0.5);
@@ -27,6 +31,12 @@ namespace TORBELOR.Windows.Controls.InternalWindow
         {
             if (GetIsWaitingForSecondClick(element))
             {
+                var pending = element.GetValue(SecondClickTimerProperty) as DispatcherTimer;
+                if (pending != null)
+                {
+                    pending.Stop();
+                }
+                element.ClearValue(SecondClickTimerProperty);
                 element.ClearValue(IsWaitingForSecondClickProperty);
                 return true;
             }
@@ -37,8 +47,10 @@ namespace TORBELOR.Windows.Controls.InternalWindow
             timer.Tick += (s, e) =>
             {
                 element.ClearValue(IsWaitingForSecondClickProperty);
+                element.ClearValue(SecondClickTimerProperty);
                 timer.Stop();
             };
+            element.SetValue(SecondClickTimerProperty, timer);
             timer.Start();
 
             return false;
