@@ -50,7 +50,7 @@ namespace TORBELOR.Windows.Controls.InternalWindow
 
         /// <summary>Identifies the CaptionHeight dependency property.</summary>
         public static readonly DependencyProperty CaptionHeightProperty =
-            DependencyProperty.Register("CaptionHeight", typeof(double), typeof(BrowserWindowPresenter), null);
+            DependencyProperty.Register("CaptionHeight", typeof(double), typeof(WindowPresenterBase), null);
 
         /// <summary>
         /// Reused by GenerateHitTestRectangles on every call, so an array returned earlier changes
