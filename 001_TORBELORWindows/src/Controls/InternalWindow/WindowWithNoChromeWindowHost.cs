@@ -16,6 +16,8 @@ namespace TORBELOR.Windows.Controls.InternalWindow
     {
         private IScopeFlag shouldClose = new SingleScopeFlag();
         private ChromelessWindowHelper helper;
+        private WindowBase sizeSyncWindow;
+        private SizeChangedEventHandler sizeSyncHandler;
 
         public override bool ShouldActivateOnFocus
         {
@@ -171,7 +173,7 @@ namespace TORBELOR.Windows.Controls.InternalWindow
                     baseWindow.Width = this.Host.ActualWidth;
                     baseWindow.Height = this.Host.ActualHeight;
                 });
-                baseWindow.SizeChanged += new SizeChangedEventHandler((s, e) =>
+                this.sizeSyncHandler = new SizeChangedEventHandler((s, e) =>
                 {
                     if (resizeLock)
                     {
@@ -182,6 +184,8 @@ namespace TORBELOR.Windows.Controls.InternalWindow
                     this.Host.Width = baseWindow.Width + helper.WidthOffset;
                     this.Host.Height = baseWindow.Height;
                 });
+                this.sizeSyncWindow = baseWindow;
+                baseWindow.SizeChanged += this.sizeSyncHandler;
             }
             else
             {
@@ -219,6 +223,12 @@ namespace TORBELOR.Windows.Controls.InternalWindow
             this.Host.LocationChanged -= new EventHandler(this.OnLocationChanged);
             this.Host.Activated -= new EventHandler(this.OnActivated);
             this.Host.Deactivated -= new EventHandler(this.OnDeactivated);
+            if (this.sizeSyncHandler != null)
+            {
+                this.sizeSyncWindow.SizeChanged -= this.sizeSyncHandler;
+                this.sizeSyncHandler = null;
+                this.sizeSyncWindow = null;
+            }
 
             //sever some weird reference holding
             this.helper.ClearValue(ChromelessWindowHelper.ResizeBorderProperty);
