@@ -849,6 +849,7 @@ namespace TORBELOR.Windows.Controls
                 case NotifyCollectionChangedAction.Reset:
                     this.ShouldFindByPath = false;
                     this.Path = string.Empty;
+                    this.ShouldFindByPath = true;
 
                     this.HistoryItems.Clear();
                     this.InitializeRoot(this.Header);
@@ -878,6 +879,7 @@ namespace TORBELOR.Windows.Controls
 
             this.ShouldFindByPath = false;
             this.Path = string.Empty;
+            this.ShouldFindByPath = true;
             this.InitializeRoot(newHeader);
         }
 
@@ -907,6 +909,7 @@ namespace TORBELOR.Windows.Controls
         {
             this.ShouldFindByPath = false;
             this.Path = this.Path.Replace(oldValue, newValue);
+            this.ShouldFindByPath = true;
         }
 
         /// <summary>
@@ -1699,7 +1702,12 @@ namespace TORBELOR.Windows.Controls
             {
                 if (this.ItemTemplate is HierarchicalDataTemplate)
                 {
-                    hierarchicalSource = ((Binding)(this.ItemTemplate as HierarchicalDataTemplate).ItemsSource).Path.Path;
+                    Binding itemsBinding = (this.ItemTemplate as HierarchicalDataTemplate).ItemsSource as Binding;
+
+                    if (itemsBinding != null && itemsBinding.Path != null)
+                    {
+                        hierarchicalSource = itemsBinding.Path.Path;
+                    }
                 }
             }
 
@@ -1843,7 +1851,10 @@ namespace TORBELOR.Windows.Controls
 
                 this.lastPath = this.Path;
                 this.IsTextMode = true;
-                this.historySplitButton.DropDownWidth = this.ActualWidth;
+                if (this.historySplitButton != null)
+                {
+                    this.historySplitButton.DropDownWidth = this.ActualWidth;
+                }
                 this.Dispatcher.BeginInvoke(new Action(() => this.SelectAllText()));
             }
 
