@@ -301,14 +301,13 @@ namespace TORBELOR.Windows.Controls
 		private void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
 			isInnerChange = true;
-			switch (e.Action)
+			Items.Clear();
+			if (ItemsSource != null)
 			{
-				case NotifyCollectionChangedAction.Add:
-					Items.Add(e.NewItems[0]);
-					break;
-				case NotifyCollectionChangedAction.Remove:
-					Items.Remove(e.OldItems[0]);
-					break;
+				foreach (object o in ItemsSource)
+				{
+					Items.Add(o);
+				}
 			}
 
 			isInnerChange = false;
