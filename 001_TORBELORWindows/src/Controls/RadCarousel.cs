@@ -377,7 +377,13 @@ namespace TORBELOR.Windows.Controls
                 return;
             }
 
-            FindCarouselPanel().BringItemIntoView(e.OriginalSource as UIElement, true);
+            RadCarouselPanel carouselPanel = FindCarouselPanel();
+            if (carouselPanel == null)
+            {
+                return;
+            }
+
+            carouselPanel.BringItemIntoView(e.OriginalSource as UIElement, true);
         }
 
         private void Bind()
@@ -397,7 +403,7 @@ namespace TORBELOR.Windows.Controls
             {   //No valid collection for binding
                 this.Items.ClearItemsSource();
 
-                ICollectionView view = this.ItemsControl.Items;
+                ICollectionView view = this.ItemsControl != null ? this.ItemsControl.Items : null;
                 if (view != null)
                 {
                     view.Refresh();
