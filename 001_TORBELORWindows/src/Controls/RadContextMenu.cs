@@ -591,13 +591,17 @@ namespace TORBELOR.Windows.Controls
                 else
                 {
                     contextMenu.RemoveHandler( element, e.OldValue as string );
-                    contextMenu.AttachHandler( element );
                 }
             }
 
             while ( removedElementCount.Count > 0 )
             {
                 contextMenu.elementsWithContextMenu.RemoveAt( removedElementCount.Pop() );
+            }
+
+            for ( int i = 0; i < contextMenu.elementsWithContextMenu.Count; i++ )
+            {
+                contextMenu.AttachHandler( contextMenu.elementsWithContextMenu[i] );
             }
         }
 
@@ -1170,6 +1174,8 @@ namespace TORBELOR.Windows.Controls
         {
             if (element == null)
                 return;
+
+            element.RemoveHandler( TouchManager.TapAndHoldEvent, (RoutedEventHandler) RoutedEventFired );
 
             if (routedEvent != null)
             {
