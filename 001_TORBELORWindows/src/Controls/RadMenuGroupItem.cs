@@ -296,7 +296,7 @@ namespace TORBELOR.Windows.Controls
 			while (focusedContainer != null && indexOfCurrentItem == -1)
 			{
 				indexOfCurrentItem = this.ItemContainerGenerator.IndexFromContainer(focusedContainer);
-				DependencyObject parent = VisualTreeHelper.GetParent(focusedContainer);
+				DependencyObject parent = (focusedContainer is Visual || focusedContainer is System.Windows.Media.Media3D.Visual3D) ? VisualTreeHelper.GetParent(focusedContainer) : null;
 				if (parent == null)
 				{
 					// Without a visual parent, the climb falls back to the logical Parent, which
@@ -306,6 +306,10 @@ namespace TORBELOR.Windows.Controls
 					if (elem != null)
 					{
 						focusedContainer = elem.Parent;
+					}
+					else
+					{
+						focusedContainer = LogicalTreeHelper.GetParent(focusedContainer);
 					}
 				}
 				else
