@@ -330,7 +330,16 @@ namespace TORBELOR.Windows.Controls.TileView
             this.UpdatePositionToIndexMap(index, -1, position, isVisible);
             this.UpdateInvisibleIndexes(index, -1);
 
-            // remove the last position - the TileViewItem is removed from it
+            // remove the last position - the TileViewItem is removed from it, and any hidden
+            // indexes parked there move to the position before it
+            if (this.Count > 1)
+            {
+                foreach (int hiddenIndex in this[this.Count - 1].ToList())
+                {
+                    this[this.Count - 2].Add(hiddenIndex, false);
+                }
+            }
+
             this.Remove(this.Count - 1);
         }
 
