@@ -192,7 +192,7 @@ namespace TORBELOR.Windows.Controls
 				}
 				else if (positionToMinimizedRect.Count > 0)
 				{
-					num = ((!isLeftOrRightLayout) ? positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Average() : positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Max());
+					num = ((isLeftOrRightLayout) ? positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Average() : positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Max());
 				}
 				return Math.Floor(num);
 			}
@@ -1250,7 +1250,7 @@ namespace TORBELOR.Windows.Controls
 						}
 						continue;
 					}
-					firstGeneratedPosition = Math.Max(firstGeneratedPosition, radTileViewItem.Position);
+					firstGeneratedPosition = ((firstGeneratedPosition < 0) ? radTileViewItem.Position : Math.Min(firstGeneratedPosition, radTileViewItem.Position));
 					itemSize = GetItemSize(radTileViewItem, forMeasure: false);
 					EnsureRowHeightAndCoulmnWidth(itemSize);
 					double offsetX = FindHorizontalOffset(radTileViewItem.Position, itemSize);
@@ -1274,7 +1274,7 @@ namespace TORBELOR.Windows.Controls
 
 		private void EnsureRowHeightAndCoulmnWidth(Size size)
 		{
-			if (positionToRestoredRect.Count == 0)
+			if (size.IsEmpty)
 			{
 				return;
 			}
