@@ -87,11 +87,11 @@ namespace TORBELOR.Windows.Controls.TreeView
 
       var dropPossible = (this.DropAction != DropAction.None);
       var dropTargetTree = this.DropTargetTree;
-      var overTree = (dropTargetTree != null);
+      var overTree = (dropTargetTree != null && this.DropTargetItem == null);
 
       if (dropPossible)
       {
-        // A set DropTargetTree wins over DropTargetItem, and the text and target then refer to
+        // A set DropTargetTree with no DropTargetItem means the text and target refer to
         // that tree's last item. When that item is null, the text reads as dropping as the last
         // tree child and no target is shown.
         if (overTree)
