@@ -551,7 +551,7 @@ namespace TORBELOR.Windows.Controls
 		/// <returns>A Rect defining the window's normal size and position.</returns>
 		public Rect GetNormalSizeAndPosition()
 		{
-			if (WindowState == WindowState.Normal)
+			if (WindowState == WindowState.Normal || this.host == null)
 			{
 				return new Rect(this.Left, this.Top, this.Width, this.Height);
 			}
@@ -658,7 +658,15 @@ namespace TORBELOR.Windows.Controls
 				}
 				else
 				{
-					this.Dispatcher.BeginInvoke(new Action(this.CloseHostImidiately));
+					this.Dispatcher.BeginInvoke(new Action(() =>
+					{
+						// A show called meanwhile has cancelled the close and ended its layout change
+						if (this.isClosing.IsActive)
+						{
+							this.CloseHostImidiately();
+							this.OnLayoutChangeEnded();
+						}
+					}));
 					returnValue = !shouldCloseHost;
 				}
 			}
@@ -754,7 +762,7 @@ namespace TORBELOR.Windows.Controls
 
 		protected virtual void ShowWindow(bool isModal)
 		{
-			if (!this.IsOpen)
+			if (!this.IsOpen || this.isClosing.IsActive)
 			{
 				OnLayoutChangeStarted();
 
@@ -768,6 +776,10 @@ namespace TORBELOR.Windows.Controls
 
 					// Stop mid-way animations
 					this.StopAllAnimations();
+
+					// End the layout changes begun by the cancelled close and by this show
+					this.OnLayoutChangeEnded();
+					this.OnLayoutChangeEnded();
 					return;
 				}
 				else
