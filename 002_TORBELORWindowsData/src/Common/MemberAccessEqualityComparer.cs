@@ -17,6 +17,8 @@ namespace TORBELOR.Windows.Data.Common
             {
                 var xMemberExpression = x.AsMemberExpression();
                 var yMemberExpression = y.AsMemberExpression();
+                if (xMemberExpression == null || yMemberExpression == null)
+                    return false;
                 return xMemberExpression.Member.Name == yMemberExpression.Member.Name && xMemberExpression.Type == yMemberExpression.Type;
             }
 
