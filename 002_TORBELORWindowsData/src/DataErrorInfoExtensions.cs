@@ -14,7 +14,7 @@ namespace TORBELOR.Windows.Data
 	{
 		public static IEnumerable<string> GetErrorsForProperty(this IDataErrorInfo dataErrorInfo, string propertyName)
 		{
-			if (dataErrorInfo is DataRowView drView && !drView.DataView.Table.Columns.Contains(propertyName))
+			if (!string.IsNullOrEmpty(propertyName) && dataErrorInfo is DataRowView drView && !drView.DataView.Table.Columns.Contains(propertyName))
 			{
 				return null;
 			}
