@@ -33,10 +33,10 @@ namespace TORBELOR.Windows.Data {
         internal static string GetPropertyPathByUniqueName(this IDataFieldDescriptor fieldDescriptor) {
             Type itemType = fieldDescriptor.ItemType;
             if(itemType!=null) {
-                if(itemType.IsAssignableFrom(typeof(System.Data.DataRow))) {
+                if(typeof(System.Data.DataRow).IsAssignableFrom(itemType)) {
                     return "[" + fieldDescriptor.UniqueName + "]";
                 }
-                if(itemType.IsAssignableFrom(typeof(System.Xml.XmlNode))) {
+                if(typeof(System.Xml.XmlNode).IsAssignableFrom(itemType)) {
                     return "[" + fieldDescriptor.UniqueName + "].InnerText";
                 }
             }
