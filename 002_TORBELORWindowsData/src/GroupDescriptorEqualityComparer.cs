@@ -29,7 +29,7 @@ namespace TORBELOR.Windows.Data
             var gd = obj as GroupDescriptor;
             if (gd != null)
             {
-                return gd.Member.GetHashCode();
+                return gd.Member != null ? gd.Member.GetHashCode() : 0;
             }
             return obj.GetHashCode();
         }
@@ -41,7 +41,7 @@ namespace TORBELOR.Windows.Data
 
         int IEqualityComparer<GroupDescriptor>.GetHashCode(GroupDescriptor obj)
         {
-            return obj.Member.GetHashCode();
+            return obj.Member != null ? obj.Member.GetHashCode() : 0;
         }
     }
 }
