@@ -322,7 +322,9 @@ namespace TORBELOR.Windows.Data
             }
             if (this.IsItemExpanded(item))
             {
-                var hierarchicalChildCollectionView = ChildrenViewByItem[item] as HierarchicalChildCollectionView;
+                IHierarchicalChildCollectionView storedView;
+                ChildrenViewByItem.TryGetValue(item, out storedView);
+                var hierarchicalChildCollectionView = storedView as HierarchicalChildCollectionView;
                 if (hierarchicalChildCollectionView != null)
                 {
                     this.RequestedState = new NotifyCollectionState
@@ -499,6 +501,11 @@ namespace TORBELOR.Windows.Data
                 if (ChildrenViewByItem.ContainsKey(item))
                 {
                     parent = ChildrenViewByItem[item].ParentView;
+                    var oldDisposable = ChildrenViewByItem[item] as IDisposable;
+                    if (oldDisposable != null)
+                    {
+                        oldDisposable.Dispose();
+                    }
                 }
                 ChildrenViewByItem[item] = CreateChildrenView(item, parent);
             }
