@@ -78,10 +78,8 @@ namespace TORBELOR.Windows.Data
             get { return this.GetItemAt(index); }
             set
             {
-                if (this.InternalList[index] != null)
-                {
-                    viewList[index] = value;
-                }
+                int sourceIndex = viewList.IndexOf(this.GetItemAt(index));
+                viewList[sourceIndex] = value;
             }
         }
 
