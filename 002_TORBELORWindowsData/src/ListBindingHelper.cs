@@ -296,7 +296,7 @@ namespace TORBELOR.Windows.Data {
         }
 
         static PropertyInfo GetTypedIndexer(Type type) {
-            if(typeof(IList).IsAssignableFrom(type) && !typeof(ITypedList).IsAssignableFrom(type)
+            if(!typeof(IList).IsAssignableFrom(type) && !typeof(ITypedList).IsAssignableFrom(type)
                 && !typeof(IListSource).IsAssignableFrom(type)) {
                 return null;
             }

@@ -14,6 +14,9 @@ namespace TORBELOR.Tests.Resources
             var property = Assert.Single(data.PropertyDescriptors.Cast<System.ComponentModel.PropertyDescriptor>());
             Assert.Equal(string.Empty, property.Name);
             Assert.Equal(2, property.GetValue(2));
+            // A list type gives its items' properties, not the list's own.
+            var typed = ListBindingHelper.GetListItemProperties(typeof(List<System.Version>));
+            Assert.Contains(typed.PropertyDescriptors.Cast<System.ComponentModel.PropertyDescriptor>(), p => p.Name == "Major");
         }
 
         [Fact]
