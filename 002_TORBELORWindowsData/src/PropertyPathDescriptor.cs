@@ -108,6 +108,7 @@ namespace TORBELOR.Windows.Data
                 }
                 catch (Exception)
                 {
+                    return null;
                 }
             }
 

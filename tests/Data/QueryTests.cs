@@ -71,6 +71,10 @@ namespace TORBELOR.Tests.Data
         {
             Assert.Equal(new[] { "Ann", "Dee" }, Names(People().Where(new[] { new FilterDescriptor("Address.City", FilterOperator.IsEqualTo, "paris") })));
             Assert.Equal(new[] { "Cid" }, Names(People().Where(new[] { new FilterDescriptor("Address.City", FilterOperator.IsNull, OperatorValueFilterDescriptorBase.UnsetValue) })));
+            // A step that fails (index past the end) gives null, not the object the path had reached.
+            var people = People().Cast<Person>().ToArray();
+            Assert.Equal("Paris", new PropertyPathDescriptor("[0].Address.City", typeof(Person[])).GetValue(people));
+            Assert.Null(new PropertyPathDescriptor("[4].Address.City", typeof(Person[])).GetValue(people));
         }
 
         [Fact]
