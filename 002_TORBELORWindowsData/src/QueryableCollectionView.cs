@@ -827,12 +827,7 @@ namespace TORBELOR.Windows.Data
             }
             catch (Exception)
             {
-                if (this.internalList != null)
-                {
-                    this.internalList = clone;
-                    this.TotalItemCount = this.internalList.Count;
-                }
-                this.UpdateItemCount();
+                throw;
             }
         }
 
