@@ -756,12 +756,29 @@ namespace TORBELOR.Windows.Data
 
         public override bool Equals(object obj)
         {
-            if (obj == null)
+            var other = obj as IGroup;
+            if (other == null)
             {
                 return false;
             }
 
-            return this.GetHashCode() == obj.GetHashCode();
+            return this.GetHashCode() == other.GetHashCode() && KeysEqual(this, other);
+        }
+
+        private static bool KeysEqual(IGroup first, IGroup second)
+        {
+            while (first != null && second != null)
+            {
+                if (!object.Equals(first.Key, second.Key))
+                {
+                    return false;
+                }
+
+                first = first.ParentGroup;
+                second = second.ParentGroup;
+            }
+
+            return first == null && second == null;
         }
 
         public override string ToString()
