@@ -134,7 +134,7 @@ namespace TORBELOR.Windows.Data
 			// notification, so a failed add raises nothing.
 			if (key == null || value == null)
 			{
-				throw new ArgumentNullException(key == null ? "key" : "val");
+				throw new ArgumentNullException(key == null ? "key" : "value");
 			}
 
 			this.nameValues.Add(key, value);
@@ -245,7 +245,7 @@ namespace TORBELOR.Windows.Data
 		void System.Collections.Generic.ICollection<KeyValuePair<TKey, TValue>>.Add(
 			KeyValuePair<TKey, TValue> pair)
 		{
-			this.nameValues.Add(pair.Key, pair.Value);
+			this.Add(pair.Key, pair.Value);
 		}
 
 		/// <summary>
@@ -290,8 +290,13 @@ namespace TORBELOR.Windows.Data
 		bool System.Collections.Generic.ICollection<KeyValuePair<TKey, TValue>>.Remove(
 			KeyValuePair<TKey, TValue> pair)
 		{
-			// Removes by key alone; the pair's value is not compared.
-			return this.nameValues.Remove(pair.Key);
+			// Removes only when the key is present and its stored value equals the pair's value.
+			var result = ((ICollection<KeyValuePair<TKey, TValue>>)this.nameValues).Remove(pair);
+			if (result)
+			{
+				this.FireDictionaryChanged();
+			}
+			return result;
 		}
 
 		/// <summary>
