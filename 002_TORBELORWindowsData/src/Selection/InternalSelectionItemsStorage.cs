@@ -65,8 +65,10 @@ namespace TORBELOR.Windows.Data.Selection
                 return;
             }
 
-            this.itemSet.Remove(item);
-            this.itemList.Remove(item);
+            if (this.itemSet.Remove(item))
+            {
+                this.itemList.RemoveAt(this.itemList.FindIndex(x => object.ReferenceEquals(x, item)));
+            }
         }
 
         public object this[int index]
