@@ -820,6 +820,7 @@ namespace TORBELOR.Windows.Data.Selection
             if (ChangeInProgress || !GetCanViewProcessRequests())
             {
                 this.SynchronizePublicCurrentItem();
+                return;
             }
 
             ItemCollection.MoveCurrentTo(item);
