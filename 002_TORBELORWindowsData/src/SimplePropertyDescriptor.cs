@@ -28,7 +28,7 @@ namespace TORBELOR.Windows.Data
                 return false;
             }
 
-            return defaultAttribute.Value.Equals(this.GetValue(component));
+            return !defaultAttribute.Value.Equals(this.GetValue(component));
         }
 
         public override void ResetValue(object component)
