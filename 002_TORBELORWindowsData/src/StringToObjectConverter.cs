@@ -60,7 +60,7 @@ namespace TORBELOR.Windows.Data
                         return true;
                     }
                     // call ConvertFrom and NOT ConvertTo to get data into the object
-                    returnValue = converter.ConvertFrom(value);
+                    returnValue = converter.ConvertFrom(null, culture, value);
                     return true;
                 }
                 else
