@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
 using TORBELOR.Expressions;
 using TORBELOR.Expressions.Engine;
 using Xunit;
@@ -97,6 +100,45 @@ namespace TORBELOR.Tests.Expressions
             Assert.Equal(expected, model.TranslatedExpression.Compile().DynamicInvoke(item, item));
             // ToString gives the formula back.
             Assert.Equal(text, Parse(text).ToString());
+        }
+
+        private class QueuingContext : SynchronizationContext
+        {
+            internal readonly BlockingCollection<Tuple<SendOrPostCallback, object>> Posted = new BlockingCollection<Tuple<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Posted.Add(Tuple.Create(d, state));
+            }
+        }
+
+        [Fact]
+        public void AsyncTranslationAcceptsANewRequestWhileTheLastIsBusy()
+        {
+            var previous = SynchronizationContext.Current;
+            var context = new QueuingContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                var model = new ExpressionTranslatorModel(new ExpressionEngine());
+                model.TranslateExpressionAsync(Parse("1 + 1"));
+                // The first run has finished its work, but its completion is not yet delivered, so its worker is still busy.
+                SpinWait.SpinUntil(() => context.Posted.Count == 1, 10000);
+                model.TranslateExpressionAsync(Parse("2 + 3"));
+
+                for (var i = 0; i < 2; i++)
+                {
+                    Tuple<SendOrPostCallback, object> posted;
+                    Assert.True(context.Posted.TryTake(out posted, 10000));
+                    posted.Item1(posted.Item2);
+                }
+
+                Assert.Equal(5, model.TranslatedExpression.Compile().DynamicInvoke());
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
         }
     }
 }

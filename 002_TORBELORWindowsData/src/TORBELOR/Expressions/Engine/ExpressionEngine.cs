@@ -345,7 +345,8 @@ namespace TORBELOR.Expressions.Engine
     internal class ExpressionTranslatorModel : ExpressionModelBase
     {
         /// <summary>
-        /// Created lazily by TranslationWorker and reused for every asynchronous translation.
+        /// Created lazily by TranslationWorker and reused for asynchronous translations until a busy
+        /// run is cancelled by a newer request, which then gets a fresh worker.
         /// </summary>
         private BackgroundWorker translationWorker;
 
@@ -420,11 +421,13 @@ namespace TORBELOR.Expressions.Engine
         /// </summary>
         private void OnDoWork(object sender, DoWorkEventArgs e)
         {
-            if (!e.Cancel)
+            var worker = (BackgroundWorker)sender;
+            if (!worker.CancellationPending)
             {
                 var arguments = (AsyncExpressionTranslationArguments)e.Argument;
                 e.Result = TranslateExpressionCore(arguments.Expression, arguments.Parameters);
             }
+            e.Cancel = worker.CancellationPending;
         }
 
         /// <summary>
@@ -437,6 +440,7 @@ namespace TORBELOR.Expressions.Engine
             if (TranslationWorker.IsBusy)
             {
                 TranslationWorker.CancelAsync();  
+                translationWorker = null;
             }
 
             var args = new AsyncExpressionTranslationArguments(expressionNode, parameters);
