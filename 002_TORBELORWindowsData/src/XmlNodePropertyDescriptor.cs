@@ -36,7 +36,7 @@ namespace TORBELOR.Windows.Data {
 
         public override Type ComponentType {
             get {
-                return type;
+                return typeof(XmlNode);
             }
         }
 
@@ -93,7 +93,7 @@ namespace TORBELOR.Windows.Data {
             }
 
 
-            if(type != typeof(string)) {
+            if(type != typeof(string) && value != null) {
                 object convertedValue = GetValueFromString(value);
                 if(convertedValue != null) {
                     return convertedValue;
