@@ -80,7 +80,7 @@ namespace TORBELOR.Windows.Automation.Peers {
         }
         public double VerticalScrollPercent {
             get {
-                if (VerticallyScrollable && ListBoxScrollViewer != null) {
+                if (ListBoxScrollViewer != null && VerticallyScrollable) {
                     return ListBoxScrollViewer.VerticalOffset * 100 / (ListBoxScrollViewer.ExtentHeight - ListBoxScrollViewer.ViewportHeight);
                 }
                 return -1;
@@ -89,7 +89,7 @@ namespace TORBELOR.Windows.Automation.Peers {
 
         public double HorizontalScrollPercent {
             get {
-                if (HorizontallyScrollable && ListBoxScrollViewer != null) {
+                if (ListBoxScrollViewer != null && HorizontallyScrollable) {
                     return ListBoxScrollViewer.HorizontalOffset * 100 / (ListBoxScrollViewer.ExtentWidth - ListBoxScrollViewer.ViewportWidth);
                 }
                 return -1;
@@ -180,8 +180,10 @@ namespace TORBELOR.Windows.Automation.Peers {
             if (horizontalPercent != -1 && !HorizontallyScrollable) { throw new InvalidOperationException("UIA_OperationCannotBePerformed"); }
             if (verticalPercent != -1 && !VerticallyScrollable) { throw new InvalidOperationException("UIA_OperationCannotBePerformed"); }
 
-            if (horizontalPercent >= 0 && horizontalPercent <= 100 && verticalPercent >= 0 && verticalPercent <= 100) {
+            if (horizontalPercent >= 0 && horizontalPercent <= 100) {
                 ListBoxScrollViewer.ScrollToHorizontalOffset(((ListBoxScrollViewer.ExtentWidth - ListBoxScrollViewer.ViewportWidth) * horizontalPercent) * .01);
+            }
+            if (verticalPercent >= 0 && verticalPercent <= 100) {
                 ListBoxScrollViewer.ScrollToVerticalOffset(((ListBoxScrollViewer.ExtentHeight - ListBoxScrollViewer.ViewportHeight) * verticalPercent) * .01);
             }
         }
