@@ -19,7 +19,13 @@ namespace TORBELOR.Windows.Automation.Peers {
         }
 
         public IRawElementProviderSimple SelectionContainer {
-            get { return ProviderFromPeer(this); }
+            get {
+                System.Windows.Controls.ItemsControl parent = OwningTile != null ? System.Windows.Controls.ItemsControl.ItemsControlFromItemContainer(OwningTile) : null;
+                if (parent == null)
+                    return null;
+                AutomationPeer peer = CreatePeerForElement(parent);
+                return peer != null ? ProviderFromPeer(peer) : null;
+            }
         }
 
         #endregion
