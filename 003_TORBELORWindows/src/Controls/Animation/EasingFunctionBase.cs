@@ -44,7 +44,7 @@ namespace TORBELOR.Windows.Controls.Animation
 
 		double IEasingFunction.Ease(double normalizedTime)
 		{
-			return normalizedTime * normalizedTime;
+			return normalizedTime;
 		}
 	}
 }
