@@ -76,7 +76,9 @@ namespace TORBELOR.Windows.Controls
                 {
                     // This pairs the theme of themableControl with this control's own type, so one
                     // control can take its style key from another element's theme.
-                    return ThemeResourceKey.GetDefaultStyleKey((themableControl as Control).GetControlTheme(), control.GetType());
+                    Control themable = themableControl as Control;
+                    Theme theme = themable != null ? themable.GetControlTheme() : StyleManager.GetTheme(themableControl);
+                    return ThemeResourceKey.GetDefaultStyleKey(theme, control.GetType());
                 }
 
                 return control.GetDefaultStyleKey();
