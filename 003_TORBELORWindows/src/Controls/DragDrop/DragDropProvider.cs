@@ -82,6 +82,11 @@ namespace TORBELOR.Windows.Controls.DragDrop
 				e.Data = Options.Payload;
 				e.AllowedEffects = DragDropEffects.All;
 
+				DragDropManager.RemoveDragDropCompletedHandler(Options.Source, OnDragDropCompleted);
+				DragDropManager.RemoveGiveFeedbackHandler(Options.Source, OnGiveFeedBack);
+				DragDropManager.RemoveQueryContinueDragHandler(Options.Source, OnQueryContinue);
+				DragDropManager.RemoveDragCuePositionEventHandler(Options.Source, OnPositioningDragCue);
+
 				DragDropManager.AddDragDropCompletedHandler(Options.Source, OnDragDropCompleted);
 				DragDropManager.AddGiveFeedbackHandler(Options.Source, OnGiveFeedBack);
 				DragDropManager.AddQueryContinueDragHandler(Options.Source, OnQueryContinue);
