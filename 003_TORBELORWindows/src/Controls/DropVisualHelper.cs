@@ -91,6 +91,7 @@ namespace TORBELOR.Windows.Controls
             Point location = this.dropVisualProvider.GetLocation(radListBoxItem, panel);
             this.dropVisualPlaceholder.RenderTransform = new TranslateTransform() { Y = location.Y, X = location.X };
 
+            this.ClearCurrentContainerMargin();
             this.currentContainer = radListBoxItem;
 
             if (this.currentContainer != null)
