@@ -647,6 +647,8 @@ namespace TORBELOR.Windows.Controls
             if (!IsReadOnly)
             {
                 OnClick();
+                // Marking the touch handled stops it from also becoming a mouse press and a Click.
+                e.Handled = true;
             }
 
         }
