@@ -140,7 +140,11 @@ namespace TORBELOR.Windows.Controls.Internal
 
                 // CanContentScroll is read from the ScrollViewer found by ParentOfType and fixed
                 // into the helper when it is created.
-                canContentScroll = ScrollViewer.GetCanContentScroll(panel.ParentOfType<ScrollViewer>());
+                ScrollViewer scrollViewer = panel.ParentOfType<ScrollViewer>();
+                if (scrollViewer != null)
+                {
+                    canContentScroll = ScrollViewer.GetCanContentScroll(scrollViewer);
+                }
 
                 return new StackPanelHelper(this, this.scrollingInfo, canContentScroll, stackPanel.Orientation);
             }
