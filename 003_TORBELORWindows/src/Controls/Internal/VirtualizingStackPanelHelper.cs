@@ -21,13 +21,13 @@ namespace TORBELOR.Windows.Controls.Internal
 
         int IPanelKeyboardHelper.GetPageUpIndex(int fromIndex)
         {
-            var changeViewPort = (int) scrollingInfo.VerticalOffset == fromIndex || !IsInTheViewport(fromIndex);
+            var changeViewPort = (int) Offset == fromIndex || !IsInTheViewport(fromIndex);
             return CalculatePageUpIndex(fromIndex, changeViewPort);
         }
 
         int IPanelKeyboardHelper.GetPageDownIndex(int fromIndex)
         {
-            var changeViewPort = (int) (scrollingInfo.VerticalOffset + GetVisibleItemsCount()) - 1 ==
+            var changeViewPort = (int) (Offset + GetVisibleItemsCount()) - 1 ==
                                  fromIndex || !IsInTheViewport(fromIndex);
             return CalculatePageDownIndex(fromIndex, changeViewPort);
         }
@@ -46,7 +46,7 @@ namespace TORBELOR.Windows.Controls.Internal
         {
             if (orientation == Orientation.Vertical)
             {
-                if ((index >= 0 || index < scrollingInfo.ExtentHeight) && !IsInTheViewport(index))
+                if ((index >= 0 && index < scrollingInfo.ExtentHeight) && !IsInTheViewport(index))
                 {
                     if (scrollingInfo.VerticalOffset > index)
                     {
@@ -58,7 +58,7 @@ namespace TORBELOR.Windows.Controls.Internal
             }
             else
             {
-                if ((index >= 0 || index < scrollingInfo.ExtentWidth) && !IsInTheViewport(index))
+                if ((index >= 0 && index < scrollingInfo.ExtentWidth) && !IsInTheViewport(index))
                 {
                     if (scrollingInfo.HorizontalOffset > index)
                     {
@@ -77,13 +77,13 @@ namespace TORBELOR.Windows.Controls.Internal
         {
             if (!changeViewPort)
             {
-                return (int) (scrollingInfo.VerticalOffset + GetVisibleItemsCount()) -1;
+                return (int) (Offset + GetVisibleItemsCount()) -1;
             }
 
             var newIndex = fromIndex + GetVisibleItemsCount();
-            if (newIndex >= scrollingInfo.ExtentHeight)
+            if (newIndex >= Extent)
             {
-                newIndex = (int) scrollingInfo.ExtentHeight -1;
+                newIndex = (int) Extent -1;
             }
             return newIndex;
         }
@@ -93,7 +93,7 @@ namespace TORBELOR.Windows.Controls.Internal
             if (!changeViewPort)
             {
                 return
-                    (int) scrollingInfo.VerticalOffset;
+                    (int) Offset;
             }
 
             var newIndex = fromIndex - GetVisibleItemsCount();
@@ -110,8 +110,18 @@ namespace TORBELOR.Windows.Controls.Internal
         /// <param name="index">The index of the item to check.</param>
         public bool IsInTheViewport(int index)
         {
-            return (index >= scrollingInfo.VerticalOffset) &&
-                   (index <= scrollingInfo.VerticalOffset + GetVisibleItemsCount() - 1);
+            return (index >= Offset) &&
+                   (index <= Offset + GetVisibleItemsCount() - 1);
+        }
+
+        private double Offset
+        {
+            get { return orientation == Orientation.Vertical ? scrollingInfo.VerticalOffset : scrollingInfo.HorizontalOffset; }
+        }
+
+        private double Extent
+        {
+            get { return orientation == Orientation.Vertical ? scrollingInfo.ExtentHeight : scrollingInfo.ExtentWidth; }
         }
 
         private int GetVisibleItemsCount()
@@ -127,7 +137,7 @@ namespace TORBELOR.Windows.Controls.Internal
                     }
                     totalHeight += PanelHelper.DesiredSizeAt(i).Height;
                 }
-                return (int) (PanelHelper.Height/ PanelHelper.Children.OfType<UIElement>().Sum(element => PanelHelper.DesiredSizeAt(PanelHelper.Children.IndexOf(element)).Height));
+                return PanelHelper.Children.Count;
             }
 
             double totalWidth = 0;
@@ -139,7 +149,7 @@ namespace TORBELOR.Windows.Controls.Internal
                 }
                 totalWidth += PanelHelper.DesiredSizeAt(i).Width;
             }
-            return (int) (PanelHelper.Width/ PanelHelper.Children.OfType<UIElement>().Sum(element => PanelHelper.DesiredSizeAt(PanelHelper.Children.IndexOf(element)).Width));
+            return PanelHelper.Children.Count;
         }
 
         internal class TestHooker
