@@ -124,7 +124,7 @@ namespace TORBELOR.Windows.Controls.Internal
                 }
                 if (accumulatedHeight > scrollingInfo.ViewportHeight)
                 {
-                    return i - 1;
+                    return i + 1;
                 }
             }
             return 0;
