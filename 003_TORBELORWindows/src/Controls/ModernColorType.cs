@@ -24,12 +24,12 @@ namespace TORBELOR.Windows.Controls
         /// <summary>
         /// Accent. The brush used to mark the current status/selection/focuse etc.
         /// </summary>
-        Accent,
+        Accent = -3,
 
         /// <summary>
         /// Basic. Used to represent a lighter version of the Main color (when context requires this)
         /// </summary>
-        Basic,
+        Basic = 0,
 
         /// <summary>
         /// Strong. Used when a stronger version of the Main color is needed (e.g. from contrast point of view)
