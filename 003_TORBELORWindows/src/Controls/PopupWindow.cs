@@ -225,7 +225,7 @@ namespace TORBELOR.Windows.Controls
             parentPopup.SetBinding(Popup.PlacementProperty, new Binding("Placement") { Source = this });
             parentPopup.SetBinding(Popup.VerticalOffsetProperty, new Binding("Top") { Source = this });
             parentPopup.SetBinding(Popup.HorizontalOffsetProperty, new Binding("Left") { Source = this });
-            parentPopup.SetBinding(Popup.IsOpenProperty, new Binding("IsOpen") { Source = this });
+            parentPopup.SetBinding(Popup.IsOpenProperty, new Binding { Path = new PropertyPath(PopupWindow.IsOpenProperty), Source = this });
             parentPopup.SetBinding(Popup.WidthProperty, new Binding("Width") { Source = this });
             parentPopup.SetBinding(Popup.HeightProperty, new Binding("Height") { Source = this });
         }
