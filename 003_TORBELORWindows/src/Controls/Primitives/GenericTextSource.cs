@@ -44,6 +44,8 @@ namespace TORBELOR.Windows.Controls.Primitives
         {
             this.backup.Save();
             this.text = newText;
+            this.selectionStart = Math.Min(this.selectionStart, newText.Length);
+            this.selectionLength = Math.Min(this.selectionLength, newText.Length - this.selectionStart);
 
             if (this.OnPreviewTextChanged())
             {
@@ -112,7 +114,7 @@ namespace TORBELOR.Windows.Controls.Primitives
         {
             this.backup.Save();
 
-            if (this.SelectionStart > 0)
+            if (this.SelectionStart > 0 || this.SelectionLength > 0)
             {
                 var beforeDeletion = this.GetTextBeforeSelection();
                 var afterDeletion = this.GetTextAfterSelection();
@@ -136,11 +138,19 @@ namespace TORBELOR.Windows.Controls.Primitives
 
         public void Clear()
         {
-            if (!this.OnPreviewTextChanged())
+            this.backup.Save();
+            this.text = string.Empty;
+            this.selectionStart = 0;
+            this.selectionLength = 0;
+
+            if (this.OnPreviewTextChanged())
             {
-                this.text = string.Empty;
-                this.selectionStart = 0;
-                this.selectionLength = 0;
+                this.backup.Restore();
+            }
+            else
+            {
+                this.OnTextChanged();
+                this.OnSelectionChanged();
             }
         }
 
@@ -155,7 +165,7 @@ namespace TORBELOR.Windows.Controls.Primitives
         {
             this.backup.Save();
 
-            if (this.SelectionStart + this.SelectionLength < this.Text.Length)
+            if (this.SelectionStart + this.SelectionLength < this.Text.Length || this.SelectionLength > 0)
             {
                 var beforeDeletion = this.GetTextBeforeSelection();
                 var afterDeletion = this.GetTextAfterSelection();
