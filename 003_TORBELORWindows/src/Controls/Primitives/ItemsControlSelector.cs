@@ -359,6 +359,12 @@ namespace TORBELOR.Windows.Controls.Primitives
         /// <param name="newValue">New value of the <see cref="ItemsControl.ItemsSource" /> property.</param>
         protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
         {
+            var oldView = oldValue as ICollectionView;
+            if (oldView != null)
+            {
+                oldView.CurrentChanged -= OnCollectionViewCurrentChanged;
+            }
+
             if (!((ISelectorInteraction)this).IsDefaultCollectionView)
             {
                 (ItemsSource as ICollectionView).CurrentChanged -= OnCollectionViewCurrentChanged;
