@@ -47,7 +47,7 @@ namespace TORBELOR.Windows.Controls.Primitives
             // Starting at -1 makes index 0 the first candidate, because the search steps one past
             // its start.
             int index = this.GetNextSelectableIndex(-1);
-            this.NavigateTo(index, key: Key.None);
+            this.NavigateTo(index, key: key);
         }
 
         public void NavigateLast(Key key = Key.None)
@@ -99,7 +99,7 @@ namespace TORBELOR.Windows.Controls.Primitives
         public int GetNextSelectableIndex(int current, int skip = 1)
         {
             int index = NextSelectable(current, skip);
-            if (!this.IsSelectableIndex(index))
+            if (index < current || !this.IsSelectableIndex(index))
             {
                 index = PreviousSelectable(this.listControl.Items.Count, 0); // Get last
                 if (!this.IsSelectableIndex(index)) 
