@@ -217,12 +217,12 @@ namespace TORBELOR.Windows.Controls.Primitives
         /// <param name="useTransitions">if set to <c>true</c> [use transitions].</param>
         protected virtual void ChangeVisualState(bool useTransitions)
         {
-            // Enabled items always go to Normal in the common group, then to Selected or
+            // Enabled items go to MouseOver or Normal in the common group, then to Selected or
             // Unselected; disabled items go only to Disabled, leaving the selection group as it
             // was.
             if (this.IsEnabled)
             {
-                this.GoToState(useTransitions, "Normal");
+                this.GoToState(useTransitions, this.IsMouseOver ? "MouseOver" : "Normal");
 
                 if (this.IsSelected)
                 {
