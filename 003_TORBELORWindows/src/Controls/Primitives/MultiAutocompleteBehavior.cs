@@ -79,6 +79,11 @@ namespace TORBELOR.Windows.Controls.Primitives
             if (this.Separators.Contains(character))
             {
                 this.TextSource.Text = before + (string)this.TextRetriever.GetValue(this.MatchingItem) + after;
+                this.CurrentItemIndex = before.Count(c => this.Separators.Contains(c));
+                while (this.MatchingItems.Count <= this.CurrentItemIndex)
+                {
+                    this.MatchingItems.Add(null);
+                }
                 this.MatchingItems[this.CurrentItemIndex] = this.MatchingItem;
             }
         }
