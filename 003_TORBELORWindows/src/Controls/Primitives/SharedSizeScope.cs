@@ -75,7 +75,7 @@ namespace TORBELOR.Windows.Controls.Primitives
 
         internal static Size UpdateSize(DependencyObject sharedSizeScope, SharedSizeContentPresenter element, Size desiredSize)
         {
-            if (sharedSizeScope != null)
+            if (sharedSizeScope != null && GetShareSize(sharedSizeScope) != null)
             {
                 return GetShareSize(sharedSizeScope).OnMeasure(element, desiredSize);
             }
