@@ -167,10 +167,9 @@ namespace TORBELOR.Windows.Controls
         {
             FrameworkElement container = ItemContainerGenerator.ContainerFromItem(item) as FrameworkElement;
 
-            // Returns true when the item has no generated container, or when its container is a
-            // separate element. Only an item that is its own container, such as a RadListBoxItem
-            // placed directly in Items, is judged by its IsEnabled value.
-            return container == null || container != item || container.IsEnabled;
+            // Returns true when the item has no generated container. Otherwise the item is judged
+            // by its container's IsEnabled value, whether generated or the item itself.
+            return container == null || container.IsEnabled;
         }
 
         protected override void OnInitialized(EventArgs e)
