@@ -21,7 +21,7 @@ namespace TORBELOR.Windows.Controls
         /// indicates content that should be placed in the background layer of the RadRangeControl.
         /// </summary>
         public static readonly DependencyProperty BackgroundContentProperty =
-            DependencyProperty.Register("BackgroundContent", typeof(object), typeof(RadRangeControl), null);
+            DependencyProperty.Register("BackgroundContent", typeof(object), typeof(RadRangeControl), new PropertyMetadata(null, OnBackgroundContentChanged));
 
         /// <summary>
         /// Gets or sets the SelectionLength property. This dependency property 
@@ -135,6 +135,16 @@ namespace TORBELOR.Windows.Controls
         {
             base.OnInitialized(e);
             this.SetDefaultStyleKey();
+        }
+
+        private static void OnBackgroundContentChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            RadRangeControl rangeControl = d as RadRangeControl;
+
+            if (rangeControl != null && rangeControl.horizontalContentPresenter != null && rangeControl.Orientation == Orientation.Horizontal)
+            {
+                rangeControl.horizontalContentPresenter.Content = e.NewValue;
+            }
         }
 
         private static void OnSelectionLengthChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
