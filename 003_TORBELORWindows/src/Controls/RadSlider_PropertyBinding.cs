@@ -284,6 +284,10 @@ namespace TORBELOR.Windows.Controls
                     this.ResultTicks.Add(this.Maximum);
                 }
             }
+            else
+            {
+                this.ResultTicks = new System.Collections.ObjectModel.ObservableCollection<double>();
+            }
         }
     }
 }
