@@ -559,9 +559,10 @@ namespace TORBELOR.Windows.Controls
         private static void OnMouseLeaveElement(FrameworkElement element)
         {
             RadToolTip toolTip = GetToolTipObject(currentRootVisual);
+            bool wasOpen = toolTip.IsOpen;
             StopTimersAndHideTooltip(element, currentRootVisual);
 
-            if (IsToolTipEnabled(element) && toolTip.IsOpen)
+            if (IsToolTipEnabled(element) && wasOpen)
             {
                 StartBetweenShowTimer(currentElement, currentRootVisual);
             }
