@@ -116,6 +116,7 @@ namespace TORBELOR.Windows.Controls
         /// </summary>
         internal void UpdateDropEvents(FrameworkElement target)
         {
+            this.UnhookDropEvents();
             this.dropTarget = target;
 
             if (this.scrollingSettings.IsEnabled)
