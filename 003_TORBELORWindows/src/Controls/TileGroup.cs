@@ -66,7 +66,7 @@ namespace TORBELOR.Windows.Controls
         {
             TileGroup group = obj as TileGroup;
 
-            if (group == null || this.DisplayIndex < group.DisplayIndex)
+            if (group == null || Nullable.Compare(this.DisplayIndex, group.DisplayIndex) < 0)
             {
                 return -1;
             }
@@ -95,7 +95,7 @@ namespace TORBELOR.Windows.Controls
                 return false;
             }
 
-            return compareGroup.Header == this.Header && compareGroup.DisplayIndex == this.DisplayIndex;
+            return object.Equals(compareGroup.Header, this.Header) && compareGroup.DisplayIndex == this.DisplayIndex;
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace TORBELOR.Windows.Controls
                 return false;
             }
 
-            return left.DisplayIndex == right.DisplayIndex && left.Header == right.Header;
+            return left.DisplayIndex == right.DisplayIndex && object.Equals(left.Header, right.Header);
         }
 
         /// <summary>
