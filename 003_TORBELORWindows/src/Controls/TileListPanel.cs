@@ -190,7 +190,7 @@ namespace TORBELOR.Windows.Controls {
             else {
                 tile = !DataItems.ContainsValue(item) ? TryAutogenerateTile(item) : GetTileForDataItem(item);
             }
-            if ( tile != null && !realizedItems.Contains(item) ) {
+            if ( tile != null && !realizedItems.Contains(tile) ) {
                 StyleManager.SetThemeFromParent(tile, ParentTileList);
                 if ( ParentTileList != null ) {
                     ParentTileList.UpdateGroup(tile.Group, tile);
@@ -433,6 +433,7 @@ namespace TORBELOR.Windows.Controls {
         }
 
         private void ClearItems() {
+            if ( groups != null ) groups.CollectionChanged -= OnGroupsCollectionChanged;
             groups = null;
             lastDisplayIndex = 0;
             if ( tileArrangement != null ) tileArrangement.LastColumnIndex = 0;
@@ -589,8 +590,8 @@ namespace TORBELOR.Windows.Controls {
             if ( IsReorderDisabled() ) return;
             var dragOverPoint = args.GetPosition( this );
             int targetGroupIndex = tileArrangement.GetTargetGroupIndex(dragOverPoint, groupSpacing, placeHolderSide, HorizontalOffset);
-            if ( realizedGroups.Count > targetGroupIndex ) {
-                dropTargetGroup = realizedGroups.ToList()[ targetGroupIndex ] as TileGroup;
+            if ( groups != null && groups.Count > targetGroupIndex ) {
+                dropTargetGroup = groups[ targetGroupIndex ];
             }
             int targetColumn = (int)( ( dragOverPoint.X - ( targetGroupIndex * groupSpacing ) + HorizontalOffset ) / placeHolderSide );
             int targetRow = (int)( ( dragOverPoint.Y - verticalCorrection ) / placeHolderSide );
@@ -648,6 +649,7 @@ namespace TORBELOR.Windows.Controls {
 
         private void OnDragCompleted( object sender, DragDropCompletedEventArgs args ) {
             RestoreDraggedTile();
+            DraggedTile = null;
         }
 
         private void AnimateTiles( IEnumerable<Tile> tiles ) {
