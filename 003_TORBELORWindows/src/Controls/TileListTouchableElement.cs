@@ -343,12 +343,13 @@ namespace TORBELOR.Windows.Controls
         public void SwipeFinished(SwipeFinishedArguments args)
         {
             acumulatedVerticalSwipeDistance = 0;
+            Tile swipedTile = CurrentlySwipedTile;
             OnSwipeFinished();
             this.initialSwipePoint = null;
             this.NonInertiaSwipeFinished();
             if (ApplicationHelper.RootVisual != null && DragDropManager.DragOperation != null)
             {
-                DragDropManager.DragOperation.DragSourceTapUp(args.Position, CurrentlySwipedTile);
+                DragDropManager.DragOperation.DragSourceTapUp(args.Position, swipedTile);
             }
         }
 
