@@ -54,7 +54,8 @@ namespace TORBELOR.Windows.Controls {
         public static void InvokeOnUIThread(Action action) {
             // Runs the action at once when the calling thread owns the dispatcher; otherwise it
             // queues the action with BeginInvoke and does not wait for it.
-            Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
+            System.Windows.Application app = System.Windows.Application.Current;
+            Dispatcher dispatcher = app != null ? app.Dispatcher : Dispatcher.CurrentDispatcher;
             if (dispatcher.CheckAccess()) {
                 action();
             }
