@@ -71,7 +71,7 @@ namespace TORBELOR.Windows.DragDrop
                 return (draggedObject as IDataObject).GetData(format);
             }
 #endif
-            else if (draggedObject.GetType().ToString() == format)
+            else if (draggedObject != null && draggedObject.GetType().ToString() == format)
             {
                 return draggedObject;
             }
@@ -103,7 +103,7 @@ namespace TORBELOR.Windows.DragDrop
                 return (draggedObject as IDataObject).GetData(format);
             }
 #endif
-            else if (draggedObject.GetType() == format)
+            else if (draggedObject != null && draggedObject.GetType() == format)
             {
                 return draggedObject;
             }
