@@ -198,7 +198,7 @@ namespace TORBELOR.Windows.DragDrop
             // On the first Move the adorner enters the visual tree, and the layout hook is
             // attached just once, so the cue offset is requested once per drag and not on every
             // move.
-            if (!this.adorderIsInVisualTree)
+            if (!this.adorderIsInVisualTree && this.layer != null)
             {
                 this.adorderIsInVisualTree = true;
                 this.layer.Add(this.adorner);
@@ -265,6 +265,7 @@ namespace TORBELOR.Windows.DragDrop
                 // Removal happens only if Show found a layer; the adorner itself is kept until
                 // Clear.
                 this.layer.Remove(this.adorner);
+                this.adorderIsInVisualTree = false;
             }
         }
 
