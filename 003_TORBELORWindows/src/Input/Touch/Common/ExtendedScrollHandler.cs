@@ -76,6 +76,7 @@ namespace TORBELOR.Windows.Input.Touch.Common {
                 }
                 this.Scroll(offset * this.inertiaRatio);
                 this.inertiaRatio *= ExtendInertiaRatio;
+                return true;
             }
             this.Scroll(offset);
             return true;
