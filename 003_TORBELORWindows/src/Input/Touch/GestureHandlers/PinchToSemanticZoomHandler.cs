@@ -39,6 +39,7 @@ namespace TORBELOR.Windows.Input.Touch.GestureHandlers {
             }
 
             this.pinchOriginalDistance = Math.Abs(touchPoints[0].Position.X - touchPoints[1].Position.X);
+            this.pinchLastDistance = this.pinchOriginalDistance;
             this.originalPoints = touchPoints.Select(p => p.Position).ToArray();
         }
     }
