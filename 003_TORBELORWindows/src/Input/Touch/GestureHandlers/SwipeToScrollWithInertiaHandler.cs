@@ -20,6 +20,7 @@ namespace TORBELOR.Windows.Input.Touch.GestureHandlers {
         private DateTime previousVelocityMeasure;
         private DateTime swipeFinishTime;
         private DateTime lastSwipeTime;
+        private Point swipeFinishPoint;
 
         public SwipeToScrollWithInertiaHandler(ISwipeWithInertiaTouchableElement touchableElement)
             : base(touchableElement) {
@@ -53,6 +54,7 @@ namespace TORBELOR.Windows.Input.Touch.GestureHandlers {
         public override void SwipeFinished(System.Windows.Point point) {
             bool startInertia = false;
             this.swipeFinishTime = DateTime.Now;
+            this.swipeFinishPoint = point;
             if ((this.swipeFinishTime - this.lastSwipeTime).TotalMilliseconds < InertiaTimeInterval) {
                 if (this.CanSwipeHorizontally && Math.Abs(this.horizontalVelocity) > InertiaThreshold && !this.horizontalInertiaTimer.IsEnabled) {
                     startInertia = true;
@@ -75,7 +77,7 @@ namespace TORBELOR.Windows.Input.Touch.GestureHandlers {
         }
 
         private void FinishSwipe() {
-            this.touchableElement.SwipeFinished(new SwipeFinishedArguments());
+            base.SwipeFinished(this.swipeFinishPoint);
         }    
 
         private void CalculateVelocity(Point point) {
