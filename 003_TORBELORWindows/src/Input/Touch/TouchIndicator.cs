@@ -146,6 +146,7 @@ namespace TORBELOR.Windows.Input.Touch
             playTapAndMoveAnimationTimer = new DispatcherTimer();
             playTapAndMoveAnimationTimer.Tick += (s, e) =>
             {
+                playTapAndMoveAnimationTimer.Stop();
                 if (!hasAppliedTemplate)
                 {
                     return;
@@ -156,6 +157,7 @@ namespace TORBELOR.Windows.Input.Touch
             playTapAndHoldAnimationTimer = new DispatcherTimer();
             playTapAndHoldAnimationTimer.Tick += (s, e) =>
             {
+                playTapAndHoldAnimationTimer.Stop();
                 if (!hasAppliedTemplate)
                 {
                     return;
@@ -250,7 +252,7 @@ namespace TORBELOR.Windows.Input.Touch
         /// </summary>
         internal void Hide()
         {
-            if (popup.IsOpen)
+            if (popup.IsOpen || adornerLayer != null)
             {
                 var interval = (DateTime.UtcNow - startDateTime).TotalMilliseconds;
                 if (canBeTapAndHold && interval > TapAndHoldWaitInterval)
