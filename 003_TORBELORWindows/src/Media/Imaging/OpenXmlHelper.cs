@@ -13,7 +13,7 @@ namespace TORBELOR.Windows.Media.Imaging
             {"xml", "application/vnd.openxmlformats-officedocument.extended-properties+xml"},
             {"rels", "application/vnd.openxmlformats-package.relationships+xml"},
             {"png", "image/png"},
-            {"bmp", "image/bitmap"},
+            {"bmp", "image/bmp"},
             {"fdoc", "application/vnd.ms-package.xps-fixeddocument+xml"},
             {"fpage", "application/vnd.ms-package.xps-fixedpage+xml"},
             {"fdseq", "application/vnd.ms-package.xps-fixeddocumentsequence+xml"}
