@@ -64,7 +64,6 @@ namespace TORBELOR.Windows.Media.Imaging
             Writer.WriteAttributeString("horizontalDpi", "180");
             Writer.WriteAttributeString("verticalDpi", "180");
             
-            Writer.WriteAttributeString("r", "id", null, "rId1");
             Writer.WriteEndElement();
 
             Writer.WriteStartElement("drawing");
