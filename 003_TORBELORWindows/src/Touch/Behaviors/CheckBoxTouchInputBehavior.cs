@@ -9,7 +9,7 @@ namespace TORBELOR.Windows.Touch.Behaviors {
 
         public override void TapUp(Point position) {
             if (this.CheckBox != null) {
-                this.CheckBox.IsChecked = !this.CheckBox.IsChecked.Value;
+                this.CheckBox.IsChecked = this.CheckBox.IsChecked == false;
             }
             this.Handled = true;
         }
