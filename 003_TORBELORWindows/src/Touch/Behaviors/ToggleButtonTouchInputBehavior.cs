@@ -9,7 +9,7 @@ namespace TORBELOR.Windows.Touch.Behaviors {
 
         public override void TapUp(Point position) {
             if (this.ToggleButton != null) {
-                this.ToggleButton.IsChecked = !this.ToggleButton.IsChecked.Value;
+                this.ToggleButton.IsChecked = this.ToggleButton.IsChecked == false;
             }
             this.Handled = true;
         }
