@@ -385,6 +385,7 @@ namespace TORBELOR.WPF.Helper
                             TarGetName=item.TarGetName,
                             TableName = item.TableName,
                             TableKey = item.TableKey,
+                            IsAllData = item.IsAllData,
                             ParentKey = item.ParentKey,
                             SonKey = item.SonKey,
                             IsSave = item.IsSave,
