@@ -264,12 +264,12 @@ namespace TORBELOR.WPF.Helper
         }
 
         /// <summary>
-        /// Equal counts plus containment in one direction: {1, 1, 2} against {1, 2, 2} gives true.
+        /// Equal counts plus containment in both directions: {1, 1, 2} against {1, 2, 2} gives true.
         /// </summary>
         internal static bool HaveSameElementsAsSet<T>(this IEnumerable<T> c1, IEnumerable<T> c2)
         {
             // note: this is a naive way to check if sets have the same elements.
-            return c1.Count() == c2.Count() && c1.All(e1 => c2.Contains(e1));
+            return c1.Count() == c2.Count() && c1.All(e1 => c2.Contains(e1)) && c2.All(e2 => c1.Contains(e2));
         }
     }
 }
