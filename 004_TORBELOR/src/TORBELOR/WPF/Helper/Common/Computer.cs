@@ -67,9 +67,10 @@ namespace TORBELOR.WPF.Helper.Common
             {
                 string mac = "";
                 #region    WMI
-                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-
-                foreach (ManagementObject mo in mc.GetInstances())
+                using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
+                foreach (ManagementObject mo in moc)
+                using (mo)
                 {
                     if ((bool)mo["IPEnabled"] == true)
                     {
@@ -96,9 +97,10 @@ namespace TORBELOR.WPF.Helper.Common
             {
                 string st = "";
                 #region    WMI
-                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-
-                foreach (ManagementObject mo in mc.GetInstances())
+                using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
+                foreach (ManagementObject mo in moc)
+                using (mo)
                 {
                     if ((bool)mo["IPEnabled"] == true)
                     {
@@ -126,9 +128,10 @@ namespace TORBELOR.WPF.Helper.Common
             {
                 string HDid = "";
                 #region    WMI
-                ManagementClass mc = new ManagementClass("Win32_DiskDrive");
-
-                foreach (ManagementObject mo in mc.GetInstances())
+                using (ManagementClass mc = new ManagementClass("Win32_DiskDrive"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
+                foreach (ManagementObject mo in moc)
+                using (mo)
                 {
                     HDid = (string)mo.Properties["Model"].Value;
                 }
@@ -150,13 +153,14 @@ namespace TORBELOR.WPF.Helper.Common
             try
             {
                 string st = "";
-                ManagementClass mc = new ManagementClass("Win32_ComputerSystem");
-
-                foreach (ManagementObject mo in mc.GetInstances())
+                using (ManagementClass mc = new ManagementClass("Win32_ComputerSystem"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
+                foreach (ManagementObject mo in moc)
+                using (mo)
                 {
                     if (TypeExtend.ToStringEx(mo).Contains("Win32_ComputerSystem.Name"))
                     {
-                        st = mo["Name"].ToString();
+                        st = mo["UserName"].ToString();
                     }
                     else
                     {
@@ -176,9 +180,10 @@ namespace TORBELOR.WPF.Helper.Common
             try
             {
                 string st = "";
-                ManagementClass mc = new ManagementClass("Win32_ComputerSystem");
-
-                foreach (ManagementObject mo in mc.GetInstances())
+                using (ManagementClass mc = new ManagementClass("Win32_ComputerSystem"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
+                foreach (ManagementObject mo in moc)
+                using (mo)
                 {
                     st = mo["SystemType"].ToString();
                 }
@@ -195,9 +200,10 @@ namespace TORBELOR.WPF.Helper.Common
             try
             {
                 string st = "";
-                ManagementClass mc = new ManagementClass("Win32_ComputerSystem");
-
-                foreach (ManagementObject mo in mc.GetInstances())
+                using (ManagementClass mc = new ManagementClass("Win32_ComputerSystem"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
+                foreach (ManagementObject mo in moc)
+                using (mo)
                 {
                     st = mo["TotalPhysicalMemory"].ToString();
                 }
