@@ -172,6 +172,10 @@ namespace TORBELOR.WPF.Helper
                             return billNo.IsNullOrEmpty() ? wApPath + "/" + "?token=" + TempToken : wApPath + "/" + "pre?token=" + TempToken + "&billNo=" + billNo;
                         }
                     }
+                    else
+                    {
+                        TempToken = string.Empty;
+                    }
                 }
                 else
                 {
