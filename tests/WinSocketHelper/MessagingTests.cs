@@ -54,6 +54,31 @@ namespace TORBELOR.Tests.WinSocketHelper
                 Assert.Equal("工作中心 A", second.Message);
                 Assert.True(replies.TryTake(out reply, 5000));
                 Assert.Equal("ok:工作中心 A", reply);
+
+                // A reply that reaches the client in two pieces is still one whole message.
+                var raw = new TcpListener(IPAddress.Loopback, 0);
+                raw.Start();
+                var splitClient = new WSClient("127.0.0.1", ((IPEndPoint)raw.LocalEndpoint).Port);
+                var splitReplies = new BlockingCollection<string>();
+                splitClient.ReceiveData += (sender, e) => splitReplies.Add(e.Message);
+                try
+                {
+                    Assert.True(splitClient.Start(), splitClient.LastErrMessage);
+                    using (TcpClient peer = raw.AcceptTcpClient())
+                    {
+                        byte[] bytes = BaseFunction.StructToBytes(BaseFunction.CreateSocketMessage(SocketCommand.SendMessage, CommandType.StartAndEnd, "split reply"));
+                        peer.GetStream().Write(bytes, 0, 12);
+                        Thread.Sleep(200);
+                        peer.GetStream().Write(bytes, 12, bytes.Length - 12);
+                        Assert.True(splitReplies.TryTake(out reply, 5000));
+                        Assert.Equal("split reply", reply);
+                    }
+                }
+                finally
+                {
+                    splitClient.Close();
+                    raw.Stop();
+                }
             }
             finally
             {

@@ -1,12 +1,14 @@
 /*
  * Connects to one server over TCP and reads from it on a dedicated background thread, raising
- * ReceiveData once for each Read call. With IsTORBELOR true, each read is parsed as a marshaled
- * SocketMessage; otherwise the bytes are wrapped as a UTF-8 SendMessage and also passed on raw.
+ * ReceiveData once for each Read call, or once for each complete message when IsTORBELOR is true.
+ * With IsTORBELOR true, each complete message is parsed as a marshaled SocketMessage; otherwise
+ * the bytes are wrapped as a UTF-8 SendMessage and also passed on raw.
  * Start must succeed before any send, because it creates the stream that every other method uses.
  * Failures set LastErrMessage and make Connected false instead of throwing.
  */
 using System;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 
@@ -90,20 +92,32 @@ namespace WinSocketHelper
             {
                 while (true)
                 {
-                    // Each Read returns whatever has arrived, up to bufferSize, so one event may
-                    // cover part of a message or several messages. A result of zero bytes means
-                    // the server closed the connection.
-                    int intReceiveCount = netStream.Read(StockReadObject.readBytes, 0, StockReadObject.bufferSize);
+                    // Each Read returns whatever has arrived, up to bufferSize, so without
+                    // IsTORBELOR one event may cover part of a message or several messages; with
+                    // IsTORBELOR, reading continues until one whole message is buffered. A result
+                    // of zero bytes means the server closed the connection.
+                    int readSize = IsTORBELOR ? Math.Min(Marshal.SizeOf(typeof(SocketMessage)), StockReadObject.bufferSize) : StockReadObject.bufferSize;
+                    int intReceiveCount = netStream.Read(StockReadObject.readBytes, 0, readSize);
                     if (intReceiveCount == 0) {
                         isConnect = false;
                         break;
+                    }
+                    while (IsTORBELOR && intReceiveCount < readSize)
+                    {
+                        int intMore = netStream.Read(StockReadObject.readBytes, intReceiveCount, readSize - intReceiveCount);
+                        if (intMore == 0)
+                        {
+                            isConnect = false;
+                            return;
+                        }
+                        intReceiveCount += intMore;
                     }
                     if (ReceiveData != null)
                     {
                         if (IsTORBELOR)
                         {
-                            // The structure is read from the start of the shared buffer, however
-                            // many bytes this Read returned.
+                            // The structure is read from the start of the shared buffer, once a
+                            // whole message has been received.
                             SocketMessage s = (SocketMessage)BaseFunction.BytesToStruct(StockReadObject.readBytes, typeof(SocketMessage));
                             ReceiveDataEventArgs e = new ReceiveDataEventArgs(new SocketData(s));
                             // Handlers receive the ReadWriteObject as sender and run on this
