@@ -44,7 +44,8 @@ namespace WinSocketHelper
         }
 
         /// <summary>
-        /// Holds every accepted client until Stop; entries are added from the accept callbacks.
+        /// Holds every accepted client until it disconnects or Stop; entries are added from the accept
+        /// callbacks.
         /// </summary>
         private ArrayList clientList = new ArrayList();
 
@@ -52,12 +53,12 @@ namespace WinSocketHelper
         {
             try
             {
-                // IsStart becomes true as soon as the thread starts, before the listener is bound;
+                // IsStart becomes true just before the thread starts, before the listener is bound;
                 // a later bind failure sets it back to false.
                 isExit = false;
                 Thread acceptThread = new Thread(new ThreadStart(AcceptConnect));
-                acceptThread.Start();
                 this.IsStart = true;
+                acceptThread.Start();
                 return true;
             }
             catch (Exception e)
@@ -76,11 +77,14 @@ namespace WinSocketHelper
         {
             isExit = true;
             listener.Stop();
-            for (int i = 0; i < clientList.Count; i++)
+            lock (clientList)
             {
-                ((ReadWriteObject)clientList[i]).netStream.Close();
+                for (int i = 0; i < clientList.Count; i++)
+                {
+                    ((ReadWriteObject)clientList[i]).netStream.Close();
+                }
+                clientList.Clear();
             }
-            clientList.Clear();
             // Signals allDone so the accept loop wakes, sees isExit and leaves.
             allDone.Set();
         }
@@ -134,7 +138,15 @@ namespace WinSocketHelper
                 // while this client is being set up.
                 allDone.Set();
                 ReadWriteObject readWriteObject = new ReadWriteObject(((TcpListener)ar.AsyncState).EndAcceptTcpClient(ar));
-                clientList.Add(readWriteObject);
+                lock (clientList)
+                {
+                    if (isExit)
+                    {
+                        readWriteObject.netStream.Close();
+                        return;
+                    }
+                    clientList.Add(readWriteObject);
+                }
                 // The asynchronous read fills readBytes, and ReadCallback receives the same
                 // ReadWriteObject as its state.
                 readWriteObject.netStream.BeginRead(readWriteObject.readBytes, 0, readWriteObject.readBytes.Length, new AsyncCallback(ReadCallback), readWriteObject);
@@ -154,9 +166,17 @@ namespace WinSocketHelper
                 if (isExit) return;
                 ReadWriteObject readWriteObject = (ReadWriteObject)ar.AsyncState;
                 int readCount = readWriteObject.netStream.EndRead(ar);
-                // A zero-byte read means the client closed the connection. Returning here ends
-                // that client's read chain without removing the client from clientList.
-                if (readCount == 0) return;
+                // A zero-byte read means the client closed the connection. Its stream is closed
+                // and it is removed from clientList, ending that client's read chain.
+                if (readCount == 0)
+                {
+                    readWriteObject.netStream.Close();
+                    lock (clientList)
+                    {
+                        clientList.Remove(readWriteObject);
+                    }
+                    return;
+                }
                 // The whole buffer is parsed as one SocketMessage, whatever readCount is.
                 SocketMessage msg = (SocketMessage)BaseFunction.BytesToStruct(readWriteObject.readBytes, typeof(SocketMessage));
                 if (ReceiveData != null)
