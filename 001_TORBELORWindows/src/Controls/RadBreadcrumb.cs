@@ -1326,6 +1326,7 @@ namespace TORBELOR.Windows.Controls
 
             this.ShouldFindByPath = false;
             this.Path = this.ModifyStringOnPathChange(this.Path, oldValue, newValue);
+            this.ShouldFindByPath = true;
         }
 
         /// <summary>
