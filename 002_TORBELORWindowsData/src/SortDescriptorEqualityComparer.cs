@@ -26,7 +26,7 @@ namespace TORBELOR.Windows.Data
             if( obj is SortDescriptor )
             {
                 SortDescriptor sd = (SortDescriptor)obj;
-                return sd.Member.GetHashCode();
+                return sd.Member != null ? sd.Member.GetHashCode() : 0;
             }
 
             return obj.GetHashCode();
@@ -43,7 +43,7 @@ namespace TORBELOR.Windows.Data
 
         int IEqualityComparer<SortDescriptor>.GetHashCode(SortDescriptor obj)
         {
-            return obj.Member.GetHashCode();
+            return obj.Member != null ? obj.Member.GetHashCode() : 0;
         }
 
         #endregion
