@@ -14,7 +14,7 @@ namespace TORBELOR.Windows.Data
 
         public int GetHashCode( SortDescription obj )
         {
-            return obj.PropertyName.GetHashCode();
+            return obj.PropertyName != null ? obj.PropertyName.GetHashCode() : 0;
         }
 
         #region IEqualityComparer Members
