@@ -17,7 +17,7 @@ namespace TORBELOR.Windows.Controls {
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
             if (this.typeConverter != null && this.typeConverter.CanConvertTo(targetType)) {
-                return this.typeConverter.ConvertTo(value, targetType);
+                return this.typeConverter.ConvertTo(null, culture, value, targetType);
             }
             return value;
         }
@@ -26,7 +26,7 @@ namespace TORBELOR.Windows.Controls {
             // The check uses the runtime type of value, so a null value throws
             // NullReferenceException before the converter is asked.
             if (this.typeConverter != null && this.typeConverter.CanConvertFrom(value.GetType())) {
-                return this.typeConverter.ConvertFrom(value);
+                return this.typeConverter.ConvertFrom(null, culture, value);
             }
             return value;
         }
