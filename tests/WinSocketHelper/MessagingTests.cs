@@ -55,6 +55,17 @@ namespace TORBELOR.Tests.WinSocketHelper
                 Assert.True(replies.TryTake(out reply, 5000));
                 Assert.Equal("ok:工作中心 A", reply);
 
+                // A message that reaches the server in two pieces is still one whole message.
+                using (var peer = new TcpClient("127.0.0.1", port))
+                {
+                    byte[] bytes = BaseFunction.StructToBytes(BaseFunction.CreateSocketMessage(SocketCommand.SendMessage, CommandType.StartAndEnd, "split request"));
+                    peer.GetStream().Write(bytes, 0, 12);
+                    Thread.Sleep(200);
+                    peer.GetStream().Write(bytes, 12, bytes.Length - 12);
+                    Assert.True(seen.TryTake(out SocketData third, 5000));
+                    Assert.Equal("split request", third.Message);
+                }
+
                 // A reply that reaches the client in two pieces is still one whole message.
                 var raw = new TcpListener(IPAddress.Loopback, 0);
                 raw.Start();

@@ -166,6 +166,13 @@ namespace WinSocketHelper
                 if (isExit) return;
                 ReadWriteObject readWriteObject = (ReadWriteObject)ar.AsyncState;
                 int readCount = readWriteObject.netStream.EndRead(ar);
+                // A message may arrive in several pieces, so the rest is read before the buffer is
+                // parsed; the connection closing on the way counts as a zero-byte read.
+                while (readCount > 0 && readCount < readWriteObject.readBytes.Length)
+                {
+                    int intMore = readWriteObject.netStream.Read(readWriteObject.readBytes, readCount, readWriteObject.readBytes.Length - readCount);
+                    readCount = intMore == 0 ? 0 : readCount + intMore;
+                }
                 // A zero-byte read means the client closed the connection. Its stream is closed
                 // and it is removed from clientList, ending that client's read chain.
                 if (readCount == 0)
@@ -177,7 +184,7 @@ namespace WinSocketHelper
                     }
                     return;
                 }
-                // The whole buffer is parsed as one SocketMessage, whatever readCount is.
+                // The whole buffer, now holding one complete message, is parsed as one SocketMessage.
                 SocketMessage msg = (SocketMessage)BaseFunction.BytesToStruct(readWriteObject.readBytes, typeof(SocketMessage));
                 if (ReceiveData != null)
                 {
