@@ -1,20 +1,30 @@
+using System;
 using System.ComponentModel;
 
 namespace TORBELOR.Windows.Data
 {
-    public class ItemChangedEventArgs<T> : ItemChangedEventArgs where T : INotifyPropertyChanged
+    public class ItemChangedEventArgs : EventArgs
     {
-        public ItemChangedEventArgs(T item, string propertyName)
-            : base(item, propertyName)
+        public ItemChangedEventArgs( object item, string propertyName )
         {
+            if( !(item is INotifyPropertyChanged) )
+                throw new ArgumentException( "Argument must be INotifyPropertyChanged", "item" );
+
+            this.item = item;
+            this.propertyName = propertyName;
         }
 
-        public new T Item
+        private readonly object item;
+        private readonly string propertyName;
+
+        public object Item
         {
-            get
-            {
-                return (T)base.Item;
-            }
+            get { return item; }
+        }
+
+        public string PropertyName
+        {
+            get { return propertyName; }
         }
     }
 }
