@@ -155,10 +155,10 @@ namespace TORBELOR.Windows.Controls
 			}
 			set
 			{
-				double num = ((value != 0.0) ? Math.Max(1.0, Math.Floor(value)) : 0.0);
-				if (rowHeight != num)
+				double newRowHeight = ((value != 0.0) ? Math.Max(1.0, Math.Floor(value)) : 0.0);
+				if (rowHeight != newRowHeight)
 				{
-					rowHeight = num;
+					rowHeight = newRowHeight;
 					UpdateExtents();
 				}
 			}
@@ -172,10 +172,10 @@ namespace TORBELOR.Windows.Controls
 			}
 			set
 			{
-				double num = ((value != 0.0) ? Math.Max(1.0, Math.Floor(value)) : 0.0);
-				if (columnWidth != num)
+				double newColumnWidth = ((value != 0.0) ? Math.Max(1.0, Math.Floor(value)) : 0.0);
+				if (columnWidth != newColumnWidth)
 				{
-					columnWidth = num;
+					columnWidth = newColumnWidth;
 					UpdateExtents();
 				}
 			}
@@ -185,16 +185,16 @@ namespace TORBELOR.Windows.Controls
 		{
 			get
 			{
-				double num = 0.0;
+				double height = 0.0;
 				if (ItemsOwner.MinimizedRowHeight.IsAbsolute)
 				{
-					num = ItemsOwner.MinimizedRowHeight.Value;
+					height = ItemsOwner.MinimizedRowHeight.Value;
 				}
 				else if (positionToMinimizedRect.Count > 0)
 				{
-					num = ((isLeftOrRightLayout) ? positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Average() : positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Max());
+					height = ((isLeftOrRightLayout) ? positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Average() : positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Height).Max());
 				}
-				return Math.Floor(num);
+				return Math.Floor(height);
 			}
 		}
 
@@ -202,16 +202,16 @@ namespace TORBELOR.Windows.Controls
 		{
 			get
 			{
-				double num = 0.0;
+				double width = 0.0;
 				if (ItemsOwner.MinimizedColumnWidth.IsAbsolute)
 				{
-					num = ItemsOwner.MinimizedColumnWidth.Value;
+					width = ItemsOwner.MinimizedColumnWidth.Value;
 				}
 				else if (positionToMinimizedRect.Count > 0)
 				{
-					num = ((!isLeftOrRightLayout) ? positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Width).Average() : positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Width).Max());
+					width = ((!isLeftOrRightLayout) ? positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Width).Average() : positionToMinimizedRect.Select((KeyValuePair<int, Rect> p) => p.Value.Width).Max());
 				}
-				return Math.Floor(num);
+				return Math.Floor(width);
 			}
 		}
 
@@ -330,40 +330,39 @@ namespace TORBELOR.Windows.Controls
 				return;
 			}
 			Storyboard storyboard = new Storyboard();
-			double totalSeconds = ItemsOwner.ReorderingDuration.TimeSpan.TotalSeconds;
-			double totalSeconds2 = ItemsOwner.ResizingDuration.TimeSpan.TotalSeconds;
+			double reorderingSeconds = ItemsOwner.ReorderingDuration.TimeSpan.TotalSeconds;
+			double resizingSeconds = ItemsOwner.ResizingDuration.TimeSpan.TotalSeconds;
 			AnimationExtensions.AnimationContext animations = AnimationExtensions.Create();
 			List<RadTileViewItem> animatedContainers = new List<RadTileViewItem>();
 			foreach (RadTileViewItem item in VisibleChildren)
 			{
-				int num = ((!ItemsOwner.PreservePositionWhenMaximized && ItemsOwner.PreviousMaximizedContainer != null && ItemsOwner.MaximizedContainer != null && tileStateChanged && (item.TileState == TileViewItemState.Maximized || item == ItemsOwner.PreviousMaximizedContainer)) ? ((item.TileState != TileViewItemState.Maximized) ? 0 : ItemsOwner.MaximizedContainer.PreviousPosition) : item.Position);
-				int key = num;
-				Rect rect = (lastLayout.ContainsKey(key) ? lastLayout[key] : new Rect(0.0, 0.0, item.ActualWidth, item.ActualHeight));
-				Rect rect2 = currentLayout[item.Position];
-				double num2 = Math.Min(rect.Width, rect2.Width);
-				double num3 = Math.Min(rect.Height, rect2.Height);
-				double num4 = Math.Max(rect2.Width, rect.Width);
-				double num5 = Math.Max(rect2.Height, rect.Height);
-				double num6 = ((double.IsInfinity(num2 / num4) || double.IsNaN(num2 / num4)) ? 1.0 : (num2 / num4));
-				double num7 = ((double.IsInfinity(num3 / num5) || double.IsNaN(num3 / num5)) ? 1.0 : (num3 / num5));
-				double num8 = rect.X - rect2.X;
-				double num9 = rect.Y - rect2.Y;
-				bool num10 = num6 != 1.0 || num7 != 1.0;
-				bool flag = num8 != 0.0 || num9 != 0.0;
-				if (num10 || flag)
+				int oldPosition = ((!ItemsOwner.PreservePositionWhenMaximized && ItemsOwner.PreviousMaximizedContainer != null && ItemsOwner.MaximizedContainer != null && tileStateChanged && (item.TileState == TileViewItemState.Maximized || item == ItemsOwner.PreviousMaximizedContainer)) ? ((item.TileState != TileViewItemState.Maximized) ? 0 : ItemsOwner.MaximizedContainer.PreviousPosition) : item.Position);
+				Rect oldRect = (lastLayout.ContainsKey(oldPosition) ? lastLayout[oldPosition] : new Rect(0.0, 0.0, item.ActualWidth, item.ActualHeight));
+				Rect newRect = currentLayout[item.Position];
+				double minWidth = Math.Min(oldRect.Width, newRect.Width);
+				double minHeight = Math.Min(oldRect.Height, newRect.Height);
+				double maxWidth = Math.Max(newRect.Width, oldRect.Width);
+				double maxHeight = Math.Max(newRect.Height, oldRect.Height);
+				double scaleX = ((double.IsInfinity(minWidth / maxWidth) || double.IsNaN(minWidth / maxWidth)) ? 1.0 : (minWidth / maxWidth));
+				double scaleY = ((double.IsInfinity(minHeight / maxHeight) || double.IsNaN(minHeight / maxHeight)) ? 1.0 : (minHeight / maxHeight));
+				double offsetX = oldRect.X - newRect.X;
+				double offsetY = oldRect.Y - newRect.Y;
+				bool isResized = scaleX != 1.0 || scaleY != 1.0;
+				bool isMoved = offsetX != 0.0 || offsetY != 0.0;
+				if (isResized || isMoved)
 				{
 					animations = animations.Animate(item);
 					animatedContainers.Add(item);
 				}
-				if (flag)
+				if (isMoved)
 				{
-					animations = animations.EnsureDefaultTransforms().MoveX(0.0, num8, totalSeconds, 0.0).EaseAll(ItemsOwner.ReorderingEasing).MoveY(0.0, num9, totalSeconds, 0.0)
+					animations = animations.EnsureDefaultTransforms().MoveX(0.0, offsetX, reorderingSeconds, 0.0).EaseAll(ItemsOwner.ReorderingEasing).MoveY(0.0, offsetY, reorderingSeconds, 0.0)
 						.EaseAll(ItemsOwner.ReorderingEasing);
 				}
-				if (num10)
+				if (isResized)
 				{
-					animations = animations.EnsureRectClipTransform(new Rect(0.0, 0.0, Math.Max(num2, num4), Math.Max(num3, num5))).ClipScaleX(0.0, num6, totalSeconds2, 1.0).EaseAll(ItemsOwner.ResizingEasing)
-						.ClipScaleY(0.0, num7, totalSeconds2, 1.0)
+					animations = animations.EnsureRectClipTransform(new Rect(0.0, 0.0, Math.Max(minWidth, maxWidth), Math.Max(minHeight, maxHeight))).ClipScaleX(0.0, scaleX, resizingSeconds, 1.0).EaseAll(ItemsOwner.ResizingEasing)
+						.ClipScaleY(0.0, scaleY, resizingSeconds, 1.0)
 						.EaseAll(ItemsOwner.ResizingEasing);
 				}
 				animations = animations.Origin(0.0, 0.0).AdjustSpeed().StopFillBehavior();
@@ -382,44 +381,44 @@ namespace TORBELOR.Windows.Controls
 			if (!isScrollAnimationRunning && !(ItemsOwner.DraggingItem == null) && !ItemsOwner.PossibleDockingPosition.HasValue)
 			{
 				isScrollAnimationRunning = true;
-				double num = -1.0;
-				double num2 = -1.0;
+				double newVerticalOffset = -1.0;
+				double newHorizontalOffset = -1.0;
 				if ((scrollingDirection & ScrollingDirection.Down) == ScrollingDirection.Down)
 				{
-					num = Math.Min(VerticalOffset + ItemsOwner.DraggingItem.ActualHeight / 2.0, ExtentHeight - ViewportHeight);
+					newVerticalOffset = Math.Min(VerticalOffset + ItemsOwner.DraggingItem.ActualHeight / 2.0, ExtentHeight - ViewportHeight);
 				}
 				else if ((scrollingDirection & ScrollingDirection.Up) == ScrollingDirection.Up)
 				{
-					num = Math.Max(VerticalOffset - ItemsOwner.DraggingItem.ActualHeight / 2.0, 0.0);
+					newVerticalOffset = Math.Max(VerticalOffset - ItemsOwner.DraggingItem.ActualHeight / 2.0, 0.0);
 				}
 				if ((scrollingDirection & ScrollingDirection.Right) == ScrollingDirection.Right)
 				{
-					num2 = Math.Min(HorizontalOffset + ItemsOwner.DraggingItem.ActualWidth / 2.0, ExtentWidth - ViewportWidth);
+					newHorizontalOffset = Math.Min(HorizontalOffset + ItemsOwner.DraggingItem.ActualWidth / 2.0, ExtentWidth - ViewportWidth);
 				}
 				else if ((scrollingDirection & ScrollingDirection.Left) == ScrollingDirection.Left)
 				{
-					num2 = Math.Max(HorizontalOffset - ItemsOwner.DraggingItem.ActualWidth / 2.0, 0.0);
+					newHorizontalOffset = Math.Max(HorizontalOffset - ItemsOwner.DraggingItem.ActualWidth / 2.0, 0.0);
 				}
 				AnimationExtensions.AnimationContext animationContext = AnimationExtensions.Create().StopFillBehavior().Animate(this);
-				if (num >= 0.0 && num <= ExtentHeight)
+				if (newVerticalOffset >= 0.0 && newVerticalOffset <= ExtentHeight)
 				{
-					animationContext = animationContext.SingleProperty(VerticalOffsetProperty, 0.5, num);
+					animationContext = animationContext.SingleProperty(VerticalOffsetProperty, 0.5, newVerticalOffset);
 				}
-				if (num2 >= 0.0 && num2 <= ExtentWidth)
+				if (newHorizontalOffset >= 0.0 && newHorizontalOffset <= ExtentWidth)
 				{
-					animationContext = animationContext.SingleProperty(HorizontalOffsetProperty, 0.5, num2);
+					animationContext = animationContext.SingleProperty(HorizontalOffsetProperty, 0.5, newHorizontalOffset);
 				}
 				scrollingStory = animationContext.Instance;
 				scrollingStory.Completed += delegate
 				{
 					isScrollAnimationRunning = false;
-					if (num >= 0.0 && num <= ExtentHeight)
+					if (newVerticalOffset >= 0.0 && newVerticalOffset <= ExtentHeight)
 					{
-						VerticalOffset = num;
+						VerticalOffset = newVerticalOffset;
 					}
-					if (num2 >= 0.0 && num2 <= ExtentWidth)
+					if (newHorizontalOffset >= 0.0 && newHorizontalOffset <= ExtentWidth)
 					{
-						HorizontalOffset = num2;
+						HorizontalOffset = newHorizontalOffset;
 					}
 				};
 				scrollingStory.Begin();
@@ -728,21 +727,21 @@ namespace TORBELOR.Windows.Controls
 				return;
 			}
 			int positionFromIndex = ItemsOwner.PositionToIndexMap.GetPositionFromIndex(index);
-			bool flag = false;
+			bool isBroughtIntoView = false;
 			if (ItemsOwner.MaximizedItem == null)
 			{
 				if (positionToRestoredRect.ContainsKey(positionFromIndex))
 				{
 					BringIntoViewByRectangle(positionToRestoredRect[positionFromIndex], isKnown: true);
-					flag = true;
+					isBroughtIntoView = true;
 				}
 			}
 			else if (positionToMinimizedRect.ContainsKey(positionFromIndex))
 			{
 				BringIntoViewByRectangle(positionToMinimizedRect[positionFromIndex], isKnown: true);
-				flag = true;
+				isBroughtIntoView = true;
 			}
-			if (!flag)
+			if (!isBroughtIntoView)
 			{
 				BringIntoViewUnknownItem(index, positionFromIndex);
 			}
@@ -803,14 +802,14 @@ namespace TORBELOR.Windows.Controls
 					ColumnWidth = (IsInfinityOrNaN(ColumnWidth) ? itemSize.Width : ColumnWidth);
 					startRow = position / ColumnsCount;
 					startColumn = position % ColumnsCount;
-					double num = (double)startColumn * ColumnWidth;
-					double num2 = (double)startRow * RowHeight;
+					double horizontalOffset = (double)startColumn * ColumnWidth;
+					double verticalOffset = (double)startRow * RowHeight;
 					if (startRow > 0 && isRowGenerated[startRow - 1])
 					{
-						num = FindHorizontalOffset(position, itemSize);
-						num2 = FindVerticalOffset(position, itemSize, num);
+						horizontalOffset = FindHorizontalOffset(position, itemSize);
+						verticalOffset = FindVerticalOffset(position, itemSize, horizontalOffset);
 					}
-					BringIntoViewByRectangle(new Rect(num, num2, ColumnWidth, RowHeight), isKnown: false);
+					BringIntoViewByRectangle(new Rect(horizontalOffset, verticalOffset, ColumnWidth, RowHeight), isKnown: false);
 				}
 				else
 				{
