@@ -33,8 +33,8 @@ namespace TORBELOR.Windows.Data {
             }
             IList listAsIList = list as IList;
             if((listAsIList != null) && list.GetType().IsGenericType && list.GetType().GetGenericArguments()[0] == typeof(object) && listAsIList.Count > 0) {
-                object obj2 = listAsIList[0];
-                return new ListTypeData(TypeDescriptor.GetProperties(obj2), obj2.GetType());
+                object firstItem = listAsIList[0];
+                return new ListTypeData(TypeDescriptor.GetProperties(firstItem), firstItem.GetType());
             }
 
             var listAsDataRows = list as IEnumerable<DataRow>;
@@ -49,21 +49,21 @@ namespace TORBELOR.Windows.Data {
                 return new ListTypeData(listAsDataTable.GetPropertyDescriptorCollection(), typeof(DataRow));
             }
 
-            object obj3 = GetList(list);
-            ITypedList list3 = obj3 as ITypedList;
-            if(list3 != null) {
+            object source = GetList(list);
+            ITypedList typedList = source as ITypedList;
+            if(typedList != null) {
                 Type itemType = null;
-                IEnumerable enumerable = obj3 as IEnumerable;
+                IEnumerable enumerable = source as IEnumerable;
                 if(enumerable != null) {
                     itemType = GetListItemPropertiesByEnumerable(enumerable).ItemType;
                 }
-                return new ListTypeData(list3.GetItemProperties(null), itemType);
+                return new ListTypeData(typedList.GetItemProperties(null), itemType);
             }
-            IEnumerable enumerable2 = obj3 as IEnumerable;
-            if(enumerable2 != null) {
-                return GetListItemPropertiesByEnumerable(enumerable2);
+            IEnumerable sourceEnumerable = source as IEnumerable;
+            if(sourceEnumerable != null) {
+                return GetListItemPropertiesByEnumerable(sourceEnumerable);
             }
-            return new ListTypeData(TypeDescriptor.GetProperties(obj3), null);
+            return new ListTypeData(TypeDescriptor.GetProperties(source), null);
         }
 
         internal static bool IsPrimitiveType(Type type) {
@@ -109,9 +109,9 @@ namespace TORBELOR.Windows.Data {
                 return null;
             }
             Type type;
-            Type type2 = list as Type;
-            if(type2 != null) {
-                type = type2;
+            Type listAsType = list as Type;
+            if(listAsType != null) {
+                type = listAsType;
             } else {
                 type = list.GetType();
             }
@@ -260,14 +260,14 @@ namespace TORBELOR.Windows.Data {
                 || type == typeof(XElement) || type.IsSubclassOf(typeof(XElement));
         }
         public static PropertyDescriptorCollection GetXmlNodeProperties(XmlNode node) {
-            int num = 0;
+            int count = 0;
             if(node.ChildNodes != null) {
-                num += node.ChildNodes.Count;
+                count += node.ChildNodes.Count;
             }
             if(node.Attributes != null) {
-                num += node.Attributes.Count;
+                count += node.Attributes.Count;
             }
-            var descriptors = new PropertyDescriptor[num];
+            var descriptors = new PropertyDescriptor[count];
             int index = 0;
             if(node.Attributes != null) {
                 foreach(XmlAttribute attribute in node.Attributes) {
@@ -276,8 +276,8 @@ namespace TORBELOR.Windows.Data {
                 }
             }
             if(node.ChildNodes != null) {
-                foreach(XmlNode node2 in node.ChildNodes) {
-                    descriptors[index] = new XmlNodePropertyDescriptor(node2);
+                foreach(XmlNode childNode in node.ChildNodes) {
+                    descriptors[index] = new XmlNodePropertyDescriptor(childNode);
                     index++;
                 }
             }
