@@ -725,23 +725,23 @@ namespace TORBELOR.Windows.Controls
 
         static bool IsElementEnabled(DependencyObject o)
         {
-            bool flag = true;
+            bool isEnabled = true;
             UIElement element = o as UIElement;
-            ContentElement element2 = ((element == null) ? (o as ContentElement) : null);
-            UIElement3D edd = (((element == null) && (element2 == null)) ? (o as UIElement3D) : null);
+            ContentElement contentElement = ((element == null) ? (o as ContentElement) : null);
+            UIElement3D element3D = (((element == null) && (contentElement == null)) ? (o as UIElement3D) : null);
             if (element != null)
             {
                 return element.IsEnabled;
             }
-            if (element2 != null)
+            if (contentElement != null)
             {
-                return element2.IsEnabled;
+                return contentElement.IsEnabled;
             }
-            if (edd != null)
+            if (element3D != null)
             {
-                flag = edd.IsEnabled;
+                isEnabled = element3D.IsEnabled;
             }
-            return flag;
+            return isEnabled;
         }
 
         static void CreateRootPopup( Popup popup, FrameworkElement child )
@@ -1031,7 +1031,7 @@ namespace TORBELOR.Windows.Controls
             }
 
             PlacementMode placement = Placement;
-            PlacementMode mode2 = (!double.IsNaN( MousePosition.X ) || ((placement != PlacementMode.MousePoint) && (placement != PlacementMode.Mouse))) ? Placement : PlacementMode.Bottom;
+            PlacementMode rootPlacement = (!double.IsNaN( MousePosition.X ) || ((placement != PlacementMode.MousePoint) && (placement != PlacementMode.Mouse))) ? Placement : PlacementMode.Bottom;
 
             if (PlacementTargetInternal != null && rootPopup != null)
                 rootPopup.SetBinding( FlowDirectionProperty, new Binding( "FlowDirection" ) { Source = PlacementTargetInternal } );
@@ -1039,7 +1039,7 @@ namespace TORBELOR.Windows.Controls
             if (rootPopup == null)
                 return;
 
-            rootPopup.Placement = (System.Windows.Controls.Primitives.PlacementMode)mode2;
+            rootPopup.Placement = (System.Windows.Controls.Primitives.PlacementMode)rootPlacement;
         }
 
         private void CloseSubmenus()
