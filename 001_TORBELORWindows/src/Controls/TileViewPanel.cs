@@ -684,14 +684,14 @@ namespace TORBELOR.Windows.Controls
 						return;
 					}
 					itemForSizeSwap = radTileViewItem;
-					if (ItemsOwner.PositionToIndexMap.ContainsKey(itemForSizeSwap.PreviousPosition) && ItemsOwner.ItemContainerGenerator.ContainerFromIndex(ItemsOwner.PositionToIndexMap[itemForSizeSwap.PreviousPosition].VisibleItem) is RadTileViewItem radTileViewItem2)
+					if (ItemsOwner.PositionToIndexMap.ContainsKey(itemForSizeSwap.PreviousPosition) && ItemsOwner.ItemContainerGenerator.ContainerFromIndex(ItemsOwner.PositionToIndexMap[itemForSizeSwap.PreviousPosition].VisibleItem) is RadTileViewItem itemAtPreviousPosition)
 					{
 						double restoredWidth = itemForSizeSwap.RestoredWidth;
-						itemForSizeSwap.RestoredWidth = radTileViewItem2.RestoredWidth;
-						radTileViewItem2.RestoredWidth = restoredWidth;
+						itemForSizeSwap.RestoredWidth = itemAtPreviousPosition.RestoredWidth;
+						itemAtPreviousPosition.RestoredWidth = restoredWidth;
 						double restoredHeight = itemForSizeSwap.RestoredHeight;
-						itemForSizeSwap.RestoredHeight = radTileViewItem2.RestoredHeight;
-						radTileViewItem2.RestoredHeight = restoredHeight;
+						itemForSizeSwap.RestoredHeight = itemAtPreviousPosition.RestoredHeight;
+						itemAtPreviousPosition.RestoredHeight = restoredHeight;
 					}
 				}
 				InvalidateMeasure();
@@ -779,16 +779,16 @@ namespace TORBELOR.Windows.Controls
 				{
 					return;
 				}
-				int position2 = ((maximizedContainer.Position >= position) ? position : (position - 1));
+				int minimizedSlot = ((maximizedContainer.Position >= position) ? position : (position - 1));
 				Rect containerPosition = default(Rect);
 				if (ItemsOwner.MinimizedItemsPosition == Dock.Left || ItemsOwner.MinimizedItemsPosition == Dock.Right)
 				{
-					containerPosition = new Rect((ItemsOwner.MinimizedItemsPosition != Dock.Left) ? (ViewportWidth - MinimizedColumnWidth) : 0.0, MinimizedRowHeight * (double)position2, MinimizedColumnWidth, MinimizedRowHeight);
+					containerPosition = new Rect((ItemsOwner.MinimizedItemsPosition != Dock.Left) ? (ViewportWidth - MinimizedColumnWidth) : 0.0, MinimizedRowHeight * (double)minimizedSlot, MinimizedColumnWidth, MinimizedRowHeight);
 				}
 				else
 				{
-					double val = ((ItemsOwner.MinimizedItemsPosition == Dock.Top) ? 0.0 : (ViewportHeight - MinimizedRowHeight));
-					containerPosition = new Rect((double)position2 * MinimizedColumnWidth, val, MinimizedColumnWidth, MinimizedRowHeight);
+					double minimizedTop = ((ItemsOwner.MinimizedItemsPosition == Dock.Top) ? 0.0 : (ViewportHeight - MinimizedRowHeight));
+					containerPosition = new Rect((double)minimizedSlot * MinimizedColumnWidth, minimizedTop, MinimizedColumnWidth, MinimizedRowHeight);
 				}
 				BringIntoViewByRectangle(containerPosition, isKnown: true);
 			}
@@ -847,9 +847,9 @@ namespace TORBELOR.Windows.Controls
 			}
 			else
 			{
-				int num = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count;
-				ExtentHeight = Math.Max(0.0, (!isLeftOrRightLayout || num <= 1) ? ViewportHeight : (MinimizedRowHeight * (double)(num - 1)));
-				ExtentWidth = Math.Max(0.0, (!isLeftOrRightLayout || num <= 1) ? (MinimizedColumnWidth * (double)(num - 1)) : ViewportWidth);
+				int visibleItemsCount = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count;
+				ExtentHeight = Math.Max(0.0, (!isLeftOrRightLayout || visibleItemsCount <= 1) ? ViewportHeight : (MinimizedRowHeight * (double)(visibleItemsCount - 1)));
+				ExtentWidth = Math.Max(0.0, (!isLeftOrRightLayout || visibleItemsCount <= 1) ? (MinimizedColumnWidth * (double)(visibleItemsCount - 1)) : ViewportWidth);
 			}
 			if (IsInfinityOrNaN(ExtentHeight))
 			{
@@ -868,77 +868,77 @@ namespace TORBELOR.Windows.Controls
 				return;
 			}
 			RadTileViewItem maximizedItem = RealizeMaximizedItem();
-			int num = 0;
-			double num2 = 0.0;
-			double num4 = (isLeftOrRightLayout ? MinimizedRowHeight : MinimizedColumnWidth);
-			double num5 = (isLeftOrRightLayout ? ViewportHeight : ViewportWidth);
-			double num6 = isLeftOrRightLayout ? VerticalOffset : HorizontalOffset;
-			int num7 = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
+			int currentPosition = 0;
+			double currentOffset = 0.0;
+			double minimizedItemLength = (isLeftOrRightLayout ? MinimizedRowHeight : MinimizedColumnWidth);
+			double viewportLength = (isLeftOrRightLayout ? ViewportHeight : ViewportWidth);
+			double scrollOffset = isLeftOrRightLayout ? VerticalOffset : HorizontalOffset;
+			int maxPosition = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
 			RadTileViewItem previousMaximizedContainer = ItemsOwner.PreviousMaximizedContainer;
 			if (GetIsVirtualized(ItemsOwner))
 			{
 				if (!isScrolling && (tileStateChanged || (ItemsOwner.IsSelectionEnabled && ItemsOwner.SelectedItem == null)))
 				{
-					num = GetMinVisiblePosition();
+					currentPosition = GetMinVisiblePosition();
 					if (previousMaximizedContainer != null)
 					{
-						num = ((previousMaximizedContainer.Position != num - 1) ? num : (num - 1));
+						currentPosition = ((previousMaximizedContainer.Position != currentPosition - 1) ? currentPosition : (currentPosition - 1));
 					}
-					if (((double)num7 - (double)num) * num4 < num5)
+					if (((double)maxPosition - (double)currentPosition) * minimizedItemLength < viewportLength)
 					{
-						num = (int)Math.Max(0.0, (double)num7 - Math.Ceiling(num5 / num4));
+						currentPosition = (int)Math.Max(0.0, (double)maxPosition - Math.Ceiling(viewportLength / minimizedItemLength));
 					}
-					if (positionToMinimizedRect.ContainsKey(num))
+					if (positionToMinimizedRect.ContainsKey(currentPosition))
 					{
-						Rect rect = positionToMinimizedRect[num];
+						Rect minimizedRect = positionToMinimizedRect[currentPosition];
 						if (isLeftOrRightLayout)
 						{
-							VerticalOffset = rect.Top;
+							VerticalOffset = minimizedRect.Top;
 						}
 						else
 						{
-							HorizontalOffset = rect.Left;
+							HorizontalOffset = minimizedRect.Left;
 						}
 					}
 					else
 					{
-						int num8 = ((maximizedItem.Position < num) ? 1 : 0);
+						int maximizedItemShift = ((maximizedItem.Position < currentPosition) ? 1 : 0);
 						if (isLeftOrRightLayout)
 						{
-							VerticalOffset = (double)(num - num8) * num4;
+							VerticalOffset = (double)(currentPosition - maximizedItemShift) * minimizedItemLength;
 						}
 						else
 						{
-							HorizontalOffset = (double)(num - num8) * num4;
+							HorizontalOffset = (double)(currentPosition - maximizedItemShift) * minimizedItemLength;
 						}
 					}
-					num2 = (isLeftOrRightLayout ? VerticalOffset : HorizontalOffset);
+					currentOffset = (isLeftOrRightLayout ? VerticalOffset : HorizontalOffset);
 				}
 				else
 				{
-					int val = Math.Min(Math.Max(0, (int)Math.Floor(num6 / num4)), ItemsOwner.Items.Count - 1);
-					num = ((maximizedItem.Position < val) ? (val + 1) : val);
-					num2 = Math.Max(0.0, (double)(num - 1) * num4);
+					int firstVisibleSlot = Math.Min(Math.Max(0, (int)Math.Floor(scrollOffset / minimizedItemLength)), ItemsOwner.Items.Count - 1);
+					currentPosition = ((maximizedItem.Position < firstVisibleSlot) ? (firstVisibleSlot + 1) : firstVisibleSlot);
+					currentOffset = Math.Max(0.0, (double)(currentPosition - 1) * minimizedItemLength);
 					foreach (KeyValuePair<int, Rect> item in positionToMinimizedRect.Where((KeyValuePair<int, Rect> p) => p.Key != maximizedItem.Position))
 					{
-						double num9 = (isLeftOrRightLayout ? item.Value.Top : item.Value.Left);
-						double num10 = (isLeftOrRightLayout ? item.Value.Height : item.Value.Width);
-						if (num9 - 11.0 < num6 && num9 + num10 >= num6 && (previousMaximizedContainer == null || previousMaximizedContainer.Position != num))
+						double rectStart = (isLeftOrRightLayout ? item.Value.Top : item.Value.Left);
+						double rectLength = (isLeftOrRightLayout ? item.Value.Height : item.Value.Width);
+						if (rectStart - 11.0 < scrollOffset && rectStart + rectLength >= scrollOffset && (previousMaximizedContainer == null || previousMaximizedContainer.Position != currentPosition))
 						{
-							num = item.Key;
-							num2 = num9;
+							currentPosition = item.Key;
+							currentOffset = rectStart;
 							break;
 						}
 					}
 				}
 			}
-			double num11 = (isLeftOrRightLayout ? (ViewportHeight + VerticalOffset) : (ViewportWidth + HorizontalOffset));
-			while (GetIsVirtualized(ItemsOwner) ? ((num2 <= num11 + num4) && (num <= num7)) : (num < ItemsOwner.Items.Count))
+			double viewportEnd = (isLeftOrRightLayout ? (ViewportHeight + VerticalOffset) : (ViewportWidth + HorizontalOffset));
+			while (GetIsVirtualized(ItemsOwner) ? ((currentOffset <= viewportEnd + minimizedItemLength) && (currentPosition <= maxPosition)) : (currentPosition < ItemsOwner.Items.Count))
 			{
-				List<int> list = (isFirstMeasure ? new List<int> { num } : ItemsOwner.PositionToIndexMap.AllIndexes(num));
-				foreach (int item2 in list)
+				List<int> indexes = (isFirstMeasure ? new List<int> { currentPosition } : ItemsOwner.PositionToIndexMap.AllIndexes(currentPosition));
+				foreach (int index in indexes)
 				{
-					GeneratorPosition startPos = generator.GeneratorPositionFromIndex(item2);
+					GeneratorPosition startPos = generator.GeneratorPositionFromIndex(index);
 					using (generator.StartAt(startPos, GeneratorDirection.Forward, allowStartAtRealizedItem: true))
 					{
 						bool isNewlyRealized = false;
@@ -950,10 +950,10 @@ namespace TORBELOR.Windows.Controls
 								generator.PrepareItemContainer(radTileViewItem);
 								if (radTileViewItem.TileState == TileViewItemState.Maximized)
 								{
-									RadTileViewItem radTileViewItem2 = radTileViewItem;
+									RadTileViewItem newMaximizedItem = radTileViewItem;
 									radTileViewItem = maximizedItem;
-									maximizedItem = radTileViewItem2;
-									num = radTileViewItem.Position;
+									maximizedItem = newMaximizedItem;
+									currentPosition = radTileViewItem.Position;
 								}
 							}
 							Size minimizedItemSize = GetMinimizedItemSize(radTileViewItem, forMeasure: true);
@@ -961,37 +961,37 @@ namespace TORBELOR.Windows.Controls
 							if (radTileViewItem.Visibility == Visibility.Visible)
 							{
 								radTileViewItem.TileState = TileViewItemState.Minimized;
-								Size minimizedItemSize2 = GetMinimizedItemSize(radTileViewItem, forMeasure: false);
-								bool flag = num4 == 0.0;
-								num4 = (isLeftOrRightLayout ? minimizedItemSize2.Height : minimizedItemSize2.Width);
-								if (flag)
+								Size finalMinimizedItemSize = GetMinimizedItemSize(radTileViewItem, forMeasure: false);
+								bool wasLengthUnknown = minimizedItemLength == 0.0;
+								minimizedItemLength = (isLeftOrRightLayout ? finalMinimizedItemSize.Height : finalMinimizedItemSize.Width);
+								if (wasLengthUnknown)
 								{
-									int val2 = ((maximizedItem.Position <= num) ? (num - 1) : num);
+									int currentSlot = ((maximizedItem.Position <= currentPosition) ? (currentPosition - 1) : currentPosition);
 									if (isLeftOrRightLayout)
 									{
-										VerticalOffset = (double)val2 * num4;
+										VerticalOffset = (double)currentSlot * minimizedItemLength;
 									}
 									else
 									{
-										HorizontalOffset = (double)val2 * num4;
+										HorizontalOffset = (double)currentSlot * minimizedItemLength;
 									}
-									num2 = (isLeftOrRightLayout ? VerticalOffset : HorizontalOffset);
-									num11 = (isLeftOrRightLayout ? (ViewportHeight + VerticalOffset) : (ViewportWidth + HorizontalOffset));
+									currentOffset = (isLeftOrRightLayout ? VerticalOffset : HorizontalOffset);
+									viewportEnd = (isLeftOrRightLayout ? (ViewportHeight + VerticalOffset) : (ViewportWidth + HorizontalOffset));
 								}
-								UpdateMinimizedChildCoordinates(num2, radTileViewItem.Position, minimizedItemSize2);
-								double num12 = (isLeftOrRightLayout ? ExtentHeight : ExtentWidth);
-								num2 += num4;
-								int num13 = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
-								int num14 = ((maximizedItem.Position != num13) ? num13 : (num13 - 1));
-								if (num2 > num12 || num >= num14)
+								UpdateMinimizedChildCoordinates(currentOffset, radTileViewItem.Position, finalMinimizedItemSize);
+								double extentLength = (isLeftOrRightLayout ? ExtentHeight : ExtentWidth);
+								currentOffset += minimizedItemLength;
+								int lastPosition = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
+								int lastMinimizedPosition = ((maximizedItem.Position != lastPosition) ? lastPosition : (lastPosition - 1));
+								if (currentOffset > extentLength || currentPosition >= lastMinimizedPosition)
 								{
 									if (isLeftOrRightLayout)
 									{
-										ExtentHeight = Math.Max(num2, double.IsInfinity(ViewportHeight) ? 0.0 : ViewportHeight);
+										ExtentHeight = Math.Max(currentOffset, double.IsInfinity(ViewportHeight) ? 0.0 : ViewportHeight);
 									}
 									else
 									{
-										ExtentWidth = Math.Max(num2, double.IsInfinity(ViewportWidth) ? 0.0 : ViewportWidth);
+										ExtentWidth = Math.Max(currentOffset, double.IsInfinity(ViewportWidth) ? 0.0 : ViewportWidth);
 									}
 								}
 							}
@@ -999,7 +999,7 @@ namespace TORBELOR.Windows.Controls
 						}
 					}
 				}
-				num++;
+				currentPosition++;
 			}
 			if (realizedChildren.Count == 1)
 			{
@@ -1011,11 +1011,11 @@ namespace TORBELOR.Windows.Controls
 
 		private void UpdateMinimizedChildCoordinates(double currentLength, int nextPosition, Size size)
 		{
-			Rect empty = Rect.Empty;
-			empty = ((!isLeftOrRightLayout) ? new Rect(currentLength, (ItemsOwner.MinimizedItemsPosition == Dock.Top) ? 0.0 : ((IsInfinityOrNaN(ViewportHeight) ? ExtentHeight : ViewportHeight) - Math.Max(size.Height, MinimizedRowHeight)), size.Width, size.Height) : new Rect((ItemsOwner.MinimizedItemsPosition != Dock.Left) ? ((IsInfinityOrNaN(ViewportWidth) ? ExtentWidth : ViewportWidth) - Math.Max(size.Width, MinimizedColumnWidth)) : 0.0, currentLength, size.Width, size.Height));
-			if (IsRectangleCorrect(empty))
+			Rect minimizedRect = Rect.Empty;
+			minimizedRect = ((!isLeftOrRightLayout) ? new Rect(currentLength, (ItemsOwner.MinimizedItemsPosition == Dock.Top) ? 0.0 : ((IsInfinityOrNaN(ViewportHeight) ? ExtentHeight : ViewportHeight) - Math.Max(size.Height, MinimizedRowHeight)), size.Width, size.Height) : new Rect((ItemsOwner.MinimizedItemsPosition != Dock.Left) ? ((IsInfinityOrNaN(ViewportWidth) ? ExtentWidth : ViewportWidth) - Math.Max(size.Width, MinimizedColumnWidth)) : 0.0, currentLength, size.Width, size.Height));
+			if (IsRectangleCorrect(minimizedRect))
 			{
-				positionToMinimizedRect[nextPosition] = empty;
+				positionToMinimizedRect[nextPosition] = minimizedRect;
 				UpdateExtents();
 			}
 		}
@@ -1092,20 +1092,20 @@ namespace TORBELOR.Windows.Controls
 			}
 			if (GetIsShrinkEnabled(ItemsOwner) || GetIsColumnsShrinkEnabled(ItemsOwner))
 			{
-				List<int> list = new List<int>();
+				List<int> candidateColumns = new List<int>();
 				if (isRowGenerated[row])
 				{
 					foreach (KeyValuePair<int, Rect> item in positionToRestoredRect.Where((KeyValuePair<int, Rect> p) => p.Key / ColumnsCount == row))
 					{
 						if (item.Value.Left <= HorizontalOffset && item.Value.Right >= HorizontalOffset)
 						{
-							list.Add(item.Key % ColumnsCount);
+							candidateColumns.Add(item.Key % ColumnsCount);
 						}
 					}
 				}
-				if (list.Count > 0)
+				if (candidateColumns.Count > 0)
 				{
-					return list.Min();
+					return candidateColumns.Min();
 				}
 			}
 			if (IsInfinityOrNaN(ColumnWidth))
@@ -1123,17 +1123,17 @@ namespace TORBELOR.Windows.Controls
 			}
 			if (GetIsShrinkEnabled(ItemsOwner) || GetIsRowsShrinkEnabled(ItemsOwner))
 			{
-				List<int> list = new List<int>();
+				List<int> candidateRows = new List<int>();
 				foreach (KeyValuePair<int, Rect> item in positionToRestoredRect)
 				{
 					if (item.Value.Top <= VerticalOffset && item.Value.Bottom >= VerticalOffset)
 					{
-						list.Add(item.Key / ColumnsCount);
+						candidateRows.Add(item.Key / ColumnsCount);
 					}
 				}
-				if (list.Count > 0)
+				if (candidateRows.Count > 0)
 				{
-					return list.Min();
+					return candidateRows.Min();
 				}
 			}
 			if (IsInfinityOrNaN(RowHeight))
@@ -1149,9 +1149,9 @@ namespace TORBELOR.Windows.Controls
 			{
 				return;
 			}
-			double num = 0.0;
-			int num2 = (isVirtualized ? RowsCount : intDivide(ItemsOwner.Items.Count, ColumnsCount));
-			for (int i = row; i < num2; i++)
+			double measuredHeight = 0.0;
+			int endRow = (isVirtualized ? RowsCount : intDivide(ItemsOwner.Items.Count, ColumnsCount));
+			for (int i = row; i < endRow; i++)
 			{
 				if (i < isRowGenerated.Length)
 				{
@@ -1163,14 +1163,14 @@ namespace TORBELOR.Windows.Controls
 				MeasureARow(startCol, i, isVirtualized, out minTop, out minHeight);
 				if (isVirtualized)
 				{
-					num += minHeight;
+					measuredHeight += minHeight;
 					if (minTop > VerticalOffset + ViewportHeight && i >= startRow)
 					{
 						break;
 					}
 				}
 			}
-			if (isVirtualized && row > 0 && ViewportHeight > num && (isShrinking || bringUnknown))
+			if (isVirtualized && row > 0 && ViewportHeight > measuredHeight && (isShrinking || bringUnknown))
 			{
 				RefreshBottomsAndRights();
 				MeasureRestoredChildren(isVirtualized, row - 1);
@@ -1184,20 +1184,20 @@ namespace TORBELOR.Windows.Controls
 
 		private void CalculateExtents()
 		{
-			double num = 0.0;
-			double num2 = ((rowsBottoms[RowsCount - 1] != 0.0) ? 0.0 : Math.Max(VerticalOffset + ViewportHeight + RowHeight, (double)RowsCount * RowHeight));
+			double maxRowBottom = 0.0;
+			double estimatedHeight = ((rowsBottoms[RowsCount - 1] != 0.0) ? 0.0 : Math.Max(VerticalOffset + ViewportHeight + RowHeight, (double)RowsCount * RowHeight));
 			for (int i = 0; i < RowsCount; i++)
 			{
-				num = Math.Max(rowsBottoms[i], num);
+				maxRowBottom = Math.Max(rowsBottoms[i], maxRowBottom);
 			}
-			ExtentHeight = Math.Max(num, num2);
-			double num3 = 0.0;
-			double num4 = ((columnsRights[((ItemsOwner.Items.Count > ColumnsCount) ? ColumnsCount : ItemsOwner.Items.Count) - 1] != 0.0) ? 0.0 : Math.Max(HorizontalOffset + ViewportWidth + ColumnWidth, (double)ColumnsCount * ColumnWidth));
+			ExtentHeight = Math.Max(maxRowBottom, estimatedHeight);
+			double maxColumnRight = 0.0;
+			double estimatedWidth = ((columnsRights[((ItemsOwner.Items.Count > ColumnsCount) ? ColumnsCount : ItemsOwner.Items.Count) - 1] != 0.0) ? 0.0 : Math.Max(HorizontalOffset + ViewportWidth + ColumnWidth, (double)ColumnsCount * ColumnWidth));
 			for (int j = 0; j < ColumnsCount; j++)
 			{
-				num3 = Math.Max(columnsRights[j], num3);
+				maxColumnRight = Math.Max(columnsRights[j], maxColumnRight);
 			}
-			ExtentWidth = Math.Max(num3, num4);
+			ExtentWidth = Math.Max(maxColumnRight, estimatedWidth);
 		}
 
 		private void TryToRecalculatePositonsAndOffsets()
@@ -1223,16 +1223,16 @@ namespace TORBELOR.Windows.Controls
 			Rect restoredRect = default(Rect);
 			minTop = double.MaxValue;
 			minHeight = double.MaxValue;
-			double num = 0.0;
+			double rowWidth = 0.0;
 			for (int i = startCol; i < ColumnsCount; i++)
 			{
 				isColumnGenerated[i] = true;
 				int pos = row * ColumnsCount + i;
-				List<int> list = ((!isFirstMeasure) ? ItemsOwner.PositionToIndexMap.AllIndexes(pos) : new List<int> { pos });
-				for (int j = 0; j < list.Count; j++)
+				List<int> indexes = ((!isFirstMeasure) ? ItemsOwner.PositionToIndexMap.AllIndexes(pos) : new List<int> { pos });
+				for (int j = 0; j < indexes.Count; j++)
 				{
 					bool isNewlyRealized;
-					RadTileViewItem radTileViewItem = MeasureAnItem(generator.GeneratorPositionFromIndex(list[j]), out isNewlyRealized);
+					RadTileViewItem radTileViewItem = MeasureAnItem(generator.GeneratorPositionFromIndex(indexes[j]), out isNewlyRealized);
 					if (radTileViewItem == null)
 					{
 						continue;
@@ -1244,7 +1244,7 @@ namespace TORBELOR.Windows.Controls
 					{
 						if (isNewlyRealized && !isFirstMeasure)
 						{
-							list = ItemsOwner.PositionToIndexMap.AllIndexes(pos);
+							indexes = ItemsOwner.PositionToIndexMap.AllIndexes(pos);
 							j = -1;
 						}
 						continue;
@@ -1258,14 +1258,14 @@ namespace TORBELOR.Windows.Controls
 					UpdatePositionRectangle(radTileViewItem.Position, restoredRect);
 					minTop = Math.Min(minTop, restoredRect.Top);
 					minHeight = Math.Min(minHeight, restoredRect.Height);
-					num += restoredRect.Width;
+					rowWidth += restoredRect.Width;
 				}
 				if (isVirtualized && restoredRect.Left > HorizontalOffset + ViewportWidth)
 				{
 					break;
 				}
 			}
-			if ((isShrinking || bringUnknown) && num < ViewportWidth && startCol > 0)
+			if ((isShrinking || bringUnknown) && rowWidth < ViewportWidth && startCol > 0)
 			{
 				MeasureARow(startCol - 1, row, isVirtualized, out minTop, out minHeight);
 			}
@@ -1338,17 +1338,17 @@ namespace TORBELOR.Windows.Controls
 				{
 					if (positionToRestoredRect.ContainsKey(i))
 					{
-						Rect value = positionToRestoredRect[i];
-						Size size = new Size(value.Width, value.Height);
-						double num = FindHorizontalOffset(i, size);
-						double num2 = FindVerticalOffset(i, size, num);
-						UpdatePositionRectangle(i, new Rect(num, num2, size.Width, size.Height));
+						Rect oldRect = positionToRestoredRect[i];
+						Size size = new Size(oldRect.Width, oldRect.Height);
+						double offsetX = FindHorizontalOffset(i, size);
+						double offsetY = FindVerticalOffset(i, size, offsetX);
+						UpdatePositionRectangle(i, new Rect(offsetX, offsetY, size.Width, size.Height));
 						if (i == firstGeneratedPosition)
 						{
-							double num3 = VerticalOffset - value.Top;
-							double num4 = HorizontalOffset - value.Left;
-							VerticalOffset = num2 + num3;
-							HorizontalOffset = num + num4;
+							double topDelta = VerticalOffset - oldRect.Top;
+							double leftDelta = HorizontalOffset - oldRect.Left;
+							VerticalOffset = offsetY + topDelta;
+							HorizontalOffset = offsetX + leftDelta;
 						}
 					}
 				}
@@ -1390,8 +1390,8 @@ namespace TORBELOR.Windows.Controls
 
 		private double FindHorizontalOffset(int position, Size size)
 		{
-			int num = position % ColumnsCount;
-			if (num == 0)
+			int column = position % ColumnsCount;
+			if (column == 0)
 			{
 				return 0.0;
 			}
@@ -1402,51 +1402,51 @@ namespace TORBELOR.Windows.Controls
 					return positionToRestoredRect[position - 1].Right;
 				}
 			}
-			else if (GetIsShrinkEnabled(ItemsOwner) && columnsRights[num - 1] != 0.0)
+			else if (GetIsShrinkEnabled(ItemsOwner) && columnsRights[column - 1] != 0.0)
 			{
-				return columnsRights[num - 1];
+				return columnsRights[column - 1];
 			}
-			return (IsInfinityOrNaN(ColumnWidth) ? size.Width : ColumnWidth) * (double)num;
+			return (IsInfinityOrNaN(ColumnWidth) ? size.Width : ColumnWidth) * (double)column;
 		}
 
 		private double FindVerticalOffset(int position, Size size, double horizontalOffset)
 		{
-			int num = position / ColumnsCount;
-			if (num == 0)
+			int row = position / ColumnsCount;
+			if (row == 0)
 			{
 				return 0.0;
 			}
-			int num2 = (num - 1) * ColumnsCount;
+			int previousRowStart = (row - 1) * ColumnsCount;
 			if (GetIsRowsShrinkEnabled(ItemsOwner))
 			{
-				double num3 = -1.0;
-				List<Rect> list = new List<Rect>();
-				for (int i = num2; i < num2 + ColumnsCount; i++)
+				double maxBottom = -1.0;
+				List<Rect> overlappingRects = new List<Rect>();
+				for (int i = previousRowStart; i < previousRowStart + ColumnsCount; i++)
 				{
 					if (positionToRestoredRect.ContainsKey(i))
 					{
-						Rect rect = positionToRestoredRect[i];
-						num3 = Math.Max(rect.Bottom, num3);
-						if ((Math.Round(rect.Left, 3) <= Math.Round(horizontalOffset, 3) && Math.Round(rect.Right, 3) > Math.Round(horizontalOffset, 3)) || (Math.Round(rect.Left, 3) >= Math.Round(horizontalOffset, 3) && Math.Round(rect.Left, 3) < Math.Round(horizontalOffset + size.Width, 3)))
+						Rect aboveRect = positionToRestoredRect[i];
+						maxBottom = Math.Max(aboveRect.Bottom, maxBottom);
+						if ((Math.Round(aboveRect.Left, 3) <= Math.Round(horizontalOffset, 3) && Math.Round(aboveRect.Right, 3) > Math.Round(horizontalOffset, 3)) || (Math.Round(aboveRect.Left, 3) >= Math.Round(horizontalOffset, 3) && Math.Round(aboveRect.Left, 3) < Math.Round(horizontalOffset + size.Width, 3)))
 						{
-							list.Add(rect);
+							overlappingRects.Add(aboveRect);
 						}
 					}
 				}
-				if (list.Count > 0)
+				if (overlappingRects.Count > 0)
 				{
-					return list.Max((Rect r) => r.Bottom);
+					return overlappingRects.Max((Rect r) => r.Bottom);
 				}
-				if (num3 != -1.0)
+				if (maxBottom != -1.0)
 				{
-					return num3;
+					return maxBottom;
 				}
 			}
-			else if (GetIsShrinkEnabled(ItemsOwner) && rowsBottoms[num - 1] != 0.0)
+			else if (GetIsShrinkEnabled(ItemsOwner) && rowsBottoms[row - 1] != 0.0)
 			{
-				return rowsBottoms[num - 1];
+				return rowsBottoms[row - 1];
 			}
-			return (IsInfinityOrNaN(RowHeight) ? size.Height : RowHeight) * (double)num;
+			return (IsInfinityOrNaN(RowHeight) ? size.Height : RowHeight) * (double)row;
 		}
 
 		private void CheckForTileStateChanging()
@@ -1458,32 +1458,32 @@ namespace TORBELOR.Windows.Controls
 			int minVisiblePosition = GetMinVisiblePosition();
 			if (!double.IsInfinity(RowHeight))
 			{
-				double num = (double)(minVisiblePosition / ColumnsCount) * RowHeight;
-				double num2 = (double)RowsCount * RowHeight;
-				VerticalOffset = ((num > num2 - ViewportHeight) ? Math.Max(0.0, num2 - ViewportHeight) : num);
+				double newVerticalOffset = (double)(minVisiblePosition / ColumnsCount) * RowHeight;
+				double totalHeight = (double)RowsCount * RowHeight;
+				VerticalOffset = ((newVerticalOffset > totalHeight - ViewportHeight) ? Math.Max(0.0, totalHeight - ViewportHeight) : newVerticalOffset);
 			}
 			if (double.IsInfinity(columnWidth))
 			{
 				return;
 			}
-			double num3 = (double)(minVisiblePosition % ColumnsCount) * ColumnWidth;
-			double num4 = (double)ColumnsCount * ColumnWidth;
-			if (num3 <= num4 - ViewportWidth)
+			double newHorizontalOffset = (double)(minVisiblePosition % ColumnsCount) * ColumnWidth;
+			double totalWidth = (double)ColumnsCount * ColumnWidth;
+			if (newHorizontalOffset <= totalWidth - ViewportWidth)
 			{
-				HorizontalOffset = num3;
+				HorizontalOffset = newHorizontalOffset;
 			}
 			else
 			{
-				HorizontalOffset = Math.Max(0.0, num4 - ViewportWidth);
+				HorizontalOffset = Math.Max(0.0, totalWidth - ViewportWidth);
 			}
 		}
 
 		private int GetMinVisiblePosition()
 		{
-			IEnumerable<RadTileViewItem> source = VisibleChildren.Where((RadTileViewItem c) => IsInViewport(c));
-			if (source.Count() > 0)
+			IEnumerable<RadTileViewItem> itemsInViewport = VisibleChildren.Where((RadTileViewItem c) => IsInViewport(c));
+			if (itemsInViewport.Count() > 0)
 			{
-				return source.Min((RadTileViewItem c) => c.Position);
+				return itemsInViewport.Min((RadTileViewItem c) => c.Position);
 			}
 			return 0;
 		}
@@ -1494,9 +1494,9 @@ namespace TORBELOR.Windows.Controls
 			{
 				return false;
 			}
-			Rect rect = new Rect(0.0, 0.0, ViewportWidth, ViewportHeight);
-			rect.Intersect(lastLayout[child.Position]);
-			if (rect == Rect.Empty)
+			Rect viewportRect = new Rect(0.0, 0.0, ViewportWidth, ViewportHeight);
+			viewportRect.Intersect(lastLayout[child.Position]);
+			if (viewportRect == Rect.Empty)
 			{
 				return false;
 			}
@@ -1505,29 +1505,29 @@ namespace TORBELOR.Windows.Controls
 
 		private void CleanUpContainers()
 		{
-			int num;
-			for (int num2 = base.Children.Count - 1; num2 >= 0; num2 = num - 1)
+			int childIndex;
+			for (int nextIndex = base.Children.Count - 1; nextIndex >= 0; nextIndex = childIndex - 1)
 			{
-				num = Math.Max(0, Math.Min(num2, base.Children.Count - 1));
-				if (num >= base.Children.Count)
+				childIndex = Math.Max(0, Math.Min(nextIndex, base.Children.Count - 1));
+				if (childIndex >= base.Children.Count)
 				{
 					break;
 				}
-				RadTileViewItem radTileViewItem = (RadTileViewItem)base.Children[num];
+				RadTileViewItem radTileViewItem = (RadTileViewItem)base.Children[childIndex];
 				if (!realizedChildren.Contains(radTileViewItem) && ItemsOwner.PositionToIndexMap.ContainsKey(radTileViewItem.Position) && radTileViewItem != ItemsOwner.DraggingItem)
 				{
-					int num3 = ItemsOwner.PositionToIndexMap.GetPositionFromIndex(ItemsOwner.ItemContainerGenerator.IndexFromContainer(radTileViewItem));
-					foreach (int item in (from c in ItemsOwner.PositionToIndexMap.AllIndexes((num3 > -1) ? num3 : radTileViewItem.Position).Distinct()
+					int position = ItemsOwner.PositionToIndexMap.GetPositionFromIndex(ItemsOwner.ItemContainerGenerator.IndexFromContainer(radTileViewItem));
+					foreach (int itemIndex in (from c in ItemsOwner.PositionToIndexMap.AllIndexes((position > -1) ? position : radTileViewItem.Position).Distinct()
 						orderby c descending
 						select c).ToList())
 					{
-						if (item < ItemsOwner.Items.Count && ItemsOwner.Items[item] != ItemsOwner.MaximizedItem)
+						if (itemIndex < ItemsOwner.Items.Count && ItemsOwner.Items[itemIndex] != ItemsOwner.MaximizedItem)
 						{
-							int num4 = base.Children.IndexOf(ItemsOwner.ItemContainerGenerator.ContainerFromIndex(item) as UIElement);
-							if (num4 >= 0)
+							int containerIndex = base.Children.IndexOf(ItemsOwner.ItemContainerGenerator.ContainerFromIndex(itemIndex) as UIElement);
+							if (containerIndex >= 0)
 							{
-								generator.Remove(generator.GeneratorPositionFromIndex(item), 1);
-								RemoveInternalChildRange(num4, 1);
+								generator.Remove(generator.GeneratorPositionFromIndex(itemIndex), 1);
+								RemoveInternalChildRange(containerIndex, 1);
 							}
 						}
 					}
@@ -1576,14 +1576,14 @@ namespace TORBELOR.Windows.Controls
 				ColumnsCount = ItemsOwner.ColumnsCount;
 				RowsCount = intDivide(visibleItemsCount, ColumnsCount);
 			}
-			bool num = ItemsOwner.RowsCount > 0 || ItemsOwner.ColumnsCount > 0;
+			bool hasFixedRowsOrColumns = ItemsOwner.RowsCount > 0 || ItemsOwner.ColumnsCount > 0;
 			if (ItemsOwner.RowHeight.IsAbsolute)
 			{
 				RowHeight = ItemsOwner.RowHeight.Value;
 				if (ItemsOwner.ColumnWidth.IsAbsolute)
 				{
 					ColumnWidth = ItemsOwner.ColumnWidth.Value;
-					if (!num)
+					if (!hasFixedRowsOrColumns)
 					{
 						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: true);
 					}
@@ -1591,14 +1591,14 @@ namespace TORBELOR.Windows.Controls
 				else if (ItemsOwner.ColumnWidth.IsAuto)
 				{
 					ColumnWidth = double.PositiveInfinity;
-					if (!num)
+					if (!hasFixedRowsOrColumns)
 					{
 						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: false);
 					}
 				}
 				else if (ItemsOwner.ColumnWidth.IsStar)
 				{
-					if (!num)
+					if (!hasFixedRowsOrColumns)
 					{
 						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: false);
 					}
@@ -1610,7 +1610,7 @@ namespace TORBELOR.Windows.Controls
 				if (ItemsOwner.ColumnWidth.IsAbsolute)
 				{
 					ColumnWidth = ItemsOwner.ColumnWidth.Value;
-					if (!num)
+					if (!hasFixedRowsOrColumns)
 					{
 						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: true);
 					}
@@ -1619,7 +1619,7 @@ namespace TORBELOR.Windows.Controls
 				else if (ItemsOwner.ColumnWidth.IsAuto)
 				{
 					ColumnWidth = double.PositiveInfinity;
-					if (!num)
+					if (!hasFixedRowsOrColumns)
 					{
 						RowsCount = (int)Math.Sqrt(visibleItemsCount);
 						ColumnsCount = intDivide(visibleItemsCount, RowsCount);
@@ -1629,7 +1629,7 @@ namespace TORBELOR.Windows.Controls
 				}
 				else if (ItemsOwner.ColumnWidth.IsStar)
 				{
-					if (!num)
+					if (!hasFixedRowsOrColumns)
 					{
 						RowsCount = (int)Math.Sqrt(visibleItemsCount);
 						ColumnsCount = intDivide(visibleItemsCount, RowsCount);
@@ -1649,7 +1649,7 @@ namespace TORBELOR.Windows.Controls
 				ColumnWidth = ItemsOwner.ColumnWidth.Value;
 				if (ItemsOwner.ColumnWidth.IsAbsolute)
 				{
-					if (!num)
+					if (!hasFixedRowsOrColumns)
 					{
 						CalculateRowsAndColumns(visibleItemsCount, isColumnsFirst: true);
 					}
@@ -1660,7 +1660,7 @@ namespace TORBELOR.Windows.Controls
 				}
 				else if (ItemsOwner.ColumnWidth.IsStar)
 				{
-					if (!num)
+					if (!hasFixedRowsOrColumns)
 					{
 						ColumnsCount = (int)Math.Sqrt(visibleItemsCount);
 						RowsCount = intDivide(visibleItemsCount, ColumnsCount);
@@ -1730,10 +1730,10 @@ namespace TORBELOR.Windows.Controls
 
 		private Rect GetRestoredRect(RadTileViewItem child)
 		{
-			int num = ((ColumnsCount != 0) ? (child.Position % ColumnsCount) : 0);
-			int num2 = ((ColumnsCount != 0) ? (child.Position / ColumnsCount) : 0);
-			Grid.SetColumn(child, num);
-			Grid.SetRow(child, num2);
+			int column = ((ColumnsCount != 0) ? (child.Position % ColumnsCount) : 0);
+			int row = ((ColumnsCount != 0) ? (child.Position / ColumnsCount) : 0);
+			Grid.SetColumn(child, column);
+			Grid.SetRow(child, row);
 			double x;
 			double y;
 			Size restoredItemSize;
@@ -1745,8 +1745,8 @@ namespace TORBELOR.Windows.Controls
 			}
 			else
 			{
-				x = (double)num * ColumnWidth;
-				y = (double)num2 * RowHeight;
+				x = (double)column * ColumnWidth;
+				y = (double)row * RowHeight;
 				restoredItemSize = GetRestoredItemSize(child, forMeasure: false);
 			}
 			return new Rect(Math.Floor(x - HorizontalOffset - child.Margin.Left), Math.Floor(y - VerticalOffset - child.Margin.Top), Math.Floor(restoredItemSize.Width), Math.Floor(restoredItemSize.Height));
@@ -1758,8 +1758,8 @@ namespace TORBELOR.Windows.Controls
 			Rect result = Rect.Empty;
 			if (child.TileState == TileViewItemState.Maximized)
 			{
-				bool flag = VisibleChildren.Count() == 1;
-				result = new Rect(new Point(((ItemsOwner.MinimizedItemsPosition != Dock.Left) | flag) ? 0.0 : MinimizedColumnWidth, ((ItemsOwner.MinimizedItemsPosition == Dock.Top) & !flag) ? MinimizedRowHeight : 0.0), itemSize);
+				bool isSingleVisibleChild = VisibleChildren.Count() == 1;
+				result = new Rect(new Point(((ItemsOwner.MinimizedItemsPosition != Dock.Left) | isSingleVisibleChild) ? 0.0 : MinimizedColumnWidth, ((ItemsOwner.MinimizedItemsPosition == Dock.Top) & !isSingleVisibleChild) ? MinimizedRowHeight : 0.0), itemSize);
 			}
 			else
 			{
@@ -1793,29 +1793,29 @@ namespace TORBELOR.Windows.Controls
 
 		private Size GetRestoredItemSize(RadTileViewItem item, bool forMeasure)
 		{
-			double num = (forMeasure ? double.PositiveInfinity : (item.DesiredSize.Width + 1.0));
-			double num2 = (forMeasure ? double.PositiveInfinity : (item.DesiredSize.Height + 1.0));
-			double num3 = ((ItemsOwner.ColumnWidth.IsAuto || double.IsInfinity(ColumnWidth)) ? num : ColumnWidth);
-			double num4 = ((ItemsOwner.RowHeight.IsAuto || double.IsInfinity(RowHeight)) ? num2 : RowHeight);
-			double num5 = ((!ItemsOwner.ColumnWidth.IsAuto) ? ColumnWidth : double.PositiveInfinity);
-			double num6 = ((!ItemsOwner.RowHeight.IsAuto) ? RowHeight : double.PositiveInfinity);
-			double num7 = (ItemsOwner.IsItemsSizeInPercentages ? (ViewportWidth * (item.RestoredWidth / 100.0)) : item.RestoredWidth);
-			double num8 = (ItemsOwner.IsItemsSizeInPercentages ? (ViewportHeight * (item.RestoredHeight / 100.0)) : item.RestoredHeight);
-			double val = ((num7 > 0.0) ? (forMeasure ? num7 : Math.Min(num7, num5)) : num3);
-			double val2 = ((num8 > 0.0) ? (forMeasure ? num8 : Math.Min(num8, num6)) : num4);
-			return new Size((val < 0.0) ? 0.0 : val, (val2 < 0.0) ? 0.0 : val2);
+			double desiredWidth = (forMeasure ? double.PositiveInfinity : (item.DesiredSize.Width + 1.0));
+			double desiredHeight = (forMeasure ? double.PositiveInfinity : (item.DesiredSize.Height + 1.0));
+			double defaultWidth = ((ItemsOwner.ColumnWidth.IsAuto || double.IsInfinity(ColumnWidth)) ? desiredWidth : ColumnWidth);
+			double defaultHeight = ((ItemsOwner.RowHeight.IsAuto || double.IsInfinity(RowHeight)) ? desiredHeight : RowHeight);
+			double maxWidth = ((!ItemsOwner.ColumnWidth.IsAuto) ? ColumnWidth : double.PositiveInfinity);
+			double maxHeight = ((!ItemsOwner.RowHeight.IsAuto) ? RowHeight : double.PositiveInfinity);
+			double restoredWidth = (ItemsOwner.IsItemsSizeInPercentages ? (ViewportWidth * (item.RestoredWidth / 100.0)) : item.RestoredWidth);
+			double restoredHeight = (ItemsOwner.IsItemsSizeInPercentages ? (ViewportHeight * (item.RestoredHeight / 100.0)) : item.RestoredHeight);
+			double width = ((restoredWidth > 0.0) ? (forMeasure ? restoredWidth : Math.Min(restoredWidth, maxWidth)) : defaultWidth);
+			double height = ((restoredHeight > 0.0) ? (forMeasure ? restoredHeight : Math.Min(restoredHeight, maxHeight)) : defaultHeight);
+			return new Size((width < 0.0) ? 0.0 : width, (height < 0.0) ? 0.0 : height);
 		}
 
 		private Size GetMinimizedItemSize(RadTileViewItem child, bool forMeasure)
 		{
-			int num = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
+			int minimizedCount = ItemsOwner.Items.Count - ItemsOwner.PositionToIndexMap.InvisibleIndexes.Count - 1;
 			double height;
 			if (child.MinimizedHeight > 0.0)
 			{
 				if (ItemsOwner.MinimizedRowHeight.IsAbsolute || (ItemsOwner.MinimizedRowHeight.IsStar && isLeftOrRightLayout))
 				{
-					double num2 = (ItemsOwner.MinimizedRowHeight.IsAbsolute ? ItemsOwner.MinimizedRowHeight.Value : (ViewportHeight / (double)((num > 0) ? num : 1)));
-					height = (forMeasure ? Math.Max(num2, child.MinimizedHeight) : Math.Min(num2, child.MinimizedHeight));
+					double slotHeight = (ItemsOwner.MinimizedRowHeight.IsAbsolute ? ItemsOwner.MinimizedRowHeight.Value : (ViewportHeight / (double)((minimizedCount > 0) ? minimizedCount : 1)));
+					height = (forMeasure ? Math.Max(slotHeight, child.MinimizedHeight) : Math.Min(slotHeight, child.MinimizedHeight));
 				}
 				else
 				{
@@ -1824,12 +1824,11 @@ namespace TORBELOR.Windows.Controls
 			}
 			else if (ItemsOwner.MinimizedRowHeight.IsStar)
 			{
-				height = (isLeftOrRightLayout ? ((IsInfinityOrNaN(ViewportHeight) ? GetInfiniteHeight(ItemsOwner) : ViewportHeight) / (double)((num > 0) ? num : 1)) : (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Height + 1.0)));
+				height = (isLeftOrRightLayout ? ((IsInfinityOrNaN(ViewportHeight) ? GetInfiniteHeight(ItemsOwner) : ViewportHeight) / (double)((minimizedCount > 0) ? minimizedCount : 1)) : (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Height + 1.0)));
 			}
 			else if (ItemsOwner.MinimizedRowHeight.IsAuto)
 			{
-				double num3 = (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Height + 1.0));
-				height = num3;
+				height = (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Height + 1.0));
 			}
 			else
 			{
@@ -1840,8 +1839,8 @@ namespace TORBELOR.Windows.Controls
 			{
 				if (ItemsOwner.MinimizedColumnWidth.IsAbsolute || (ItemsOwner.MinimizedColumnWidth.IsStar && !isLeftOrRightLayout))
 				{
-					double num4 = (ItemsOwner.MinimizedColumnWidth.IsAbsolute ? ItemsOwner.MinimizedColumnWidth.Value : (ViewportWidth / (double)((num > 0) ? num : 1)));
-					width = (forMeasure ? Math.Max(num4, child.MinimizedWidth) : Math.Min(num4, child.MinimizedWidth));
+					double slotWidth = (ItemsOwner.MinimizedColumnWidth.IsAbsolute ? ItemsOwner.MinimizedColumnWidth.Value : (ViewportWidth / (double)((minimizedCount > 0) ? minimizedCount : 1)));
+					width = (forMeasure ? Math.Max(slotWidth, child.MinimizedWidth) : Math.Min(slotWidth, child.MinimizedWidth));
 				}
 				else
 				{
@@ -1850,12 +1849,11 @@ namespace TORBELOR.Windows.Controls
 			}
 			else if (ItemsOwner.MinimizedColumnWidth.IsStar)
 			{
-				width = ((!isLeftOrRightLayout) ? ((IsInfinityOrNaN(ViewportWidth) ? GetInfiniteWidth(ItemsOwner) : ViewportWidth) / (double)((num > 0) ? num : 1)) : (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Width + 1.0)));
+				width = ((!isLeftOrRightLayout) ? ((IsInfinityOrNaN(ViewportWidth) ? GetInfiniteWidth(ItemsOwner) : ViewportWidth) / (double)((minimizedCount > 0) ? minimizedCount : 1)) : (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Width + 1.0)));
 			}
 			else if (ItemsOwner.MinimizedColumnWidth.IsAuto)
 			{
-				double num5 = (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Width + 1.0));
-				width = num5;
+				width = (forMeasure ? double.PositiveInfinity : (child.DesiredSize.Width + 1.0));
 			}
 			else
 			{
@@ -1978,8 +1976,8 @@ namespace TORBELOR.Windows.Controls
 			tileViewPanel.PreviousVerticalOffset = (double)e.OldValue;
 			if (tileViewPanel.ItemsOwner.DraggingItem != null)
 			{
-				double num = (double)e.NewValue - (double)e.OldValue;
-				tileViewPanel.ItemsOwner.MoveDraggingItem(0.0, num);
+				double verticalDelta = (double)e.NewValue - (double)e.OldValue;
+				tileViewPanel.ItemsOwner.MoveDraggingItem(0.0, verticalDelta);
 			}
 			if (tileViewPanel.ScrollOwner != null)
 			{
@@ -1995,8 +1993,8 @@ namespace TORBELOR.Windows.Controls
 			tileViewPanel.PreviousHorizontalOffset = (double)e.OldValue;
 			if (tileViewPanel.ItemsOwner.DraggingItem != null)
 			{
-				double num = (double)e.NewValue - (double)e.OldValue;
-				tileViewPanel.ItemsOwner.MoveDraggingItem(num, 0.0);
+				double horizontalDelta = (double)e.NewValue - (double)e.OldValue;
+				tileViewPanel.ItemsOwner.MoveDraggingItem(horizontalDelta, 0.0);
 			}
 			if (tileViewPanel.ScrollOwner != null)
 			{
