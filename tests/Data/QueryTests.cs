@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using TORBELOR.Windows.Data;
+using TORBELOR.Windows.Data.Expressions;
 using Xunit;
 
 namespace TORBELOR.Tests.Data
@@ -121,6 +122,10 @@ namespace TORBELOR.Tests.Data
             var teamA = groups[0].Items.Cast<AggregateFunctionsGroup>().ToList();
             Assert.Equal(new object[] { 41, 34, 25 }, teamA.Select(g => g.Key).ToArray());
             Assert.Equal("Dee", ((Person)teamA[2].Items.Cast<object>().Single()).Name);
+
+            var byCity = new GroupDescriptorCollectionExpressionBuilder(People(), new IGroupDescriptor[] { new GroupDescriptor { Member = "Address.City" } });
+            byCity.Options.LiftMemberAccessToNull = false;
+            Assert.Throws<System.NullReferenceException>(() => byCity.CreateQuery().Cast<object>().ToList());
 
             var total = People().Aggregate(new AggregateFunction<Person, int> { AggregationExpression = people => people.Sum(p => p.Age) });
             Assert.Equal(125, total[0].Value);

@@ -28,6 +28,10 @@ namespace TORBELOR.Windows.Data.Expressions
             foreach (var groupDescriptor in this.groupDescriptors.Reverse())
             {
                 childBuilder = new GroupDescriptorExpressionBuilder(this.Queryable, groupDescriptor, childBuilder);
+                // The caller's options reach each level and its descriptor before any key is built.
+                childBuilder.Options.CopyFrom(this.Options);
+                var descriptor = groupDescriptor as DescriptorBase;
+                if (descriptor != null) PropagateExpressionBuilderOptions(descriptor);
             }
 
             if (childBuilder != null)
