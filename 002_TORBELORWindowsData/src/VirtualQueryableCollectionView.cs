@@ -35,12 +35,11 @@ namespace TORBELOR.Windows.Data
                 System.Windows.Threading.Dispatcher dispatcher = null;
                 bool isInDesignMode = false;
 
-                // Dispatcher.CurrentDispatcher creates a dispatcher for the calling thread if it
-                // has none, so the application dispatcher below is reached only when
-                // ShouldUseApplicationDispatcher is set.
+                // A background thread has no running dispatcher of its own, so its work goes to
+                // the application dispatcher, as it does when ShouldUseApplicationDispatcher is set.
                 if (!ShouldUseApplicationDispatcher)
                 {
-                    dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+                    dispatcher = System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread.CurrentThread);
                 }
 
                 if (dispatcher == null)
@@ -725,7 +724,7 @@ namespace TORBELOR.Windows.Data
                 case NotifyCollectionChangedAction.Remove:
                     object oldElementTypeToBe = (e.OldItems != null) ? e.OldItems.OfType<object>().FirstOrDefault() : null;
                     args = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove,
-                                                                    new List<object>() { oldElementTypeToBe != null ? oldElementTypeToBe : this.cache[e.OldStartingIndex] },
+                                                                    new List<object>() { oldElementTypeToBe != null ? oldElementTypeToBe : this.GetItemFromCache(e.OldStartingIndex) },
                                                                     e.OldStartingIndex);
                     break;
 
