@@ -75,18 +75,19 @@ namespace TORBELOR.Windows.Data
                 OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
             base.OnCollectionChanged(e);
-            if(e.NewItems!=null)
-            {
-                foreach (INotifyPropertyChanged newItem in e.NewItems)
-                {
-                    this.SubscribeForPropertyChangedIfNotSubscribed(newItem);
-                }
-            }
+            // Old items are let go first, so an item that a Move or Replace keeps stays subscribed.
             if (e.OldItems != null)
             {
                 foreach (INotifyPropertyChanged item in e.OldItems)
                 {
                     UnsubscribeFromPropertyChangedEvent(item);
+                }
+            }
+            if(e.NewItems!=null)
+            {
+                foreach (INotifyPropertyChanged newItem in e.NewItems)
+                {
+                    this.SubscribeForPropertyChangedIfNotSubscribed(newItem);
                 }
             }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using TORBELOR.Windows.Data;
 using Xunit;
 
@@ -7,6 +9,26 @@ namespace TORBELOR.Tests.Data
 {
     public class MirroringTests
     {
+        private class Cell : INotifyPropertyChanged
+        {
+            public event PropertyChangedEventHandler PropertyChanged;
+
+            public void Touch() { PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Value")); }
+        }
+
+        [Fact]
+        public void ItemCollectionReportsItemChangesAfterAMove()
+        {
+            var a = new Cell();
+            var items = new ObservableItemCollection<Cell> { a, new Cell() };
+            var changed = new List<string>();
+            items.ItemChanged += (s, e) => changed.Add(e.PropertyName);
+
+            items.Move(0, 1);
+            a.Touch();
+            Assert.Equal(new[] { "Value" }, changed);
+        }
+
         [Fact]
         public void MirrorsAddMoveReplaceAndRemove()
         {
