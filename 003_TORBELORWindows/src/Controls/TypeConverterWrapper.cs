@@ -23,9 +23,8 @@ namespace TORBELOR.Windows.Controls {
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
-            // The check uses the runtime type of value, so a null value throws
-            // NullReferenceException before the converter is asked.
-            if (this.typeConverter != null && this.typeConverter.CanConvertFrom(value.GetType())) {
+            // A null value has no type to convert from, so it is passed through.
+            if (this.typeConverter != null && value != null && this.typeConverter.CanConvertFrom(value.GetType())) {
                 return this.typeConverter.ConvertFrom(null, culture, value);
             }
             return value;
