@@ -667,6 +667,10 @@ namespace TORBELOR.WPF.Helper
         #endregion 默认值转换
 
         #region 图片处理函数
+        // GetHbitmap hands over a GDI bitmap that only DeleteObject frees.
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// 读取图片文件
         /// </summary>
@@ -679,7 +683,9 @@ namespace TORBELOR.WPF.Helper
             InitializeImageSize(sourceImage, image, out imageWidth, out imageHeight);
 
             Bitmap bitmap = new Bitmap(sourceImage, imageWidth, imageHeight);
-            BitmapSource bitmapSource = Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr hBitmap = bitmap.GetHbitmap();
+            BitmapSource bitmapSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBitmap);
             bitmapSource.Freeze();
 
             var writeableBitmap = new WriteableBitmap(bitmapSource);
@@ -700,7 +706,9 @@ namespace TORBELOR.WPF.Helper
             imageHeight = sourceImage.Height;
 
             Bitmap bitmap = new Bitmap(sourceImage, imageWidth, imageHeight);
-            BitmapSource bitmapSource = Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr hBitmap = bitmap.GetHbitmap();
+            BitmapSource bitmapSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBitmap);
             bitmapSource.Freeze();
 
             var writeableBitmap = new WriteableBitmap(bitmapSource);
