@@ -86,7 +86,7 @@ namespace TORBELOR.Windows.Controls
         /// <summary>
         /// Identifies the <see cref="ImagePath">ImagePath</see> dependency property.
         /// </summary>
-        public static readonly DependencyProperty IconPathProperty = DependencyProperty.Register("IconPath", typeof(string), typeof(RadBreadcrumb), new PropertyMetadata(null));
+        public static readonly DependencyProperty IconPathProperty = DependencyProperty.Register("ImagePath", typeof(string), typeof(RadBreadcrumb), new PropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="HistorySize">HistorySize</see> dependency property.
