@@ -454,9 +454,9 @@ namespace TORBELOR.Windows.Controls
                 }
             }
 
-            // On removal, if any removed entry is a RadListBoxItem, only those without a helper
-            // are re-attached and their state is recorded. Only when none of the removed entries
-            // is a RadListBoxItem are they deselected and cleared as the selection anchor.
+            // On removal, removed RadListBoxItems without a helper are re-attached and their state
+            // is recorded. Every removed entry is then deselected and cleared as the selection
+            // anchor.
             if (action == NotifyCollectionChangedAction.Remove && oldItems != null)
             {
                 List<RadListBoxItem> asListBoxItems = oldItems.OfType<RadListBoxItem>().ToList();
@@ -471,11 +471,8 @@ namespace TORBELOR.Windows.Controls
                         }
                     }
                 }
-                else
-                {
-                    this.SelectionHelper.DeselectItems(oldItems);
-                    this.SelectionHelper.TryClearAnchor(oldItems);
-                }
+                this.SelectionHelper.DeselectItems(oldItems);
+                this.SelectionHelper.TryClearAnchor(oldItems);
             }
         }
 
