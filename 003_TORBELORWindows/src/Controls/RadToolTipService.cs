@@ -523,7 +523,9 @@ namespace TORBELOR.Windows.Controls
 
         private static FrameworkElement GetRootVisual(FrameworkElement element)
         {
-            return Window.GetWindow(element);
+            // Content shown outside a window, such as in a popup, has the root of its presentation source.
+            PresentationSource source = PresentationSource.FromVisual(element);
+            return Window.GetWindow(element) ?? (source != null ? source.RootVisual as FrameworkElement : null);
         }
 
         private static void OnMouseEnterElement(object sender, MouseEventArgs e)
@@ -534,6 +536,8 @@ namespace TORBELOR.Windows.Controls
         private static void OnMouseEnterElement(FrameworkElement element)
         {
             currentRootVisual = GetRootVisual(element);
+            // A popup's root is unloaded, and so forgotten, each time the popup closes.
+            CreateDefaultToolTipForRootVisual(currentRootVisual);
             StopTimers(currentRootVisual);
 
             if (currentElement != null)
