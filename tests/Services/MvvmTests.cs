@@ -37,6 +37,7 @@ namespace TORBELOR.Tests.Services
             Assert.Equal("Name is required", vm["Name"]);
             Assert.Equal("Name is required\r\n", vm.Error);
             Assert.Equal(2, raised.Count);
+            Assert.True(vm.HasChanges);
 
             vm.RemoveError("Name");
             Assert.Equal("", vm["Name"]);

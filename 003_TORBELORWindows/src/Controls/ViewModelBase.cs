@@ -2,9 +2,9 @@
  * Base view model that raises PropertyChanged, tracks a changed flag and stores validation errors
  * per property and error code for IDataErrorInfo bindings. Every notification path ends in
  * OnPropertyChanged(string, bool). That method returns early while notifications are disabled;
- * otherwise it assigns the given flag to HasChanges and invokes subscribers. Plain property
- * notifications mark the model changed. AddError and RemoveError notify with false, which resets
- * HasChanges. While IsLoadData is true, HasChanges ignores writes, so properties can be filled
+ * otherwise it sets HasChanges when the given flag is true and invokes subscribers. Plain property
+ * notifications mark the model changed. AddError and RemoveError notify with false, which leaves
+ * HasChanges as it is. While IsLoadData is true, HasChanges ignores writes, so properties can be filled
  * during loading without touching the flag. DisablePropertyChanged must be followed by
  * EnablePropertyChanged, or the object stays silent.
  */
@@ -96,10 +96,9 @@ namespace TORBELOR.Windows.Controls {
         /// <param name="propertyName">Property that was changed</param>
         protected virtual void OnPropertyChanged(string propertyName, bool mHasChanges) {
             if (_IsDisablePropertyChanged) { return; }
-                // HasChanges is assigned, not combined, so a notification with false clears an
-                // earlier true. For example, a setter followed by AddError leaves HasChanges
-                // false.
-                HasChanges = mHasChanges;
+                // A notification with false marks no change and clears no earlier one, so a setter
+                // followed by AddError leaves HasChanges true.
+                if (mHasChanges) { HasChanges = true; }
                 // Copying the delegate to a local keeps the null check and the call on the same
                 // handler list, even if a subscriber detaches in between.
                 PropertyChangedEventHandler handler = this.PropertyChanged;
@@ -164,7 +163,7 @@ namespace TORBELOR.Windows.Controls {
                 }
             }
             // Notifying the property makes bindings query the indexer again and show the error.
-            // Passing false also resets HasChanges.
+            // Passing false leaves HasChanges as it is.
             this.OnPropertyChanged(propertyName, false);
         }
 
