@@ -1088,9 +1088,11 @@ namespace TORBELOR.Windows.Controls
                     this.indexTree.Insert(this.ItemContainerGenerator.IndexFromGeneratorPosition(args.Position), this.ChildDefaultLength);
                     break;
                 case NotifyCollectionChangedAction.Remove:
-                    // The item index is taken from the generator position before any containers
-                    // are removed.
-                    int itemIndex = args.Position.Offset + args.Position.Index;
+                    // The generator has already dropped the item, so the index is read from the
+                    // realized child before a removed container, else from the position itself.
+                    int itemIndex = args.Position.Index > 0 && args.Position.Offset == 0
+                        ? this.ItemContainerGenerator.IndexFromGeneratorPosition(new GeneratorPosition(args.Position.Index - 1, 1))
+                        : Math.Max(0, this.ItemContainerGenerator.IndexFromGeneratorPosition(args.Position));
                     this.OnItemsRemove(args);
 
                     if (this.indexTree != null)
