@@ -686,8 +686,8 @@ namespace TORBELOR.WPF.Helper
                         MSFFIELDTYPE += " NULL  ";
                         break;
                     case "P":
-                        MSFFIELDTYPE = "XML";
-                        MSFFIELDTYPE += " NOT NULL DEFAULT '' ";
+                        MSFFIELDTYPE = "LongText";
+                        MSFFIELDTYPE += " NULL ";
                         break;
                 }
 
